@@ -7,7 +7,7 @@ using messages;
 using gamelogic;
 
 //这里先存取一些策划的配置 以后再更改 暂时先读到内存里 找设计师确认后存成表文件 启动时候由对应的data或者Information类读取
-public class InstanceOnceEN : MonoBehaviour
+public class InstanceOnceEN : InstanceOnce
 {
     /// <summary>
     /// Set in Awake, so other components may read it only after this object has woken; the string

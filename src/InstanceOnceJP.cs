@@ -11,7 +11,7 @@ using fastJSON;
 /// and TipsControllerJP read their text tables through it, so those loaders work only after Awake
 /// has run.
 /// </summary>
-public class InstanceOnceJP : MonoBehaviour
+public class InstanceOnceJP : InstanceOnce
 {
 		public static InstanceOnceJP St_Self = null;
 

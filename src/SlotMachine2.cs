@@ -659,10 +659,23 @@ public class SlotMachine2 : MonoBehaviour {
 
 	private void requestSuperEgg()
 	{
+		TALVENONetController.netCtrlInstance.RegisterRespondMethod(superEggEnd);
 		HttpEngine httpEngine = onApplicationLaunched.networkEngine.httpEngine;
 		
 		httpEngine.sendHttpRequest(RequestFactory.instanceHttpRequest(
 			RequestType.GAMBLING, new GamblingParam(onApplicationLaunched.playerController.ur_id,"stone")));
+	}
+
+	// the GAMBLING answer's data: the twelve egg types, then the twelve ids when it carries them
+	private void superEggEnd(Response r)
+	{
+		if (r.request.requestType != RequestType.GAMBLING) return;
+		TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(superEggEnd);
+		CommonResponse cr = r as CommonResponse;
+		if (cr == null || cr.status == Response.ERROR) return;
+		EggType[] t = Array.ConvertAll(cr.data, d => (EggType)d);
+		if (cr.data.Length >= 24) SetFinal(t[0], t[1], t[2], t[3], t[4], t[5], t[6], t[7], t[8], t[9], t[10], t[11], new ArraySegment<int>(cr.data, 12, 12).ToArray());
+		else SetFinal(t[0], t[1], t[2], t[3], t[4], t[5], t[6], t[7], t[8], t[9], t[10], t[11]);
 	}
 
 	public void Reset(int StateID)

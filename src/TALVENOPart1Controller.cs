@@ -229,6 +229,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
         netCtrl = TALVENONetController.netCtrlInstance;
         pCtrl = onApplicationLaunched.playerController;
         pdCtrl = onApplicationLaunched.petController;
+        NewLevelRewardManager.getInstance().isComing += this.NewRewardIsComing;
     }
 
     /// <summary>

@@ -1,0 +1,5 @@
+// The player's sound settings: the background music volume.
+public class BanGameData
+{
+	public static float f_BGSound = 1f;
+}

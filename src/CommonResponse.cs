@@ -1,0 +1,4 @@
+public class CommonResponse : Response
+{
+	public int[] data;
+}

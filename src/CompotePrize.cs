@@ -1,0 +1,5 @@
+// the timed gift's prize
+public class CompotePrize
+{
+    public string reward;
+}

@@ -1,0 +1,5 @@
+// data: the state of each day mission, in table order
+public class DayMissionStateResponse : Response
+{
+	public int[] data;
+}

@@ -1,0 +1,5 @@
+public enum EExcessType
+{
+    Excess,
+    Wish,
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+
+public class HttpEngine
+{
+	private static readonly HttpClient client = new HttpClient();
+
+	// posts the request as JSON to the current server on a worker thread; the answer is queued for TALVENONetController
+	public void sendHttpRequest(Request request)
+	{
+		TALVENONetController netCtrl = TALVENONetController.netCtrlInstance;
+		string url = "http://" + PartitionServerController.getInstance().curServer.address + "/" + request.requestType;
+		string body = request.paramToJson();
+		new Thread(() =>
+		{
+			Response response;
+			DateTime? serverTime = null;
+			try
+			{
+				HttpResponseMessage answer = client.Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new StringContent(body, Encoding.UTF8, "application/json") });
+				if (answer.Headers.Date.HasValue)
+					serverTime = answer.Headers.Date.Value.LocalDateTime;
+				string text = answer.Content.ReadAsStringAsync().Result;
+				response = (Response)JsonFx.Json.JsonReader.Deserialize(text, RequestFactory.responseTypeOf(request.requestType));
+				if (response == null)
+					throw new Exception("empty answer (" + (int)answer.StatusCode + ")");
+				response.request = request;
+			}
+			catch (Exception e)
+			{
+				Exception inner = e is AggregateException && e.InnerException != null ? e.InnerException : e;
+				response = new ExceptionResponse(inner.Message, request);
+			}
+			netCtrl.Enqueue(response, serverTime);
+		}) { IsBackground = true }.Start();
+	}
+}

@@ -1,0 +1,4 @@
+public class LimitedTimeResponse : Response
+{
+	public LimitedTimeBundle[] data;
+}

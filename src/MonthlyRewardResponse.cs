@@ -1,0 +1,4 @@
+public class MonthlyRewardResponse : Response
+{
+	public MonthlyReward[] data;
+}

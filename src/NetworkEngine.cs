@@ -1,0 +1,9 @@
+public class NetworkEngine
+{
+	public HttpEngine httpEngine;
+
+	public NetworkEngine()
+	{
+		httpEngine = new HttpEngine();
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The daily reward's controller; part 1 only drops its reference.
+public class QQDailyRewardCtr : MonoBehaviour
+{
+}

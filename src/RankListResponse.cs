@@ -1,0 +1,5 @@
+// The ranking: the top players, best first.
+public class RankListResponse : Response
+{
+    public Player[] data;
+}

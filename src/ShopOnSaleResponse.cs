@@ -1,0 +1,4 @@
+public class ShopOnSaleResponse : Response
+{
+	public ItemOnSale[] data;
+}

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// The adventure's dungeon list (normal dungeons); a tap on a dungeon hands it on.
+public class TALVENODungeonsListView : MonoBehaviour
+{
+    public delegate void OnSelectACellWithDungeons(DungeonsUI dui);
+    public OnSelectACellWithDungeons myOnSelectACellWithDungeons;
+
+    [SerializeField]
+    protected ScrollList dungeonsList;
+    protected List<DungeonsUI> dungeons = new List<DungeonsUI>();
+
+    public static TALVENODungeonsListView CreateDungeonsListView()
+    {
+        return Create<TALVENODungeonsListView>("Pack/TALVENODungeonsListView");
+    }
+
+    protected static T Create<T>(string path) where T : TALVENODungeonsListView
+    {
+        Object prefab = PrefabLoader.getPrefab(path, LoadType.GAMEOBJECT);
+        GameObject obj = Object.Instantiate(prefab) as GameObject;
+        T view = obj.GetComponent<T>();
+        view.dungeonsList.myOnTapDeletate += view.OnTapIndex;
+        return view;
+    }
+
+    public virtual void reloadDungeonsListView()
+    {
+        reload(onApplicationLaunched.dungeonsController.getCommDungoneList());
+    }
+
+    protected void reload(List<DungeonsUI> list)
+    {
+        dungeons = list;
+        dungeonsList.AllReset();
+        for (int i = 0; i < list.Count; i++)
+        {
+            SQYUIAdventure cell = SQYUIAdventure.CreateAdventure();
+            cell.Title = list[i].dungeons.cityname;
+            cell.curFrame = list[i].dungeons.cityType - 1;
+            cell.transform.position = dungeonsList.GetPos(i);
+            dungeonsList.AddScrollItem(cell.gameObject);
+        }
+        dungeonsList.UpdateHeight(true);
+    }
+
+    private void OnTapIndex(int index)
+    {
+        if (index < dungeons.Count && myOnSelectACellWithDungeons != null)
+        {
+            myOnSelectACellWithDungeons(dungeons[index]);
+        }
+    }
+}

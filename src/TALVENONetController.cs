@@ -1,0 +1,162 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class TALVENONetController : MonoBehaviour
+{
+	public delegate void RespondEnd(Response response);
+
+	private static TALVENONetController instance;
+	private readonly List<RespondEnd> handlers = new List<RespondEnd>();
+	private readonly Queue<KeyValuePair<Response, System.DateTime?>> answers = new Queue<KeyValuePair<Response, System.DateTime?>>();
+
+	public static TALVENONetController netCtrlInstance
+	{
+		get
+		{
+			if (instance == null)
+			{
+				GameObject go = new GameObject("TALVENONetController");
+				DontDestroyOnLoad(go);
+				instance = go.AddComponent<TALVENONetController>();
+			}
+			return instance;
+		}
+	}
+
+	public void RegisterRespondMethod(RespondEnd handler)
+	{
+		handlers.Add(handler);
+	}
+
+	public void DeleteRespondEventMethod(RespondEnd handler)
+	{
+		handlers.Remove(handler);
+	}
+
+	// called from the worker thread of HttpEngine, with the server's Date of the answer
+	public void Enqueue(Response response, System.DateTime? serverTime)
+	{
+		lock (answers)
+			answers.Enqueue(new KeyValuePair<Response, System.DateTime?>(response, serverTime));
+	}
+
+	void Update()
+	{
+		while (true)
+		{
+			KeyValuePair<Response, System.DateTime?> answer;
+			lock (answers)
+			{
+				if (answers.Count == 0)
+					return;
+				answer = answers.Dequeue();
+			}
+			if (answer.Value.HasValue)
+				AdjustLocalTime.setServerTime(answer.Value.Value);
+			Response response = answer.Key;
+			response.handleResponse();
+			foreach (RespondEnd handler in handlers.ToArray())
+				handler(response);
+		}
+	}
+
+	private void Send(RequestType type, object param)
+	{
+		onApplicationLaunched.networkEngine.httpEngine.sendHttpRequest(RequestFactory.instanceHttpRequest(type, param));
+	}
+
+	public void RetryWithRequest(Request request)
+	{
+		onApplicationLaunched.networkEngine.httpEngine.sendHttpRequest(request);
+	}
+
+	private static int urId
+	{
+		get { return onApplicationLaunched.playerController.ur_id; }
+	}
+
+	public void RequestCheckProductWithRecepit(string recepit, string productID)
+	{
+		Send(RequestType.CHECK_RECEIPT, new ReceiptParam(urId, recepit, productID));
+	}
+
+	public void RequestCheckLimitedTimePurchaseWithRecepit(string recepit, string productID)
+	{
+		Send(RequestType.CHECK_LIMITED_TIME_RECEIPT, new ReceiptParam(urId, recepit, productID));
+	}
+
+	public void RequestRemoveGift()
+	{
+		Send(RequestType.REMOVE_GIFT, new CommonParam(urId));
+	}
+
+	public void RequestEnterDungones(SubDungeons sub, int type)
+	{
+		Send(RequestType.ENTER_DUNGEONS, new DungeonsParam(urId, sub, type, 0, 0));
+	}
+
+	public Request getRequestCompeleteDungones(SubDungeons sub, int helperId, int isFriend, int adventure)
+	{
+		return RequestFactory.instanceHttpRequest(RequestType.COMPLETE_DUNGEONS, new DungeonsParam(urId, sub, adventure, helperId, isFriend));
+	}
+
+	public void RequestCompeleteDungones(SubDungeons sub, int helperId, int isFriend, int adventure)
+	{
+		RetryWithRequest(getRequestCompeleteDungones(sub, helperId, isFriend, adventure));
+	}
+
+	public void RequestQuickWin(SubDungeons sub, int helperId, int isFriend)
+	{
+		Send(RequestType.QUICK_WIN, new DungeonsParam(urId, sub, 0, helperId, isFriend));
+	}
+
+	public void RequestAddFriend(int friendId)
+	{
+		Send(RequestType.ADD_FRIEND, new FriendParam(urId, friendId));
+	}
+
+	public void RequestPVPBaseInfo()
+	{
+		Send(RequestType.PVP_BASE_INFO, new CommonParam(urId));
+	}
+
+	public void RequestPVPCalcInfo(int[] result)
+	{
+		Send(RequestType.PVP_CALC, new PvpCalcParam(urId, result));
+	}
+
+	public void RequestPVPFriendCalc(int[] result)
+	{
+		Send(RequestType.PVP_FRIEND_CALC, new PvpCalcParam(urId, result));
+	}
+
+	public void RequestPVPRevengeCalc(int[] result)
+	{
+		Send(RequestType.PVP_REVENGE_CALC, new PvpCalcParam(urId, result));
+	}
+
+	public void RequestDayMissionState()
+	{
+		Send(RequestType.DAY_MISSION_STATE, new CommonParam(urId));
+	}
+
+	public void RequestBulletinInfo()
+	{
+		Send(RequestType.BULLETIN_INFO, new CommonParam(urId));
+	}
+
+	public void RequestContinuousDayReward()
+	{
+		Send(RequestType.CONTINUOUS_DAY_REWARD, new CommonParam(urId));
+	}
+
+	public void RequestGetLimitedTimeEvent()
+	{
+		Send(RequestType.LIMITED_TIME_EVENT, new CommonParam(urId));
+	}
+
+	public void RequestGetMonthlyReward()
+	{
+		Send(RequestType.MONTHLY_REWARD, new CommonParam(urId));
+	}
+}

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// Part 6, the other screens; it keeps the adventure-ranking floors of the normal (boss) and limited-time (common) dungeons.
+public class TALVENOPart6Controller : TALVENOPartBaseController
+{
+    private static TALVENOPart6Controller instance;
+
+    // Set while part 1 is brought up from this part, so part 1 does not go on to its own screens.
+    public bool fromPart6 = false;
+
+    public List<AdventureFloor> AdventureBossList;
+    public List<AdventureFloor> AdventureCommonList;
+
+    public static TALVENOPart6Controller getInstance()
+    {
+        return instance;
+    }
+
+    void Awake()
+    {
+        instance = this;
+        AdventureBossList = DungeonsController.LoadTable<AdventureFloor>("AdventureBoss");
+        AdventureCommonList = DungeonsController.LoadTable<AdventureFloor>("AdventureCommon");
+    }
+
+    public override string getTitle()
+    {
+        return StringsController.GetString(90406);
+    }
+
+    public override void uiWillShowPart()
+    {
+        SQYUIPlayer.playerInstanse.freshPlayerInfo();
+        SQYUIController.uiCtrlInstance.Title_Cur2Sub();
+    }
+
+    public override int OnBack()
+    {
+        SQYUIController.uiCtrlInstance.OnBtnPartWithIndex(0);
+        return 0;
+    }
+}

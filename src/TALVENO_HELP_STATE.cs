@@ -1,0 +1,28 @@
+// The steps of the new player's guide, in order: the first part (trial battles, talent, egg), then the second (CG, common dungeons).
+public enum TALVENO_HELP_STATE
+{
+    HS_RegistorEnd,
+    HS_DungonsUINew1,
+    HS_DungonsUINew11,
+    HS_Helper1,
+    HS_HelperConfirm,
+    HS_FightWin1,
+    HS_FightWin2,
+    HS_WillToPart2,
+    HS_WillToPart1,
+    HS_Part1Main2,
+    HS_WillMerge,
+    HS_TryDungeons,
+    HS_WillTalent,
+    HS_Talent_Start,
+    HS_Talent_TalentConfirm,
+    HS_Talent_End,
+    HS_GetEgg_Start,
+    H2S_PlayCG,
+    HS_CommonDungeons1,
+    HS_CommonDungeons1End,
+    HS_CommonDungeons2,
+    H2S_WorldOpen,
+    HS_CommonDungeons2End,
+    H2S_STATE_END,
+}

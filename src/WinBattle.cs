@@ -1,0 +1,6 @@
+// what a won battle gives
+public class WinBattle
+{
+	public int exp;
+	public int coin;
+}

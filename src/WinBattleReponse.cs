@@ -1,0 +1,5 @@
+public class WinBattleReponse : Response
+{
+	public WinBattle[] data;
+	public int avgBead;
+}

@@ -1,0 +1,133 @@
+// Stands in for Unity's engine: GameObject (components, activity, Find, messages).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public sealed partial class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool keepOnLoad, isAsset, inScene, autoBlank, assetActive = true;
+        bool selfActive = true;
+        Transform tf;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, new Type[0]) { }
+        public GameObject(string name, params Type[] components) : this(name, false)
+        {
+            EngineLoop.Register(this);
+            foreach (Type t in components) AddComponent(t);
+        }
+        internal GameObject(string name, bool asset)
+        {
+            this.name = name;
+            isAsset = asset;
+            tf = new Transform();
+            tf.go = this;
+            this.components.Add(tf);
+        }
+
+        public Transform transform { get { return tf; } }
+        public GameObject gameObject { get { return this; } }
+        public int layer { get; set; }
+        public string tag { get; set; } = "Untagged";
+        public bool CompareTag(string t) { return tag == t; }
+        public bool isStatic { get; set; }
+
+        public bool activeSelf { get { return selfActive; } }
+        public bool activeInHierarchy
+        {
+            get { return selfActive && (tf.parent == null ? !isAsset : tf.parent.gameObject.activeInHierarchy); }
+        }
+        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+        internal void SetSelfActiveRaw(bool value) { selfActive = value; }
+        public void SetActive(bool value)
+        {
+            if (isAsset && tf.parent == null) assetActive = value;
+            if (selfActive == value) return;
+            bool was = activeInHierarchy;
+            selfActive = value;
+            if (was != activeInHierarchy) EngineLoop.ActivityChanged(this, !was);
+        }
+        public void SetActiveRecursively(bool state)
+        {
+            foreach (Transform c in tf.children.ToArray()) c.gameObject.SetActiveRecursively(state);
+            SetActive(state);
+        }
+
+        public Component AddComponent(Type componentType) { return EngineLoop.AddComponent(this, componentType); }
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(string className) { return AddComponent(EngineLoop.FindType(className)); }
+
+        public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
+        public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+        public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
+        public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
+        public T[] GetComponents<T>() where T : Component { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
+        internal IEnumerable<GameObject> SelfAndDescendants(bool includeInactive)
+        {
+            if (!includeInactive && !(isAsset ? selfActive || tf.parent == null : activeInHierarchy)) yield break;
+            yield return this;
+            foreach (Transform c in tf.children.ToArray())
+                foreach (GameObject g in c.gameObject.SelfAndDescendants(includeInactive)) yield return g;
+        }
+        public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
+        public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
+        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            return SelfAndDescendants(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray();
+        }
+        public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
+        public Component GetComponentInParent(Type type)
+        {
+            for (Transform t = tf; t != null; t = t.parent) { Component c = t.gameObject.GetComponent(type); if (c != null) return c; }
+            return null;
+        }
+        public T GetComponentInParent<T>() where T : Component { return (T)GetComponentInParent(typeof(T)); }
+
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public Camera camera { get { return GetComponent<Camera>(); } }
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            if (!(activeInHierarchy && EngineLoop.Message(this, methodName, value)) && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
+        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            bool any = false;
+            foreach (GameObject g in SelfAndDescendants(false).ToList()) any |= EngineLoop.Message(g, methodName, parameter);
+            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+        }
+        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+        {
+            bool any = false;
+            for (Transform t = tf; t != null; t = t.parent) any |= EngineLoop.Message(t.gameObject, methodName, value);
+            if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
+        }
+
+        public static GameObject Find(string name) { return EngineLoop.Find(name); }
+        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return EngineLoop.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+        }
+    }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class NetworkTests
+{
+	// steps the frame loop until done, waiting real time for the HTTP answer
+	static bool StepUntil(Func<bool> done)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done() && sw.ElapsedMilliseconds < 10000)
+		{
+			EngineLoop.Step();
+			Thread.Sleep(2);
+		}
+		return done();
+	}
+
+	static void SendVipInfo(int urId)
+	{
+		onApplicationLaunched.networkEngine.httpEngine.sendHttpRequest(RequestFactory.instanceHttpRequest(RequestType.GET_VIP_INFO, new ShopMenuParam(urId)));
+	}
+
+	public NetworkTests()
+	{
+		Harness.Reset();
+		if (onApplicationLaunched.networkEngine == null)
+			onApplicationLaunched.networkEngine = new NetworkEngine();
+	}
+
+	[Fact]
+	public void AnswerReachesHandlerOnMainThreadAsItsClass()
+	{
+		List<Response> got = new List<Response>();
+		int mainThread = Thread.CurrentThread.ManagedThreadId, handlerThread = -1;
+		TALVENONetController.RespondEnd handler = r => { got.Add(r); handlerThread = Thread.CurrentThread.ManagedThreadId; };
+		TALVENONetController.netCtrlInstance.RegisterRespondMethod(handler);
+		SendVipInfo(4711);
+
+		Assert.True(StepUntil(() => got.Count > 0));
+		CommonResponse answer = Assert.IsType<CommonResponse>(got[0]);
+		Assert.Equal(1, answer.status);
+		Assert.Equal(RequestType.GET_VIP_INFO, answer.request.requestType);
+		Assert.Equal(mainThread, handlerThread);
+		lock (ServerFixture.Server.Received)
+			Assert.Contains("GET_VIP_INFO {\"ur_id\":4711}", ServerFixture.Server.Received);
+		TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(handler);
+	}
+
+	[Fact]
+	public void ServerDownGivesExceptionResponseThatRetrySendsAgain()
+	{
+		List<Response> got = new List<Response>();
+		TALVENONetController.RespondEnd handler = r => got.Add(r);
+		TALVENONetController.netCtrlInstance.RegisterRespondMethod(handler);
+		ServerFixture.Server.Stop();
+		try
+		{
+			SendVipInfo(1);
+			Assert.True(StepUntil(() => got.Count > 0));
+		}
+		finally
+		{
+			ServerFixture.Server.Start(ServerFixture.Port);
+		}
+		ExceptionResponse failed = Assert.IsType<ExceptionResponse>(got[0]);
+		Assert.False(string.IsNullOrEmpty(failed.exception));
+		Assert.Equal(RequestType.GET_VIP_INFO, failed.retryRequest.requestType);
+
+		TALVENONetController.netCtrlInstance.RetryWithRequest(failed.retryRequest);
+		Assert.True(StepUntil(() => got.Count > 1));
+		Assert.IsType<CommonResponse>(got[1]);
+		TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(handler);
+	}
+
+	[Fact]
+	public void PurchaseIsUnpaidUntilTheTestSetsPaid()
+	{
+		List<Response> got = new List<Response>();
+		TALVENONetController.RespondEnd handler = r => got.Add(r);
+		TALVENONetController.netCtrlInstance.RegisterRespondMethod(handler);
+		onApplicationLaunched.networkEngine.httpEngine.sendHttpRequest(RequestFactory.instanceHttpRequest(RequestType.PURCHASE, new messages.PurchaseParam(1, "1100004072", 25)));
+		Assert.True(StepUntil(() => got.Count > 0));
+		Cash91Response unpaid = Assert.IsType<Cash91Response>(got[0]);
+		Assert.Equal(Response.ERROR, unpaid.status);
+
+		ServerFixture.Server.Paid = true;
+		try
+		{
+			TALVENONetController.netCtrlInstance.RetryWithRequest(unpaid.request);
+			Assert.True(StepUntil(() => got.Count > 1));
+		}
+		finally
+		{
+			ServerFixture.Server.Paid = false;
+		}
+		Cash91Response paid = Assert.IsType<Cash91Response>(got[1]);
+		Assert.NotEqual(Response.ERROR, paid.status);
+		Assert.False(string.IsNullOrEmpty(paid.data.tid));
+		TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(handler);
+	}
+
+	[Fact]
+	public void HandlersMayUnregisterDuringDispatchAndCountPerRegistration()
+	{
+		TALVENONetController net = TALVENONetController.netCtrlInstance;
+		int a = 0, b = 0, c = 0;
+		TALVENONetController.RespondEnd hb = r => b++;
+		TALVENONetController.RespondEnd hc = r => c++;
+		TALVENONetController.RespondEnd ha = null;
+		ha = r => { a++; net.DeleteRespondEventMethod(ha); net.DeleteRespondEventMethod(hb); };
+		net.RegisterRespondMethod(ha);
+		net.RegisterRespondMethod(hb);
+		net.RegisterRespondMethod(hc);
+		net.RegisterRespondMethod(hc);
+
+		SendVipInfo(1);
+		Assert.True(StepUntil(() => a + b + c >= 4));
+		Assert.Equal(new[] { 1, 1, 2 }, new[] { a, b, c });
+
+		net.DeleteRespondEventMethod(hc);
+		SendVipInfo(1);
+		Assert.True(StepUntil(() => c >= 3));
+		EngineLoop.RunFrames(2);
+		Assert.Equal(new[] { 1, 1, 3 }, new[] { a, b, c });
+		net.DeleteRespondEventMethod(hc);
+	}
+}

@@ -1,0 +1,227 @@
+// Jobs 7, 8 and 9: the stone shop (QQShopBuyStoneView, QQShopBuyStoneCells), the Android and kuaiyong confirmations (BuyStone, BuyStonekuaiyong), the device and store stand-ins.
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class PurchaseTests : System.IDisposable
+{
+	public PurchaseTests()
+	{
+		// the menu frame with Part_1 and the shop part Part_3
+		Harness.Reset();
+		foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources/UnPack/AssetText/strings.txt")))
+			if (line.StartsWith("{"))
+			{
+				Strings row = JsonFx.Json.JsonReader.Deserialize<Strings>(line.Replace("/(", "{").Replace("/)", "}"));
+				StringsController.SetString(row.id, row);
+			}
+		onApplicationLaunched.networkEngine = new NetworkEngine();
+		onApplicationLaunched.playerController = new PlayerController { ur_id = 123 };
+		IOSInterface.CreateIOSInterfaceObject();
+		new GameObject("Part_1").AddComponent<TALVENOPartBaseController>();
+		new GameObject("Part_3").AddComponent<TALVENOPart3Controller>();
+		Object.Instantiate(Resources.Load("Pack/SQYUIController"));
+		EngineLoop.Step();
+		EngineLoop.Errors.Clear();
+		EngineLoop.Recorded.Clear();
+		GameObject store = new GameObject("BuyStone");
+		store.AddComponent<BuyStone>();
+		Object.DontDestroyOnLoad(store);
+		ServerFixture.Server.Paid = false;
+		Device.UnityPlayerActivity.Paid = false;
+		Device.UnityPlayerActivity.Calls.Clear();
+		Device.NativeStore.Register(typeof(BuyStonekuaiyong).Assembly);
+	}
+
+	public void Dispose()
+	{
+		ServerFixture.Server.Paid = false;
+		Device.UnityPlayerActivity.Paid = false;
+	}
+
+	static QQShopBuyStoneView OpenShop()
+	{
+		SQYUIController.uiCtrlInstance.ViewToStoneShop();
+		QQShopBuyStoneView view = Object.FindObjectOfType<QQShopBuyStoneView>();
+		Assert.True(ExcessTests.Net(() => view.buyStoneList.GetComponentsInChildren<QQShopBuyStoneCells>().Length == 5));
+		EngineLoop.Step();
+		return view;
+	}
+
+	static string Label(Component c, string name)
+	{
+		return c.GetComponentsInChildren<MDSQYText>(true).First(t => t.name == name).text;
+	}
+
+	static string[] AlertTexts()
+	{
+		return Object.FindObjectsOfType<TALVENOAlertView>().SelectMany(a => ExcessTests.Texts(a.gameObject)).ToArray();
+	}
+
+	static void Tap(QQShopBuyStoneView view, int cell)
+	{
+		view.buyStoneList.gameObject.SendMessage("OnTapItem", cell);
+	}
+
+	[Fact]
+	public void ShopListsTapJoyFirstThenTheItemsOnSale()
+	{
+		QQShopBuyStoneView view = OpenShop();
+		QQShopBuyStoneCells[] cells = view.buyStoneList.GetComponentsInChildren<QQShopBuyStoneCells>();
+		// the bought first-buy item and the sold-out one are left out
+		Assert.Equal(new[] { "Free Gems from offers", "60 Gems", "330 Gems", "700 Gems", "3500 Gems" }, cells.Select(c => Label(c, "lab_Content")));
+		Assert.Equal(new[] { "$0", "$0.99", "$4.99", "$9.99", "$49.99" }, cells.Select(c => Label(c, "lab_Cost")));
+		Assert.True(cells[0].transform.Find("list_headIcon4").gameObject.activeSelf);
+		Assert.True(cells[1].transform.Find("list_headIcon0").gameObject.activeSelf);
+		Assert.True(cells[2].transform.Find("list_headIcon1").gameObject.activeSelf);
+		Assert.Equal("80%", Label(cells[2], "lab_Discount"));
+		Assert.True(cells[2].transform.Find("lab_Discount").gameObject.activeSelf);
+		Assert.False(cells[3].transform.Find("lab_Discount").gameObject.activeSelf);
+		Assert.Equal(view.buyStoneList.GetPos(4), cells[4].transform.position);
+	}
+
+	[Fact]
+	public void UnpaidTapReachesTheDeviceAndShowsTheFailure()
+	{
+		QQShopBuyStoneView view = OpenShop();
+		Tap(view, 1);
+		Assert.Contains("onBuyDragonGemsOfferButtonClicked(dragongem_starter_99, )", Device.UnityPlayerActivity.Calls);
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase was not completed.")));
+
+		Tap(view, 0);
+		Assert.Contains("onShowTapJoy()", Device.UnityPlayerActivity.Calls);
+		Assert.True(ExcessTests.Net(() => Object.FindObjectsOfType<TALVENOAlertView>().Length == 2));
+	}
+
+	[Fact]
+	public void PaidOrderUnpaidOnTheServerIsRetriedThirtyTimesThenFails()
+	{
+		QQShopBuyStoneView view = OpenShop();
+		int before = ExcessTests.Received("ANDROID_PURCHASE");
+		Device.UnityPlayerActivity.Paid = true;
+		Tap(view, 2);
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support."), 60000));
+		Assert.Equal(before + 31, ExcessTests.Received("ANDROID_PURCHASE"));
+		Assert.Contains("trackRevenue 499 ADJUST_EVENT_TOKEN_MID", Adjust.Events);
+		Assert.Contains("GOOGLE_PURCHASE:dragongem_499", Apsalar.Events);
+	}
+
+	[Fact]
+	public void PaidOrderShowsSuccessAndOkAsksForTheVipInfo()
+	{
+		QQShopBuyStoneView view = OpenShop();
+		Device.UnityPlayerActivity.Paid = true;
+		ServerFixture.Server.Paid = true;
+		Tap(view, 3);
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Your gems have been added.")));
+		TALVENOAlertView success = Object.FindObjectsOfType<TALVENOAlertView>().Single();
+		Assert.Equal(2, success.alertTag);
+		int vip = ExcessTests.Received("GET_VIP_INFO");
+		success.gameObject.SendMessage("OnBtnOk");
+		Assert.True(ExcessTests.Net(() => ExcessTests.Received("GET_VIP_INFO") == vip + 1));
+	}
+
+	[Fact]
+	public void OffOrdersAreLimitedTimePurchasesAndOverSendMessageEndsTheRetries()
+	{
+		QQShopBuyStoneView view = OpenShop();
+		int before = ExcessTests.Received("LIMITED_TIME_PURCHASE");
+		Device.UnityPlayerActivity.Paid = true;
+		Tap(view, 4);
+		BuyStone.Instance.OverSendMessage();
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support.")));
+		Assert.Equal(before + 1, ExcessTests.Received("LIMITED_TIME_PURCHASE"));
+		EngineLoop.RunSeconds(5);
+		Assert.Equal(before + 1, ExcessTests.Received("LIMITED_TIME_PURCHASE"));
+	}
+
+	[Fact]
+	public void RewardClaimShowsItsDialogAndLogoutQuits()
+	{
+		BuyStone.Instance.StartRewardLogical("reward-1", "sig", "data");
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Your reward has been added.")));
+
+		BuyStone.Instance.LogoutAndExit("logout");
+		Assert.Contains("Exit(0)", Device.UnityPlayerActivity.Calls);
+		Assert.Contains(EngineLoop.Recorded, r => r.StartsWith("Quit"));
+	}
+
+	[Fact]
+	public void KuaiyongOrderReachesTheNativeStoreThenIsConfirmed()
+	{
+		GameObject go = new GameObject("BuyStonekuaiyong");
+		go.AddComponent<BuyStonekuaiyong>();
+		int orders = Device.NativeStore.OrderCount;
+		BuyStonekuaiyong.Instance.PlayerBuyStone(6f, "60 Gems");
+		Assert.Equal(orders + 1, Device.NativeStore.OrderCount);
+		// player id, server seconds, four digits 0-8; server 1 is index 14
+		Assert.Matches(new Regex(@"^123\d{10}[0-8]{4}\|6\.00\|14\|60 Gems\|123$"), Device.NativeStore.LastOrder);
+
+		int before = ExcessTests.Received("PURCHASE");
+		ServerFixture.Server.Paid = true;
+		BuyStonekuaiyong.Instance.SendMessageBuy();
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Your gems have been added.")));
+		Assert.Equal(before + 1, ExcessTests.Received("PURCHASE"));
+	}
+
+	[Fact]
+	public void ReceiptIsRetriedFifteenTimesThenAcceptedWhenPaid()
+	{
+		QQShopBuyStoneView view = OpenShop();
+		int before = ExcessTests.Received("CHECK_RECEIPT");
+		view.didCompleteWithRecepit("receipt-1", "dragongem_499");
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support.")));
+		Assert.Equal(before + 16, ExcessTests.Received("CHECK_RECEIPT"));
+
+		int limited = ExcessTests.Received("CHECK_LIMITED_TIME_RECEIPT");
+		ServerFixture.Server.Paid = true;
+		view.didCompleteWithRecepit("receipt-2", "dragongem_499_off");
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Purchase complete!")));
+		Assert.Equal(limited + 1, ExcessTests.Received("CHECK_LIMITED_TIME_RECEIPT"));
+	}
+
+	[Fact]
+	public void PendingReceiptsAreReplayedWhenTheShopStarts()
+	{
+		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
+		TALVENODataManager.getInstance().lstProductID.Add("dragongem_999");
+		TALVENODataManager.getInstance().lstRecepit.Add("pending-receipt");
+		int before = ExcessTests.Received("CHECK_RECEIPT");
+		QQShopBuyStoneView.CreateView();
+		EngineLoop.Step();
+		TALVENODataManager.getInstance().lstProductID.Clear();
+		TALVENODataManager.getInstance().lstRecepit.Clear();
+		Assert.True(ExcessTests.Net(() => ExcessTests.Received("CHECK_RECEIPT") > before));
+	}
+
+	[Fact]
+	public void AlreadyBoughtReceiptIsNotRetriedAndDropsTheFirstBuyCell()
+	{
+		QQShopBuyStoneView view = OpenShop();
+		Tap(view, 1);
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase was not completed.")));
+		using (AnswerServer server = new AnswerServer(new System.Collections.Generic.Dictionary<string, string> { { "CHECK_RECEIPT", "{\"status\":0,\"errorCode\":4112}" } }))
+		{
+			view.didCompleteWithRecepit("receipt-1", "dragongem_starter_99");
+			Assert.True(ExcessTests.Net(() => AlertTexts().Contains("This item has already been bought.")));
+			EngineLoop.RunFrames(30);
+			Assert.Single(server.Answered);
+		}
+		Assert.Equal(new[] { "Free Gems from offers", "330 Gems", "700 Gems", "3500 Gems" },
+			view.buyStoneList.GetComponentsInChildren<QQShopBuyStoneCells>().Select(c => Label(c, "lab_Content")));
+	}
+
+	[Fact]
+	public void AcceptedReceiptCountsTheBuyAndSendsTheRevenueEvent()
+	{
+		QQShopBuyStoneView view = OpenShop();
+		Tap(view, 1);
+		ServerFixture.Server.Paid = true;
+		view.didCompleteWithRecepit("receipt-1", "dragongem_starter_99");
+		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Purchase complete!")));
+		Assert.Equal(4, view.buyStoneList.GetComponentsInChildren<QQShopBuyStoneCells>().Length);
+		// server name, player id and product id (the price is read after the cell is removed)
+		Assert.Contains(GA.API.Business.Events, e => e.StartsWith("AVirtualCurrency:S11231 USD "));
+	}
+}

@@ -1,0 +1,162 @@
+// Job 10: the talent screen's reset button (SQYTF_BottomCtrl) and dialog (TALVENOAlert_Reset) on the game-server stand-in.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class TalentResetTests
+{
+	public TalentResetTests()
+	{
+		PlayerController player = new PlayerController { ur_stone = 20, ur_coin = 300, totalGiftPoint = 2 };
+		player.giftController.learnedGift[1] = 2;
+		player.giftController.learnedGift[4] = 1;
+		TestMenu.Build(player);
+		EngineLoop.Errors.Clear();
+	}
+
+	// steps the frame loop until done, waiting real time for the HTTP answer
+	internal static bool StepUntil(Func<bool> done)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done() && sw.ElapsedMilliseconds < 10000)
+		{
+			EngineLoop.Step();
+			Thread.Sleep(2);
+		}
+		return done();
+	}
+
+	internal static string[] Texts(GameObject go)
+	{
+		return go.GetComponentsInChildren<MDSQYText>(true).Select(t => t.text).ToArray();
+	}
+
+	static string Label(string name)
+	{
+		return GameObject.Find(name).GetComponent<MDSQYText>().text;
+	}
+
+	static SQYTF_BottomCtrl OpenScreen()
+	{
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnTalent");
+		EngineLoop.RunFrames(2);
+		return GameObject.Find("TF_Bottom").GetComponent<SQYTF_BottomCtrl>();
+	}
+
+	static int Received(string type)
+	{
+		lock (ServerFixture.Server.Received)
+			return ServerFixture.Server.Received.Count(r => r.StartsWith(type + " "));
+	}
+
+	static GameObject TapResetAndOk()
+	{
+		GameObject.Find("TF_Bottom").SendMessage("OnBtnResetTalent");
+		EngineLoop.RunFrames(10);
+		GameObject dialog = GameObject.Find("TALVENOAlert_Reset(Clone)");
+		dialog.SendMessage("OnBtnOk");
+		return dialog;
+	}
+
+	[Fact]
+	public void ResetFromTheScreenRefreshesPlayerAndViews()
+	{
+		SQYTF_BottomCtrl bottom = OpenScreen();
+		Assert.Equal("2", bottom.lab_AssignTalent.text);
+		Assert.Equal("4", bottom.lab_TotalTalent.text);
+		Assert.Equal("Free talent points", Label("lab_CanUseGiftPoint"));
+		Assert.Equal("20", Label("TF_Stone"));
+		Assert.Equal("Attack Up  Lv 2 (max 5)", Label("lab_Gifts0"));
+		Assert.Equal("Critical Hit  Lv 1 (max 3)", Label("lab_Gifts3"));
+		Assert.Equal("Choose a talent to see its effect.", Label("lab_Info"));
+
+		GameObject.Find("TF_Bottom").SendMessage("OnBtnResetTalent");
+		EngineLoop.RunFrames(10);
+		GameObject dialog = GameObject.Find("TALVENOAlert_Reset(Clone)");
+		Assert.Contains("Reset all talents? Talent points: 4", Texts(dialog));
+		Assert.Contains("Resetting costs 5 stones. Every talent point comes back.", Texts(dialog));
+
+		int before = Received("REMOVE_GIFT");
+		dialog.SendMessage("OnBtnOk");
+		Assert.True(StepUntil(() => Label("TF_Stone") == "95"));
+		Assert.Equal(before + 1, Received("REMOVE_GIFT"));
+		Assert.Equal(95, onApplicationLaunched.playerController.ur_stone);
+		Assert.Equal("95", TestMenu.Stones());
+		Assert.Equal("" + onApplicationLaunched.playerController.giftController.getTotalGiftPoint(), bottom.lab_TotalTalent.text);
+		EngineLoop.RunSeconds(1f);
+		Assert.Null(GameObject.Find("TALVENOAlert_Reset(Clone)"));
+		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void UnderFiveStonesOffersTheShopAndOkLeavesForIt()
+	{
+		onApplicationLaunched.playerController.ur_stone = 4;
+		OpenScreen();
+		GameObject.Find("TF_Bottom").SendMessage("OnBtnResetTalent");
+		EngineLoop.RunFrames(10);
+		GameObject alert = GameObject.Find("TALVENOAlertView(Clone)");
+		string[] texts = Texts(alert);
+		Assert.Contains("Resetting talents needs 5 stones. Go to the shop?", texts);
+		Assert.Contains("Shop", texts);
+		Assert.Contains("Cancel", texts);
+		Assert.Null(GameObject.Find("TALVENOAlert_Reset(Clone)"));
+		alert.SendMessage("OnBtnOk");
+		EngineLoop.RunFrames(20);
+		Assert.Null(GameObject.Find("TALVENOAlertView(Clone)"));
+		Assert.Null(GameObject.Find("TALVENOTalentView(Clone)"));
+	}
+
+	[Fact]
+	public void NoLearnedTalentSaysSo()
+	{
+		onApplicationLaunched.playerController.giftController.learnedGift.Clear();
+		OpenScreen();
+		GameObject.Find("TF_Bottom").SendMessage("OnBtnResetTalent");
+		EngineLoop.RunFrames(10);
+		Assert.Contains("You have not learned any talent yet.", Texts(GameObject.Find("TALVENOAlertView(Clone)")));
+		Assert.Null(GameObject.Find("TALVENOAlert_Reset(Clone)"));
+	}
+
+	[Fact]
+	public void ErrorAnswerShowsItsAlert()
+	{
+		string file = Path.Combine(AppContext.BaseDirectory, "answers", "REMOVE_GIFT.json");
+		string good = File.ReadAllText(file);
+		File.WriteAllText(file, "{\"status\":0,\"errorCode\":1049}");
+		try
+		{
+			OpenScreen();
+			TapResetAndOk();
+			Assert.True(StepUntil(() => GameObject.Find("TALVENOAlertView(Clone)") != null));
+		}
+		finally
+		{
+			File.WriteAllText(file, good);
+		}
+		Assert.Contains("You have not learned any talent yet.", Texts(GameObject.Find("TALVENOAlertView(Clone)")));
+		Assert.Equal(20, onApplicationLaunched.playerController.ur_stone);
+	}
+
+	[Fact]
+	public void LostConnectionShowsItsAlert()
+	{
+		OpenScreen();
+		ServerFixture.Server.Stop();
+		try
+		{
+			TapResetAndOk();
+			Assert.True(StepUntil(() => GameObject.Find("TALVENOAlertView(Clone)") != null));
+		}
+		finally
+		{
+			ServerFixture.Server.Start(ServerFixture.Port);
+		}
+		Assert.Equal(20, onApplicationLaunched.playerController.ur_stone);
+		Assert.Contains("OK", Texts(GameObject.Find("TALVENOAlertView(Clone)")));
+	}
+}
