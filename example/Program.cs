@@ -7,14 +7,12 @@ using UnityEngine;
 
 public static class Program
 {
-    const string LaunchScene = "Launch";
-
     public static int Main(string[] args)
     {
         bool jp = args.Contains("jp");
         if (jp && Environment.GetEnvironmentVariable("UNITY_LANGUAGE") == null) EngineSettings.Language = SystemLanguage.Japanese;
-        RegisterScenes(jp);
-        Application.LoadLevel(LaunchScene);
+        Scenes.Register(jp, args.Contains("kuaiyong"));
+        Application.LoadLevel(Scenes.Launch);
         EngineLoop.Step();
         Console.WriteLine("commands: frames N | seconds S | tap OBJECT METHOD [ARG] | key KEYCODE | mouse down|move|up X Y | print | quit");
         string line;
@@ -30,12 +28,6 @@ public static class Program
             catch (Exception ex) { Console.WriteLine("? " + ex.Message); }
         }
         return 0;
-    }
-
-    // The launch scene (InstanceOnceEN, or InstanceOnceJP with jp, and the persistent singletons) and Menu2_.
-    static void RegisterScenes(bool jp)
-    {
-        // TODO (lead): EngineLoop.RegisterScene(LaunchScene, ...) and EngineLoop.RegisterScene("Menu2_", ...).
     }
 
     static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -1,19 +1,18 @@
 using System;
 using System.Net.Http;
 using System.Text;
-using System.Threading;
 
 public class HttpEngine
 {
 	private static readonly HttpClient client = new HttpClient();
 
-	// posts the request as JSON to the current server on a worker thread; the answer is queued for TALVENONetController
+	// posts the request as JSON to the current server on a worker thread that the next frame waits for; the answer is queued for TALVENONetController
 	public void sendHttpRequest(Request request)
 	{
 		TALVENONetController netCtrl = TALVENONetController.netCtrlInstance;
 		string url = "http://" + PartitionServerController.getInstance().curServer.address + "/" + request.requestType;
 		string body = request.paramToJson();
-		new Thread(() =>
+		UnityEngine.EngineLoop.Pending(System.Threading.Tasks.Task.Run(() =>
 		{
 			Response response;
 			DateTime? serverTime = null;
@@ -34,6 +33,6 @@ public class HttpEngine
 				response = new ExceptionResponse(inner.Message, request);
 			}
 			netCtrl.Enqueue(response, serverTime);
-		}) { IsBackground = true }.Start();
+		}));
 	}
 }

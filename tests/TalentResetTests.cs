@@ -86,7 +86,8 @@ public class TalentResetTests
 		Assert.Equal(before + 1, Received("REMOVE_GIFT"));
 		Assert.Equal(95, onApplicationLaunched.playerController.ur_stone);
 		Assert.Equal("95", TestMenu.Stones());
-		Assert.Equal("" + onApplicationLaunched.playerController.giftController.getTotalGiftPoint(), bottom.lab_TotalTalent.text);
+		Assert.Equal("0", bottom.lab_TotalTalent.text);
+		Assert.Equal("6", bottom.lab_AssignTalent.text);
 		EngineLoop.RunSeconds(1f);
 		Assert.Null(GameObject.Find("TALVENOAlert_Reset(Clone)"));
 		Assert.Empty(EngineLoop.Errors);

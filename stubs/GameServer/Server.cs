@@ -1,4 +1,4 @@
-// Stand-in for the game server: answers each request type from answers/<TYPE>.json; purchase and receipt checks answer unpaid unless a test sets Paid.
+// Stand-in for the game server: answers each request type from answers/<TYPE>.json ({host} = the request's host:port) and GETs with the files under answers/; purchase and receipt checks answer unpaid unless a test sets Paid.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,6 +47,15 @@ namespace GameServer
 				try { context = listener.GetContext(); }
 				catch (Exception) { return; }
 				string type = context.Request.Url.AbsolutePath.Trim('/');
+				if (context.Request.HttpMethod == "GET")
+				{
+					// a file under answers/ (the banner images)
+					string path = Path.Combine(answers, type);
+					if (File.Exists(path)) context.Response.OutputStream.Write(File.ReadAllBytes(path));
+					else context.Response.StatusCode = 404;
+					context.Response.Close();
+					continue;
+				}
 				string body = new StreamReader(context.Request.InputStream).ReadToEnd();
 				lock (Received)
 					Received.Add(type + " " + body);
@@ -61,7 +70,7 @@ namespace GameServer
 					answer = NO_ANSWER;
 					context.Response.StatusCode = 404;
 				}
-				byte[] bytes = Encoding.UTF8.GetBytes(answer);
+				byte[] bytes = Encoding.UTF8.GetBytes(answer.Replace("{host}", context.Request.Url.Authority));
 				context.Response.ContentType = "application/json";
 				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 				context.Response.Close();
