@@ -5,14 +5,15 @@ using System.Text;
 public class HttpEngine
 {
 	private static readonly HttpClient client = new HttpClient();
+	private static System.Threading.Tasks.Task last = System.Threading.Tasks.Task.CompletedTask;
 
-	// posts the request as JSON to the current server on a worker thread that the next frame waits for; the answer is queued for TALVENONetController
+	// posts the request as JSON to the current server after the earlier ones, on a worker thread that the next frame waits for; the answer is queued for TALVENONetController
 	public void sendHttpRequest(Request request)
 	{
 		TALVENONetController netCtrl = TALVENONetController.netCtrlInstance;
 		string url = "http://" + PartitionServerController.getInstance().curServer.address + "/" + request.requestType;
 		string body = request.paramToJson();
-		UnityEngine.EngineLoop.Pending(System.Threading.Tasks.Task.Run(() =>
+		UnityEngine.EngineLoop.Pending(last = last.ContinueWith(_ =>
 		{
 			Response response;
 			DateTime? serverTime = null;

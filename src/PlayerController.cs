@@ -6,12 +6,12 @@ public class PlayerController
 {
     public int ur_id;
     public string ur_name;
-    public int ur_level;
+    public int ur_level = 1;          // a new player: level 1, full power, a pet box of 20
     public int ur_exp;
     public int ur_stone;
     public int ur_coin;
-    public int ur_petBox;
-    public int ur_power;
+    public int ur_petBox = 20;
+    public int ur_power = 30;
     public int trick_point;
     public int totalGiftPoint;
     public UserPrefs prefs = new UserPrefs();

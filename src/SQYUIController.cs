@@ -168,6 +168,7 @@ public class SQYUIController : MonoBehaviour
     public void ViewToEgg(int index)
     {
         ViewToPart(PART_EGG, index);
+        SlotMachine2.Instance.gameObject.SetActive(true);
     }
 
     public void ViewToFriend()

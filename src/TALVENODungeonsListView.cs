@@ -41,8 +41,20 @@ public class TALVENODungeonsListView : MonoBehaviour
             cell.curFrame = list[i].dungeons.cityType - 1;
             cell.transform.position = dungeonsList.GetPos(i);
             dungeonsList.AddScrollItem(cell.gameObject);
+            if (TALVENOHelpManager.self.helpIndex == TALVENO_HELP_STATE.HS_DungonsUINew1 && list[i].dungeons.cityid == 1)
+            {
+                cell.showHelpWithIndex(i);
+                cell.myHelpWithIndex += OnHelp;
+            }
         }
         dungeonsList.UpdateHeight(true);
+    }
+
+    // the guide's arrow on the first dungeon
+    private void OnHelp(SQYUIAdventure cell, int index)
+    {
+        TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.HS_DungonsUINew11;
+        OnTapIndex(index);
     }
 
     private void OnTapIndex(int index)

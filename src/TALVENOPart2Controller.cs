@@ -24,6 +24,13 @@ public class TALVENOPart2Controller : TALVENOPartBaseController
     {
         SQYUIPlayer.playerInstanse.freshPlayerInfo();
         SQYUIController.uiCtrlInstance.Title_Cur2Sub();
+        // the guide: after a look at the pets, back to part 1 for the next trial
+        TALVENOHelpManager help = TALVENOHelpManager.self;
+        if (help.helpIndex == TALVENO_HELP_STATE.HS_WillToPart2 || help.helpIndex == TALVENO_HELP_STATE.HS_WillMerge)
+        {
+            help.helpIndex = help.helpIndex == TALVENO_HELP_STATE.HS_WillToPart2 ? TALVENO_HELP_STATE.HS_WillToPart1 : TALVENO_HELP_STATE.HS_TryDungeons;
+            SQYUIController.uiCtrlInstance.showButtonHelp(0);
+        }
     }
 
     public override int OnBack()

@@ -17,6 +17,21 @@ public class TALVENOTalentController : MonoBehaviour
 		return obj.GetComponent<TALVENOTalentController>();
 	}
 
+	// the guide's talent step: the screen is open, a talent is to be picked
+	void Start()
+	{
+		if (TALVENOHelpManager.self.helpIndex == TALVENO_HELP_STATE.HS_Talent_Start)
+		{
+			TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.HS_Talent_TalentConfirm;
+		}
+	}
+
+	// a talent picked (tap on the screen's talent)
+	void OnBtnChooseTalent()
+	{
+		TALVENOPart1Controller.part1Instance.startXQHelp(1);
+	}
+
 	public void OnBtnBack()
 	{
 		Destroy(gameObject);

@@ -23,6 +23,7 @@ public class onApplicationLaunched
         timerController = new TimerController();
         shopController = new ShopController();
         noticeController = new NoticeController();
+        noticeController.RequestNotice();
         petController = new PetDataController();
         mainTaskController = new MainTaskController();
         dungeonsController = new DungeonsController();

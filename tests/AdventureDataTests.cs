@@ -33,7 +33,7 @@ public class AdventureDataTests
     public void ListsHoldTheDungeonsOfTheirTypeWithOpenFloors()
     {
         DungeonsController dc = new DungeonsController();
-        Assert.Equal(new[] { 1, 2 }, dc.getCommDungoneList().ConvertAll(d => d.dungeons.cityid));
+        Assert.Equal(new[] { 1, 2, 5, 6 }, dc.getCommDungoneList().ConvertAll(d => d.dungeons.cityid));
         List<DungeonsUI> spec = dc.getSpecDungoneList();
         Assert.Equal(131, Assert.Single(spec).dungeons.cityid);
         Assert.Equal(1, spec[0].type);

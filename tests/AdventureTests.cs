@@ -13,18 +13,9 @@ public class AdventureTests
         LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
         onApplicationLaunched.playerController = new PlayerController { ur_id = 7, ur_level = 10, ur_power = 45, ur_stone = 100, ur_petBox = 50 };
         TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
-        EngineLoop.RegisterScene("Menu2_", BuildMenu);
         Application.LoadLevel("Menu2_");
         EngineLoop.RunFrames(2);
         EngineLoop.Errors.Clear();
-    }
-
-    // Menu2_: the frame with part 1 and part 6
-    static void BuildMenu()
-    {
-        UnityEngine.Object.Instantiate(Resources.Load("Pack/SQYUIController"));
-        new GameObject("Part_1").AddComponent<TALVENOPart1Controller>();
-        new GameObject("Part_6").AddComponent<TALVENOPart6Controller>();
     }
 
     static bool StepUntil(Func<bool> done)
@@ -106,7 +97,7 @@ public class AdventureTests
     {
         Tap("TALVENOMainView", "ButtonOnClick", 4);
         Assert.Equal("Adventure", Title());
-        Assert.Equal(new[] { "Green Meadow", "Ember Cave" }, Texts("DungeonsList").Where(t => t != "").ToArray());
+        Assert.Equal(new[] { "Green Meadow", "Ember Cave", "Tide Shore", "Sky Ruins" }, Texts("DungeonsList").Where(t => t != "").ToArray());
 
         Tap("DungeonsList", "OnTapItem", 0);
         Assert.Equal("Green Meadow", Title());

@@ -202,10 +202,11 @@ public class BulletinTests
 	public void MainViewStripShowsItsImagesAndATapOpensTheBoard()
 	{
 		string notice = "{\"status\":1,\"notice_login\":null,\"notice\":[],\"mainView\":[\"" + Url("banner_missing.png") + "\",\"" + Url("banner_main.png") + "\"]}";
+		Assert.True(ExcessTests.Net(() => onApplicationLaunched.noticeController.notice_login != null)); // the launch's own notice
 		using (new AnswerServer(new System.Collections.Generic.Dictionary<string, string> { { "NOTICE", notice } }))
 		{
 			onApplicationLaunched.noticeController.RequestNotice();
-			Assert.True(ExcessTests.Net(() => onApplicationLaunched.noticeController.downloadUrlsMainView != null));
+			Assert.True(ExcessTests.Net(() => onApplicationLaunched.noticeController.notice_login == null));
 		}
 		ExcessTests.Menu();
 		// back from a screen the main view shows again, with its strip
@@ -229,7 +230,6 @@ public class BulletinTests
 	[Fact]
 	public void StoneShopBannerOpensTheStoneShop()
 	{
-		new GameObject("Part_3").AddComponent<TALVENOPart3Controller>();
 		ExcessTests.Menu();
 		BulletinData.Instance.AddInfo(Item("a.png", EBulletinJumpType.StoneShop));
 		EngineLoop.RunSeconds(1);

@@ -203,10 +203,7 @@ public class ExcessTests
 	{
 		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
 		onApplicationLaunched.playerController.ur_level = 25;
-		UnityEngine.Object.Instantiate(Resources.Load("Pack/SQYUIController"));
-		new GameObject("Part_1").AddComponent<TALVENOPart1Controller>();
-		new GameObject("Part_2").AddComponent<TALVENOPart2Controller>();
-		new GameObject("Part_6").AddComponent<TALVENOPart6Controller>();
+		Application.LoadLevel("Menu2_");
 		EngineLoop.RunFrames(3);
 	}
 

@@ -52,9 +52,7 @@ public class KakaoTests
 		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
 		onApplicationLaunched.playerController.ur_coin = 50;
 		KakaoAccountManager.getInstance().giftFriend = new List<KakaoGiftFriend>();
-		UnityEngine.Object.Instantiate(Resources.Load("Pack/SQYUIController"));
-		new GameObject("Part_1").AddComponent<TALVENOPart1Controller>();
-		new GameObject("Part_2").AddComponent<TALVENOPart2Controller>();
+		Application.LoadLevel("Menu2_");
 		Harness.Seconds(1f);
 
 		Harness.Tap("TALVENOMainView", "ButtonOnClick", 17);

@@ -28,14 +28,9 @@ public class LaunchTests
 		TipsController.allTips.Clear();
 		EmptyLoad.str_LoadedLevelName = string.Empty;
 		BanBattle.g_B_UseBall = false;
-		EngineLoop.RegisterScene("Launch", () =>
-		{
-			GameObject go = new GameObject("InstanceOnce");
-			if (jp) go.AddComponent<InstanceOnceJP>(); else go.AddComponent<InstanceOnceEN>();
-		});
-		EngineLoop.RegisterScene("Menu2_", () => { });
-		EngineLoop.RegisterScene("Game", () => { });
-		Application.LoadLevel("Launch");
+		typeof(TALVENODataManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		Scenes.Register(jp, false);
+		Application.LoadLevel(Scenes.Launch);
 		EngineLoop.RunFrames(2);
 	}
 

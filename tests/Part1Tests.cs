@@ -14,6 +14,7 @@ public class Part1Tests
     static void Menu(TALVENO_HELP_STATE help, Action before = null)
     {
         LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
+        Until(() => onApplicationLaunched.noticeController.notice_login != null, "notice");
         TALVENOHelpManager.self.helpIndex = help;
         onApplicationLaunched.playerController.ur_level = 25;
         onApplicationLaunched.playerController.ur_power = 100;
@@ -25,10 +26,8 @@ public class Part1Tests
 
     static void BuildMenu()
     {
-        UnityEngine.Object.Instantiate(Resources.Load("Pack/SQYUIController"));
-        part1 = new GameObject("Part_1").AddComponent<TALVENOPart1Controller>();
-        new GameObject("Part_2").AddComponent<TALVENOPart2Controller>();
-        new GameObject("Part_6").AddComponent<TALVENOPart6Controller>();
+        Application.LoadLevel("Menu2_");
+        part1 = GameObject.Find("Part_1").GetComponent<TALVENOPart1Controller>();
     }
 
     static TALVENO_HELP_STATE Step()
@@ -78,10 +77,23 @@ public class Part1Tests
         return Requests().Count(r => r == type);
     }
 
+    // the login notice's OK, then the aim info's
+    static void Ok()
+    {
+        Harness.Tap("Announcement(Clone)", "OnBtnOk");
+        Harness.Tap("AimInfoUI(Clone)", "OnBtnOk");
+    }
+
     static void Button(int index)
     {
         Harness.Seconds(1f);
         Harness.Tap("TALVENOMainView", "ButtonOnClick", index);
+    }
+
+    static void Part(int index)
+    {
+        Harness.Tap("SQYUIController(Clone)", "OnBtnPartWithIndex", index);
+        Harness.Seconds(1f);
     }
 
     static void Back()
@@ -249,11 +261,9 @@ public class Part1Tests
     public void LoginPopupsFollowEachOtherToTheBannerBoard()
     {
         Menu(TALVENO_HELP_STATE.H2S_STATE_END);
-        Assert.NotNull(GameObject.Find("AimInfoUI(Clone)"));
-        onApplicationLaunched.noticeController.RequestNotice();
-        Until(() => onApplicationLaunched.noticeController.downloadUrlsMainView != null, "notice");
+        Assert.True(Shows("Welcome back! New events are waiting."));
 
-        Harness.Tap("AimInfoUI(Clone)", "OnBtnOk");
+        Ok();
         Until(() => GameObject.Find("TALVENODailyRewardView(Clone)") != null, "day reward");
         Assert.True(Shows("You have logged in 3 days in a row."));
         Assert.NotNull(GameObject.Find("pblotterytest(Clone)"));
@@ -272,17 +282,17 @@ public class Part1Tests
     [Fact]
     public void LoginPopupsWithNothingToShowSkipToTheMainView()
     {
-        Menu(TALVENO_HELP_STATE.H2S_STATE_END);
         var answers = new System.Collections.Generic.Dictionary<string, string> {
-            { "CONTINUOUS_DAY_REWARD", "{\"status\":1}" },
+            { "NOTICE", "{\"status\":1,\"notice_login\":\"Hi\"}" }, { "CONTINUOUS_DAY_REWARD", "{\"status\":1}" },
             { "LIMITED_TIME_EVENT", "{\"status\":1,\"data\":[{\"pid\":\"x\",\"stone\":5,\"eTime\":\"2001-01-01 00:00:00\"}]}" },
             { "MONTHLY_REWARD", "{\"status\":1,\"data\":[{\"day\":3,\"stone\":50,\"rewarded\":\"true\"}]}" } };
         using (AnswerServer server = new AnswerServer(answers))
         {
-            Harness.Tap("AimInfoUI(Clone)", "OnBtnOk");
+            Menu(TALVENO_HELP_STATE.H2S_STATE_END);
+            Ok();
             Until(() => GameObject.Find("TALVENOMainView").transform.localPosition == Vector3.zero, "main view");
             lock (server.Answered)
-                Assert.Equal(new[] { "CONTINUOUS_DAY_REWARD", "LIMITED_TIME_EVENT", "MONTHLY_REWARD" }, server.Answered);
+                Assert.Equal(new[] { "NOTICE", "CONTINUOUS_DAY_REWARD", "LIMITED_TIME_EVENT", "MONTHLY_REWARD" }, server.Answered);
         }
         Assert.Null(GameObject.Find("TALVENODailyRewardView(Clone)"));
         Assert.Null(GameObject.Find("TALVENOLimitedTimeEventView(Clone)"));
@@ -296,7 +306,7 @@ public class Part1Tests
         var answers = new System.Collections.Generic.Dictionary<string, string> { { "CONTINUOUS_DAY_REWARD", "{\"status\":0,\"errorCode\":1050}" } };
         using (AnswerServer server = new AnswerServer(answers))
         {
-            Harness.Tap("AimInfoUI(Clone)", "OnBtnOk");
+            Ok();
             Until(() => server.Answered.Count == 1, "day reward");
             Harness.Seconds(1f);
         }
@@ -307,7 +317,7 @@ public class Part1Tests
             { "CONTINUOUS_DAY_REWARD", "{\"status\":1}" }, { "LIMITED_TIME_EVENT", "{\"status\":0,\"errorCode\":1050}" } };
         using (AnswerServer server = new AnswerServer(answers))
         {
-            Harness.Tap("AimInfoUI(Clone)", "OnBtnOk");
+            Ok();
             Until(() => GameObject.Find("TALVENOMonthlyRewardEventView(Clone)") != null, "monthly reward");
         }
         Assert.True(Shows("Day 14 of the month: 50 stones"));
@@ -323,7 +333,7 @@ public class Part1Tests
         ServerFixture.Server.Stop();
         try
         {
-            Harness.Tap("AimInfoUI(Clone)", "OnBtnOk");
+            Ok();
             Stopwatch sw = Stopwatch.StartNew();
             while (sw.ElapsedMilliseconds < 1500) { EngineLoop.Step(); Thread.Sleep(5); }
         }
@@ -340,7 +350,7 @@ public class Part1Tests
     {
         Menu(TALVENO_HELP_STATE.HS_Talent_Start);
         int day = Count("CONTINUOUS_DAY_REWARD");
-        Harness.Tap("AimInfoUI(Clone)", "OnBtnOk");
+        Ok();
         Harness.Seconds(1f);
         Assert.Equal(day, Count("CONTINUOUS_DAY_REWARD"));
         Assert.Equal(Vector3.zero, GameObject.Find("TALVENOMainView").transform.localPosition);
@@ -392,11 +402,11 @@ public class Part1Tests
         Harness.Seconds(1f);
         Assert.Same(GameObject.Find("TALVENOMainView/GT_CommonDungeon").transform, GameObject.Find("HelpArrow").transform.parent);
 
-        // the dungeon list's own guide step brings the player to the first dungeon
-        TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.HS_DungonsUINew11;
+        // the arrow on the first dungeon brings the player to its floors
         Button(4);
         Harness.Seconds(1f);
-        Harness.Tap("TALVENODungeonsListView(Clone)/DungeonsList", "OnTapItem", 0);
+        UnityEngine.Object.FindObjectsOfType<SQYUIAdventure>().Single(c => c.transform.FindChild("Help").gameObject.activeSelf).SendMessage("OnClickHelp");
+        Assert.Equal(TALVENO_HELP_STATE.HS_DungonsUINew11, Step());
         Harness.Seconds(1f);
         UnityEngine.Object.FindObjectsOfType<SQYUIAdventure>().First(c => c.transform.FindChild("Help").gameObject.activeSelf).SendMessage("OnClickHelp");
         Harness.Seconds(1f);
@@ -416,7 +426,7 @@ public class Part1Tests
         // the trial battle is won: back in the menu its reward comes without the server
         TALVENODataManager.getInstance().mViewState = TALVENODataManager.VIEW_DATAS.GAME_2_MENU;
         TALVENODataManager.getInstance().b_AdventureSuccess = true;
-        Harness.Load("Menu2_", BuildMenu);
+        BuildMenu();
         Harness.Frames(3);
         Assert.Equal(TALVENO_HELP_STATE.HS_FightWin1, Step());
         Assert.DoesNotContain(Requests().Skip(before), r => r == "ENTER_DUNGEONS" || r == "COMPLETE_DUNGEONS");
@@ -428,6 +438,10 @@ public class Part1Tests
         Back();
         Assert.Equal(TALVENO_HELP_STATE.HS_WillToPart2, Step());
         Assert.NotNull(GameObject.Find("SQYUIController(Clone)/Bottom/btn_Part2/HelpArrow"));
+        Part(1);
+        Assert.Equal(TALVENO_HELP_STATE.HS_WillToPart1, Step());
+        Part(0);
+        Assert.Equal(TALVENO_HELP_STATE.HS_Part1Main2, Step());
         Assert.DoesNotContain(Requests().Skip(before), r => r == "ENTER_DUNGEONS" || r == "COMPLETE_DUNGEONS");
     }
 
@@ -453,12 +467,19 @@ public class Part1Tests
 
         TALVENODataManager.getInstance().mViewState = TALVENODataManager.VIEW_DATAS.GAME_2_MENU;
         TALVENODataManager.getInstance().b_AdventureSuccess = true;
-        Harness.Load("Menu2_", BuildMenu);
+        BuildMenu();
         Harness.Frames(3);
         Dismiss("Your pets can grow stronger. Let's merge them!");
         Assert.Equal(TALVENO_HELP_STATE.HS_WillMerge, Step());
         Back();
         Assert.NotNull(GameObject.Find("SQYUIController(Clone)/Bottom/btn_Part2/HelpArrow"));
+        Part(1);
+        Assert.Equal(TALVENO_HELP_STATE.HS_TryDungeons, Step());
+        Part(0);
+        Button(4);
+        Harness.Tap("TALVENODungeonsListView(Clone)/DungeonsList", "OnTapItem", 2);
+        Harness.Seconds(1f);
+        Assert.Equal("Shell Beach", UnityEngine.Object.FindObjectsOfType<SQYUIAdventure>().Single(c => c.transform.FindChild("Help").gameObject.activeSelf).transform.FindChild("lab_Title").GetComponent<MDSQYText>().text);
         Assert.DoesNotContain(Requests().Skip(before), r => r == "ENTER_DUNGEONS" || r == "COMPLETE_DUNGEONS");
     }
 
@@ -474,12 +495,17 @@ public class Part1Tests
 
         part1.startXQHelp(1);
         Assert.Equal(TALVENO_HELP_STATE.HS_Talent_Start, Step());
-        TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.HS_Talent_TalentConfirm;
-        part1.startXQHelp(1);
+        Harness.Tap("SQYUIController(Clone)", "OnBtnTalent");
+        Harness.Frames(1);
+        Assert.Equal(TALVENO_HELP_STATE.HS_Talent_TalentConfirm, Step());
+        Harness.Tap("TALVENOTalentView(Clone)", "OnBtnChooseTalent");
         Assert.Equal(TALVENO_HELP_STATE.HS_Talent_End, Step());
         Dismiss("Your talent is learned.");
         Assert.Equal(TALVENO_HELP_STATE.HS_GetEgg_Start, Step());
         Dismiss("Now let's get a new pet from an egg!");
         Assert.NotNull(GameObject.Find("SQYUIController(Clone)/Bottom/btn_Part4/HelpArrow"));
+        SQYUIController.uiCtrlInstance.ViewToEgg(-1);
+        Harness.Tap("SlotMachine2(Clone)", "requestSuperEgg");
+        Until(() => Step() == TALVENO_HELP_STATE.H2S_PlayCG, "egg drawn");
     }
 }
