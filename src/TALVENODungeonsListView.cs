@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The adventure's dungeon list (normal dungeons); a tap on a dungeon hands it on.
+// The adventure's dungeon list (normal dungeons); a tap on a dungeon hands it on. Opening it asks for fresh helpers.
 public class TALVENODungeonsListView : MonoBehaviour
 {
     public delegate void OnSelectACellWithDungeons(DungeonsUI dui);
@@ -22,6 +22,7 @@ public class TALVENODungeonsListView : MonoBehaviour
         GameObject obj = Object.Instantiate(prefab) as GameObject;
         T view = obj.GetComponent<T>();
         view.dungeonsList.myOnTapDeletate += view.OnTapIndex;
+        onApplicationLaunched.playerController.assistantCtrl.requestAssistantList();
         return view;
     }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The floors of a dungeon; part 1 fills its list. Opening it asks for fresh helpers.
+// The floors of a dungeon; part 1 fills its list.
 public class TALVENOSubDungeonsListView : MonoBehaviour
 {
     public ScrollList mSubDungeonsList;
@@ -9,7 +9,6 @@ public class TALVENOSubDungeonsListView : MonoBehaviour
     {
         Object prefab = PrefabLoader.getPrefab("Pack/TALVENOSubDungeonsListView", LoadType.GAMEOBJECT);
         GameObject obj = Object.Instantiate(prefab) as GameObject;
-        onApplicationLaunched.playerController.assistantCtrl.requestAssistantList();
         return obj.GetComponent<TALVENOSubDungeonsListView>();
     }
 }
