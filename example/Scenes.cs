@@ -30,7 +30,7 @@ public static class Scenes
             new GameObject("Part_3").AddComponent<TALVENOPart3Controller>();
             new GameObject("Part_6").AddComponent<TALVENOPart6Controller>();
         });
-        EngineLoop.RegisterScene("Game", () => { });
+        EngineLoop.RegisterScene("Game", () => new GameObject("Battle").AddComponent<Battle>());
     }
 
     static GameObject Keep(string name)
