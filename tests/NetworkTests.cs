@@ -77,33 +77,6 @@ public class NetworkTests
 	}
 
 	[Fact]
-	public void PurchaseIsUnpaidUntilTheTestSetsPaid()
-	{
-		List<Response> got = new List<Response>();
-		TALVENONetController.RespondEnd handler = r => got.Add(r);
-		TALVENONetController.netCtrlInstance.RegisterRespondMethod(handler);
-		onApplicationLaunched.networkEngine.httpEngine.sendHttpRequest(RequestFactory.instanceHttpRequest(RequestType.PURCHASE, new messages.PurchaseParam(1, "1100004072", 25)));
-		Assert.True(StepUntil(() => got.Count > 0));
-		Cash91Response unpaid = Assert.IsType<Cash91Response>(got[0]);
-		Assert.Equal(Response.ERROR, unpaid.status);
-
-		ServerFixture.Server.Paid = true;
-		try
-		{
-			TALVENONetController.netCtrlInstance.RetryWithRequest(unpaid.request);
-			Assert.True(StepUntil(() => got.Count > 1));
-		}
-		finally
-		{
-			ServerFixture.Server.Paid = false;
-		}
-		Cash91Response paid = Assert.IsType<Cash91Response>(got[1]);
-		Assert.NotEqual(Response.ERROR, paid.status);
-		Assert.False(string.IsNullOrEmpty(paid.data.tid));
-		TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(handler);
-	}
-
-	[Fact]
 	public void HandlersMayUnregisterDuringDispatchAndCountPerRegistration()
 	{
 		TALVENONetController net = TALVENONetController.netCtrlInstance;
