@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The game's controllers once the app has launched: quick (player, network), then full (the rest) and the menu.
+// The game's controllers once the app has launched: quick (player, network, the login notice asked for), then full (the rest) and the menu.
 public class onApplicationLaunched
 {
     public static PlayerController playerController;
@@ -16,14 +16,14 @@ public class onApplicationLaunched
     {
         playerController = PlayerController.loadFromFile();
         networkEngine = new NetworkEngine();
+        noticeController = new NoticeController();
+        noticeController.RequestNotice();
     }
 
     public static void InitializeFull()
     {
         timerController = new TimerController();
         shopController = new ShopController();
-        noticeController = new NoticeController();
-        noticeController.RequestNotice();
         petController = new PetDataController();
         mainTaskController = new MainTaskController();
         dungeonsController = new DungeonsController();
