@@ -16,9 +16,4 @@ public class AimInfoUI : MDBaseAlertView
         v.lab_Content.text = StringsController.GetString(38021);
         return v;
     }
-
-    private void OnBtnOk()
-    {
-        report(MDAlertBehaviour.CLICK_OK);
-    }
 }

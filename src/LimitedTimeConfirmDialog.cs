@@ -13,14 +13,4 @@ public class LimitedTimeConfirmDialog : MDBaseAlertView
         v.lab_Content.text = StringsController.GetString(38027);
         return v;
     }
-
-    private void OnBtnOk()
-    {
-        report(MDAlertBehaviour.CLICK_OK);
-    }
-
-    private void OnBtnCancel()
-    {
-        report(MDAlertBehaviour.CLICK_CANCEL);
-    }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // Base of the dialogs: shows, hides and reports each step and button to myAlertViewBehaviour.
-// A button tap is SendMessage("OnBtnOk" / "OnBtnCancel" / "OnBtnOther") on the view's object; the handler hides the view.
+// A button tap is SendMessage("OnBtnOk" / "OnBtnCancel" / "OnBtnOther") on the view's object; it only reports, and the listener hides the view.
 public class MDBaseAlertView : MonoBehaviour
 {
     public delegate void AlertViewBehaviour(MDAlertBehaviour ab, MDBaseAlertView alertView);

@@ -8,11 +8,11 @@ public class PartitionServerController
 {
 	private static PartitionServerController instance;
 
-	public List<PartitionServer> servers = new List<PartitionServer>();
 	public PartitionServer curServer;
 
 	private PartitionServerController()
 	{
+		List<PartitionServer> servers = new List<PartitionServer>();
 		TextAsset table = Resources.Load("Settings/servers") as TextAsset;
 		foreach (string line in table.text.Split('\n'))
 		{

@@ -6,12 +6,12 @@ public class PlayerController
 {
     public int ur_id;
     public string ur_name;
-    public int ur_level = 1;          // a new player: level 1, full power, a pet box of 20
+    public int ur_level = 1;          // a new player: level 1, full power (the level table's), a pet box of 20
     public int ur_exp;
     public int ur_stone;
     public int ur_coin;
     public int ur_petBox = 20;
-    public int ur_power = 30;
+    public int ur_power;
     public int trick_point;
     public int totalGiftPoint;
     public UserPrefs prefs = new UserPrefs();
@@ -22,6 +22,11 @@ public class PlayerController
     public AssistantController assistantCtrl = new AssistantController();
     [NonSerialized]
     public LevelController levelController = new LevelController();
+
+    public PlayerController()
+    {
+        ur_power = levelController.getCurrentPower(ur_level);
+    }
 
     private static string FilePath
     {

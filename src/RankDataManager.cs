@@ -24,7 +24,12 @@ public class RankDataManager
         TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(ResponseRankList);
         Conntecting.HiddenView();
         RankListResponse rank = r as RankListResponse;
-        if (rank == null || rank.status == Response.ERROR)
+        if (rank == null)
+        {
+            UIPrompt.ShowErrorPrompt(((ExceptionResponse)r).exception, null);
+            return;
+        }
+        if (rank.status == Response.ERROR)
         {
             UIPrompt.ShowErrorPrompt(r.errorCode, null);
             return;

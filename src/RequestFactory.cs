@@ -39,7 +39,6 @@ public class RequestFactory
 		{ RequestType.BLESSING_PRIZE, typeof(BlessingPrizeResponse) },
 		{ RequestType.COMPOTE_PRIZE, typeof(CompotePrizeResponse) },
 		{ RequestType.RANK_LIST, typeof(RankListResponse) },
-		// more above
 	};
 
 	public static Request instanceHttpRequest(RequestType type, object param)

@@ -33,5 +33,4 @@ public enum RequestType
 	GET_KAKAO_GIFT, KAKAO_GIFT_LIST,
 	EXTEND_PET_BOX,
 	RANK_LIST,
-	// more above
 }

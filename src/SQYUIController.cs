@@ -4,7 +4,8 @@ using UnityEngine;
 // The menu scene's frame: title bar, bottom bar (part buttons, talent button), top info, background,
 // and switching between the parts Part_1 ... Part_6 (found by name; index 0 is Part_1).
 // Taps are SendMessage on this object: OnBtnPartWithIndex(i), OnBtnBack, OnBtnRank, OnBtnAdventure, OnBtnTalent;
-// a second tap on the shown part resets it (uiResetPart), and a ViewTo... call on the shown part does the same.
+// a second tap on the shown part resets it (uiResetPart), and a ViewTo... call on the shown part does the same;
+// the parts have one screen each, so a ViewTo... call only switches to its part.
 public class SQYUIController : MonoBehaviour
 {
     public enum UIMOVE { NONE, pvp_P2 }
@@ -27,8 +28,6 @@ public class SQYUIController : MonoBehaviour
     public UIMOVE mUIMoveStatus = UIMOVE.NONE;
     public int AdventureType = 0;
     public bool bCanClickButtons = true;
-    // The screen the part brought up by a ViewTo... call opens (-1: its first screen).
-    public int viewToIndex = -1;
 
     [SerializeField]
     private GameObject go_Title;
@@ -133,52 +132,45 @@ public class SQYUIController : MonoBehaviour
         to.uiDidShowPart();
     }
 
-    private void ViewToPart(int index, int view)
-    {
-        viewToIndex = view;
-        OnBtnPartWithIndex(index);
-        viewToIndex = -1;
-    }
-
     public void ViewToTeam()
     {
-        ViewToPart(PART_PET, 0);
+        OnBtnPartWithIndex(PART_PET);
     }
 
     public void ViewToSellPet()
     {
-        ViewToPart(PART_PET, 1);
+        OnBtnPartWithIndex(PART_PET);
     }
 
     public void ViewToMergePet()
     {
-        ViewToPart(PART_PET, 2);
+        OnBtnPartWithIndex(PART_PET);
     }
 
     public void ViewToShop(int index)
     {
-        ViewToPart(PART_SHOP, index);
+        OnBtnPartWithIndex(PART_SHOP);
     }
 
     public void ViewToStoneShop()
     {
-        ViewToShop(0);
+        OnBtnPartWithIndex(PART_SHOP);
     }
 
     public void ViewToEgg(int index)
     {
-        ViewToPart(PART_EGG, index);
+        OnBtnPartWithIndex(PART_EGG);
         SlotMachine2.Instance.gameObject.SetActive(true);
     }
 
     public void ViewToFriend()
     {
-        ViewToPart(PART_FRIEND, -1);
+        OnBtnPartWithIndex(PART_FRIEND);
     }
 
     public void ViewToPartOther()
     {
-        ViewToPart(PART_OTHER, -1);
+        OnBtnPartWithIndex(PART_OTHER);
     }
 
     #endregion

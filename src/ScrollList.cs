@@ -17,7 +17,6 @@ public class ScrollList : MonoBehaviour
     public bool b_MoveEnable = true;
 
     private List<GameObject> items = new List<GameObject>();
-    private Dictionary<GameObject, ForMiniItween.MeshAnim> clipItems = new Dictionary<GameObject, ForMiniItween.MeshAnim>();
     private Bounds allBounds;
     private float f_Height;
     private float f_Scroll;
@@ -40,7 +39,6 @@ public class ScrollList : MonoBehaviour
             }
         }
         items.Clear();
-        clipItems.Clear();
         f_Scroll = 0f;
         f_Height = 0f;
     }
@@ -51,9 +49,9 @@ public class ScrollList : MonoBehaviour
         items.Add(go);
     }
 
+    // the clip only changes how the tile's mesh is drawn at the list's edge
     public void AddClipItem(GameObject go, ForMiniItween.MeshAnim anim)
     {
-        clipItems[go] = anim;
     }
 
     public void CalculateAllBounds()

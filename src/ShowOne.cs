@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Shows a pet's model on the menu: one looked at (SHOW_ONE) or one just won (LOTTERY).
+// Shows a pet's model on the menu (SHOW_ONE); part 1 also clears the slot of one just won (LOTTERY).
 public class ShowOne : MonoBehaviour
 {
     public enum SHOW_TYPE
@@ -24,18 +24,12 @@ public class ShowOne : MonoBehaviour
         }
     }
 
-    public GameObject ShowPet(SHOW_TYPE type, int petNum)
-    {
-        Delete(type);
-        GameObject go = new GameObject("ShowPet_" + petNum);
-        go.transform.parent = transform;
-        shown[(int)type] = go;
-        return go;
-    }
-
     public void GenerateEnemy(int petNum)
     {
-        ShowPet(SHOW_TYPE.SHOW_ONE, petNum);
+        Delete(SHOW_TYPE.SHOW_ONE);
+        GameObject go = new GameObject("ShowPet_" + petNum);
+        go.transform.parent = transform;
+        shown[(int)SHOW_TYPE.SHOW_ONE] = go;
     }
 
     public void DeleteShowOne()

@@ -29,9 +29,4 @@ public class TALVENODailyRewardView : MDBaseAlertView
         }
         lab_Rewards.text = sb.ToString();
     }
-
-    private void OnBtnOk()
-    {
-        report(MDAlertBehaviour.CLICK_OK);
-    }
 }

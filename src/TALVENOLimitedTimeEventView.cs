@@ -34,14 +34,4 @@ public class TALVENOLimitedTimeEventView : MDBaseAlertView
         shown = false;
         base.hiddenView();
     }
-
-    private void OnBtnOk()
-    {
-        report(MDAlertBehaviour.CLICK_OK);
-    }
-
-    private void OnBtnCancel()
-    {
-        report(MDAlertBehaviour.CLICK_CANCEL);
-    }
 }

@@ -5,7 +5,8 @@ public class TALVENOPart3Controller : TALVENOPartBaseController
 {
     public static TALVENOPart3Controller part3Instance;
 
-    // Set before switching here to open on the recharge and discount-card items.
+    // Set by part 1 before switching here for the recharge and discount-card items; the part always
+    // opens on the stone shop, which holds them, so the flag is only cleared.
     public bool bFirstTehui;
 
     private QQShopBuyStoneView mStoneShop;

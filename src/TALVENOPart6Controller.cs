@@ -6,7 +6,8 @@ public class TALVENOPart6Controller : TALVENOPartBaseController
 {
     private static TALVENOPart6Controller instance;
 
-    // Set while part 1 is brought up from this part, so part 1 does not go on to its own screens.
+    // Part 1 does not go on to its own screens after the monthly reward when this is set; no screen
+    // of this part brings part 1 up that way, so it stays false.
     public bool fromPart6 = false;
 
     public List<AdventureFloor> AdventureBossList;

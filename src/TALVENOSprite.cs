@@ -3,10 +3,8 @@ using UnityEngine;
 // An atlas sprite that plays a named frame animation.
 public class TALVENOSprite : MonoBehaviour
 {
-    public string animName;
-
+    // the frame animation only changes what is drawn
     public void PlayAnim(string name)
     {
-        animName = name;
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -16,17 +14,6 @@ public class AdventureDataTests
         if (onApplicationLaunched.playerController == null)
             onApplicationLaunched.playerController = new PlayerController();
         onApplicationLaunched.petController = new PetDataController();
-    }
-
-    static bool StepUntil(Func<bool> done)
-    {
-        Stopwatch sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 10000)
-        {
-            EngineLoop.Step();
-            Thread.Sleep(2);
-        }
-        return done();
     }
 
     [Fact]
@@ -105,7 +92,7 @@ public class AdventureDataTests
         TALVENONetController.RespondEnd seen = r => answered |= r.request.requestType == RequestType.GET_ASSISTANT_LIST;
         Assert.False(ac.getAssistantList(out list));
         TALVENONetController.netCtrlInstance.RegisterRespondMethod(seen);
-        Assert.True(StepUntil(() => answered));
+        Harness.Until(() => answered);
         TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(seen);
         Assert.True(ac.getAssistantList(out list));
         Assert.Equal(3, list.Count);

@@ -1,8 +1,6 @@
 // Job 13: the adventure in part 1, from main view button 4 to the win view and back, on the game-server stand-in.
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -16,23 +14,6 @@ public class AdventureTests
         Application.LoadLevel("Menu2_");
         EngineLoop.RunFrames(2);
         EngineLoop.Errors.Clear();
-    }
-
-    static bool StepUntil(Func<bool> done)
-    {
-        Stopwatch sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 10000)
-        {
-            EngineLoop.Step();
-            Thread.Sleep(2);
-        }
-        return done();
-    }
-
-    static int Received(string type)
-    {
-        lock (ServerFixture.Server.Received)
-            return ServerFixture.Server.Received.Count(r => r.StartsWith(type + " "));
     }
 
     static string Title()
@@ -62,8 +43,7 @@ public class AdventureTests
     // lets the answers of the requests sent come in
     static void Settle()
     {
-        Stopwatch sw = Stopwatch.StartNew();
-        StepUntil(() => sw.ElapsedMilliseconds > 300);
+        Harness.Frames(3);
     }
 
     static string[] Alert()
@@ -79,7 +59,7 @@ public class AdventureTests
         Tap("SubDungeonsList", "OnTapItem", 1);
         Tap("HelperList", "OnTapItem", 1);
         Tap("TALVENOFightConfirmation(Clone)", "OnBtnConfirm");
-        Assert.True(StepUntil(() => Application.loadedLevelName == "Game"));
+        Harness.Until(() => Application.loadedLevelName == "Game");
     }
 
     static void ReturnFromBattle(bool won)
@@ -112,7 +92,7 @@ public class AdventureTests
         Settle();
 
         Tap("SubDungeonsList", "OnTapItem", 1);
-        Assert.True(StepUntil(() => GameObject.Find("Helper_20002") != null));
+        Harness.Until(() => GameObject.Find("Helper_20002") != null);
         Assert.Equal("Choose a Helper", Title());
 
         Tap("Helper_20002", "OnHold");
@@ -125,10 +105,10 @@ public class AdventureTests
         Assert.Equal("Ready to Fight", Title());
         Assert.Contains("Windy Hill", Texts("TALVENOFightConfirmation(Clone)"));
 
-        int enters = Received("ENTER_DUNGEONS"), completes = Received("COMPLETE_DUNGEONS"), adds = Received("ADD_FRIEND");
+        int enters = Harness.Received("ENTER_DUNGEONS"), completes = Harness.Received("COMPLETE_DUNGEONS"), adds = Harness.Received("ADD_FRIEND");
         Tap("TALVENOFightConfirmation(Clone)", "OnBtnConfirm");
-        Assert.True(StepUntil(() => Application.loadedLevelName == "Game"));
-        Assert.Equal(enters + 1, Received("ENTER_DUNGEONS"));
+        Harness.Until(() => Application.loadedLevelName == "Game");
+        Assert.Equal(enters + 1, Harness.Received("ENTER_DUNGEONS"));
         Assert.True(BanBattle.g_B_UseBall);
 
         // the battle leaves: won
@@ -136,8 +116,8 @@ public class AdventureTests
         dm.mViewState = TALVENODataManager.VIEW_DATAS.GAME_2_MENU;
         dm.b_AdventureSuccess = true;
         EmptyLoad.Load("Menu2_");
-        Assert.True(StepUntil(() => GameObject.Find("TALVENOFightWin(Clone)") != null));
-        Assert.Equal(completes + 1, Received("COMPLETE_DUNGEONS"));
+        Harness.Until(() => GameObject.Find("TALVENOFightWin(Clone)") != null);
+        Assert.Equal(completes + 1, Harness.Received("COMPLETE_DUNGEONS"));
         Assert.Contains("EXP +120", Texts("TALVENOFightWin(Clone)"));
         Assert.Equal("Victory", Title());
         Assert.Equal(TALVENODataManager.VIEW_DATAS.NONE, dm.mViewState);
@@ -147,7 +127,7 @@ public class AdventureTests
         Tap(SQYUIController.uiCtrlInstance.name, "OnBtnBack");
         Assert.Contains("Add Borin as a friend?", Texts("TALVENOAddFriendView(Clone)"));
         Tap("TALVENOAddFriendView(Clone)", "OnBtnOk");
-        Assert.True(StepUntil(() => GameObject.Find("SubDungeonsList") != null && Received("ADD_FRIEND") == adds + 1));
+        Harness.Until(() => GameObject.Find("SubDungeonsList") != null && Harness.Received("ADD_FRIEND") == adds + 1);
         EngineLoop.RunSeconds(1f);
         Assert.Equal("Green Meadow", Title());
         Assert.Contains("Old Oak", Texts("SubDungeonsList"));
@@ -167,7 +147,7 @@ public class AdventureTests
         Assert.Null(GameObject.Find("TALVENOBoxNotEnoughView(Clone)"));
         Assert.Contains("Extend your pet box by 5 for 10 stones?", Texts("TALVENOExtendPetBoxNumberView(Clone)"));
         Tap("TALVENOExtendPetBoxNumberView(Clone)", "OnBtnOk");
-        Assert.True(StepUntil(() => pc.ur_petBox == 5));
+        Harness.Until(() => pc.ur_petBox == 5);
         Assert.Equal(90, pc.ur_stone);
         Assert.Null(GameObject.Find("TALVENOHelperListView(Clone)"));
 
@@ -254,7 +234,7 @@ public class AdventureTests
         Assert.Equal("Green Meadow", Title());
 
         Tap("SubDungeonsList", "OnTapItem", 2);
-        Assert.True(StepUntil(() => GameObject.Find("RaidersList") != null && Title() == "Clear Teams"));
+        Harness.Until(() => GameObject.Find("RaidersList") != null && Title() == "Clear Teams");
         Assert.Contains("Dana Lv.18 Storm Hawk", Texts("RaidersList"));
         Tap(SQYUIController.uiCtrlInstance.name, "OnBtnBack");
         Assert.Equal("Green Meadow", Title());
@@ -270,20 +250,20 @@ public class AdventureTests
         try
         {
             Tap("TALVENOFightConfirmation(Clone)", "OnBtnConfirm");
-            Assert.True(StepUntil(() => Alert().Length > 0));
+            Harness.Until(() => Alert().Length > 0);
         }
         finally
         {
             ServerFixture.Server.Start(ServerFixture.Port);
         }
         Tap("TALVENOAlertView(Clone)", "OnBtnOk");
-        Assert.True(StepUntil(() => Application.loadedLevelName == "Game"));
+        Harness.Until(() => Application.loadedLevelName == "Game");
 
         ServerFixture.Server.Stop();
         try
         {
             ReturnFromBattle(true);
-            Assert.True(StepUntil(() => Alert().Length > 0));
+            Harness.Until(() => Alert().Length > 0);
         }
         finally
         {
@@ -291,7 +271,7 @@ public class AdventureTests
         }
         Assert.Null(GameObject.Find("TALVENOFightWin(Clone)"));
         Tap("TALVENOAlertView(Clone)", "OnBtnOk");
-        Assert.True(StepUntil(() => GameObject.Find("TALVENOFightWin(Clone)") != null));
+        Harness.Until(() => GameObject.Find("TALVENOFightWin(Clone)") != null);
         Assert.Equal("Victory", Title());
     }
 
@@ -299,12 +279,12 @@ public class AdventureTests
     public void ALostBattleShowsTheFailViewThatOpensTheClearTeams()
     {
         EnterWindyHill();
-        int completes = Received("COMPLETE_DUNGEONS");
+        int completes = Harness.Received("COMPLETE_DUNGEONS");
         ReturnFromBattle(false);
         Assert.Contains("Defeated... Make your team stronger and try again.", Texts("TALVENOAdventureFailVIew(Clone)"));
-        Assert.Equal(completes, Received("COMPLETE_DUNGEONS"));
+        Assert.Equal(completes, Harness.Received("COMPLETE_DUNGEONS"));
         Tap("TALVENOAdventureFailVIew(Clone)", "OnBtnRaiders");
         Assert.Null(GameObject.Find("TALVENOAdventureFailVIew(Clone)"));
-        Assert.True(StepUntil(() => Title() == "Clear Teams"));
+        Harness.Until(() => Title() == "Clear Teams");
     }
 }

@@ -68,7 +68,7 @@ public class BulletinTests
 		BulletinData.Instance.AddInfo(Item("banner_dungeon.png", EBulletinJumpType.AdventureDungeon));
 		BulletinJump board = FhjLoadPrefab.GetPrefabClass<BulletinJump>("Pack/fhjPrefabs/");
 		board.ShowView(BulletinData.Instance.data);
-		Assert.True(ExcessTests.Net(() => BulletinData.Instance.data.Count == 3));
+		Harness.Until(() => BulletinData.Instance.data.Count == 3);
 
 		// the missing image gave its slot to the next; the broken one shows the known-failed texture
 		Texture[] tiles = Tiles(board.list);
@@ -95,7 +95,7 @@ public class BulletinTests
 	public void BulletinListAnswerBecomesBanners()
 	{
 		TALVENONetController.netCtrlInstance.RequestBulletinInfo();
-		Assert.True(ExcessTests.Net(() => BulletinData.Instance.HasData));
+		Harness.Until(() => BulletinData.Instance.HasData);
 		Assert.Equal(new[] { EBulletinJumpType.Link, EBulletinJumpType.AdventureDungeon, EBulletinJumpType.AdventureDungeon, EBulletinJumpType.AdventureDungeon },
 			BulletinData.Instance.data.Select(i => i.type));
 		Assert.Equal("https://www.example.com/events", BulletinData.Instance.data[0].address);
@@ -144,7 +144,7 @@ public class BulletinTests
 		onApplicationLaunched.noticeController = new NoticeController();
 		File.WriteAllBytes(Path.Combine(data, "banner_dungeon.png"), new byte[] { 1 });
 		onApplicationLaunched.noticeController.RequestNotice();
-		Assert.True(ExcessTests.Net(() => onApplicationLaunched.noticeController.notice_login != null));
+		Harness.Until(() => onApplicationLaunched.noticeController.notice_login != null);
 		NoticeController notice = onApplicationLaunched.noticeController;
 		Assert.Equal("Welcome back! New events are waiting.", notice.notice_login);
 		Assert.Equal(2, notice.downloadUrls.Length);
@@ -164,7 +164,7 @@ public class BulletinTests
 		Announcement notice = Announcement.CreateAnnouncementView();
 		notice.showView();
 		Assert.Equal("Hello", notice.lab_Content.text);
-		Assert.True(ExcessTests.Net(() => Tiles(notice.board.list).Length == 3));
+		Harness.Until(() => Tiles(notice.board.list).Length == 3);
 		EngineLoop.RunFrames(3);
 		Texture[] tiles = Tiles(notice.board.list);
 		Assert.Equal(3, tiles.Length);
@@ -188,25 +188,25 @@ public class BulletinTests
 			ExcessTests.Menu();
 			EngineLoop.RunSeconds(1);
 			GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 14);
-			Assert.True(ExcessTests.Net(() => BulletinData.Instance.HasData && BulletinData.Instance.data.Count == 2));
+			Harness.Until(() => BulletinData.Instance.HasData && BulletinData.Instance.data.Count == 2);
 		}
 		BulletinJump board = UnityEngine.Object.FindObjectOfType<BulletinJump>();
 		Assert.Equal(2, Tiles(board.list).Length);
 		board.list.gameObject.SendMessage("OnTapItem", 0);
 		Assert.Contains("OpenURL https://www.example.com/events", EngineLoop.Recorded);
 		board.list.gameObject.SendMessage("OnTapItem", 1);
-		Assert.True(ExcessTests.Net(() => UnityEngine.Object.FindObjectOfType<TALVENODungeonsListView>() != null));
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<TALVENODungeonsListView>() != null);
 	}
 
 	[Fact]
 	public void MainViewStripShowsItsImagesAndATapOpensTheBoard()
 	{
 		string notice = "{\"status\":1,\"notice_login\":null,\"notice\":[],\"mainView\":[\"" + Url("banner_missing.png") + "\",\"" + Url("banner_main.png") + "\"]}";
-		Assert.True(ExcessTests.Net(() => onApplicationLaunched.noticeController.notice_login != null)); // the launch's own notice
+		Harness.Until(() => onApplicationLaunched.noticeController.notice_login != null); // the launch's own notice
 		using (new AnswerServer(new System.Collections.Generic.Dictionary<string, string> { { "NOTICE", notice } }))
 		{
 			onApplicationLaunched.noticeController.RequestNotice();
-			Assert.True(ExcessTests.Net(() => onApplicationLaunched.noticeController.notice_login == null));
+			Harness.Until(() => onApplicationLaunched.noticeController.notice_login == null);
 		}
 		ExcessTests.Menu();
 		// back from a screen the main view shows again, with its strip
@@ -215,16 +215,16 @@ public class BulletinTests
 		EngineLoop.RunSeconds(1);
 		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnBack");
 		BulletinManager strip = GameObject.Find("TALVENOMainView").GetComponentInChildren<BulletinManager>();
-		Assert.True(ExcessTests.Net(() => Tiles(strip.list).Length == 1));
+		Harness.Until(() => Tiles(strip.list).Length == 1);
 		EngineLoop.RunFrames(3);
 		Assert.Equal(64, Tiles(strip.list)[0].width);
 		Assert.Equal(strip.list.GetPos(0), strip.list.GetComponentsInChildren<MeshRenderer>()[0].transform.position);
 		Assert.True(File.Exists(Path.Combine(data, "banner_main.png")));
 
-		int sent = ExcessTests.Received("BULLETIN_INFO");
+		int sent = Harness.Received("BULLETIN_INFO");
 		EngineLoop.RunSeconds(2); // the slide back locks taps for a moment
 		strip.list.gameObject.SendMessage("OnTapItem", 0);
-		Assert.True(ExcessTests.Net(() => ExcessTests.Received("BULLETIN_INFO") == sent + 1));
+		Harness.Until(() => Harness.Received("BULLETIN_INFO") == sent + 1);
 	}
 
 	[Fact]
@@ -234,6 +234,6 @@ public class BulletinTests
 		BulletinData.Instance.AddInfo(Item("a.png", EBulletinJumpType.StoneShop));
 		EngineLoop.RunSeconds(1);
 		BulletinData.Instance.ClickItem(0);
-		Assert.True(ExcessTests.Net(() => UnityEngine.Object.FindObjectOfType<QQShopBuyStoneView>() != null));
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<QQShopBuyStoneView>() != null);
 	}
 }

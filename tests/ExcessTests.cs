@@ -1,9 +1,7 @@
 // Jobs 3 and 4: the excess screen's daily blessing (BlessingManager) and timed gift (CompoteManager) panels.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -20,29 +18,6 @@ public class ExcessTests
 		Device.UnityPlayerActivity.Calls.Clear();
 	}
 
-	// steps frames until done, waiting real time for the HTTP answers
-	internal static bool Net(Func<bool> done, int ms = 15000)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done() && sw.ElapsedMilliseconds < ms)
-		{
-			EngineLoop.Step();
-			Thread.Sleep(2);
-		}
-		return done();
-	}
-
-	internal static int Received(string type)
-	{
-		lock (ServerFixture.Server.Received)
-			return ServerFixture.Server.Received.Count(r => r.StartsWith(type + " "));
-	}
-
-	internal static string[] Texts(GameObject go)
-	{
-		return go.GetComponentsInChildren<MDSQYText>(true).Select(t => t.text).ToArray();
-	}
-
 	static ExcessManager Open()
 	{
 		ExcessManager excess = ExcessManager.CreateExcessManager();
@@ -55,7 +30,7 @@ public class ExcessTests
 	{
 		ExcessManager excess = Open();
 		BlessingManager blessing = excess.GetComponentInChildren<BlessingManager>();
-		Assert.True(Net(() => blessing.count.text != ""));
+		Harness.Until(() => blessing.count.text != "");
 		Assert.Equal("3/7", blessing.count.text);
 		Assert.Equal("Daily Blessing", blessing.mName.text);
 		Assert.Equal("Blessings", excess.getTitleName());
@@ -63,16 +38,16 @@ public class ExcessTests
 		Assert.True(start.enabled);
 
 		GameObject.Find("BlessingManager").SendMessage("GetPrize");
-		Assert.True(Net(() => UnityEngine.Object.FindObjectOfType<UIPrompt>() != null));
-		Assert.Contains("Gems x20", Texts(UnityEngine.Object.FindObjectOfType<UIPrompt>().gameObject));
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<UIPrompt>() != null);
+		Assert.Contains("Gems x20", Harness.Texts(UnityEngine.Object.FindObjectOfType<UIPrompt>().gameObject));
 		Assert.Equal("4/7", blessing.count.text);
 		Assert.False(start.enabled);
 
 		// used today: a second tap asks nothing
-		int sent = Received("BLESSING_PRIZE");
+		int sent = Harness.Received("BLESSING_PRIZE");
 		GameObject.Find("BlessingManager").SendMessage("GetPrize");
 		EngineLoop.RunFrames(10);
-		Assert.Equal(sent, Received("BLESSING_PRIZE"));
+		Assert.Equal(sent, Harness.Received("BLESSING_PRIZE"));
 	}
 
 	[Fact]
@@ -82,16 +57,16 @@ public class ExcessTests
 		CompoteManager gift = excess.GetComponentInChildren<CompoteManager>();
 		BlessingManager blessing = excess.GetComponentInChildren<BlessingManager>();
 		// both answers are in (each sets the server clock)
-		Assert.True(Net(() => gift.mTime.text != "" && blessing.count.text != ""));
+		Harness.Until(() => gift.mTime.text != "" && blessing.count.text != "");
 		Assert.Equal("The next gift arrives in:", gift.prompt.text);
 		Assert.Matches("^00:0[01]:[0-5][0-9]$", gift.mTime.text);
 		Assert.False(gift.prize.gameObject.activeSelf);
 
 		// not ready yet: no prize request
-		int sent = Received("COMPOTE_PRIZE");
+		int sent = Harness.Received("COMPOTE_PRIZE");
 		GameObject.Find("CompoteManager").SendMessage("GetPrize");
 		EngineLoop.RunFrames(10);
-		Assert.Equal(sent, Received("COMPOTE_PRIZE"));
+		Assert.Equal(sent, Harness.Received("COMPOTE_PRIZE"));
 
 		EngineLoop.RunSeconds(61);
 		Assert.True(ExcessDataManager.Instance.compoteState.hasPrize);
@@ -99,9 +74,9 @@ public class ExcessTests
 		Assert.Equal(DateTime.MinValue, ExcessDataManager.Instance.compoteState.overTime);
 
 		GameObject.Find("CompoteManager").SendMessage("GetPrize");
-		Assert.True(Net(() => UnityEngine.Object.FindObjectOfType<UIPrompt>() != null));
-		Assert.Equal(sent + 1, Received("COMPOTE_PRIZE"));
-		Assert.Contains("Gold x500", Texts(UnityEngine.Object.FindObjectOfType<UIPrompt>().gameObject));
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<UIPrompt>() != null);
+		Assert.Equal(sent + 1, Harness.Received("COMPOTE_PRIZE"));
+		Assert.Contains("Gold x500", Harness.Texts(UnityEngine.Object.FindObjectOfType<UIPrompt>().gameObject));
 		Assert.Contains("doSendPangeaEvent(DT_TAP_GITFTS_RECEIVE, 14551, )", Device.UnityPlayerActivity.Calls);
 		Assert.Contains("trackEvent ADJUST_EVENT_TOKEN", Adjust.Events);
 		Assert.False(ExcessDataManager.Instance.compoteState.hasPrize);
@@ -125,7 +100,7 @@ public class ExcessTests
 
 	static string[] Prompts()
 	{
-		return UnityEngine.Object.FindObjectsOfType<UIPrompt>().SelectMany(p => Texts(p.gameObject)).ToArray();
+		return UnityEngine.Object.FindObjectsOfType<UIPrompt>().SelectMany(p => Harness.Texts(p.gameObject)).ToArray();
 	}
 
 	[Fact]
@@ -134,7 +109,7 @@ public class ExcessTests
 		using (new AnswerServer(new Dictionary<string, string> { { "BLESSING_STATE", "{\"status\":1,\"data\":{\"maxCount\":7,\"currCount\":3,\"minMaxCount\":5,\"used\":false,\"discontinuous\":true}}" } }))
 		{
 			BlessingManager blessing = Open().GetComponentInChildren<BlessingManager>();
-			Assert.True(Net(() => blessing.count.text != ""));
+			Harness.Until(() => blessing.count.text != "");
 			Assert.Equal("3/7", blessing.count.text);
 			Assert.Contains("Your blessing streak was broken. The count starts again.", Prompts());
 			EngineLoop.RunSeconds(3);
@@ -143,7 +118,7 @@ public class ExcessTests
 
 			// the prize redraws the same state: no second prompt
 			GameObject.Find("BlessingManager").SendMessage("GetPrize");
-			Assert.True(Net(() => Prompts().Contains("Gems x20")));
+			Harness.Until(() => Prompts().Contains("Gems x20"));
 			Assert.DoesNotContain("Your blessing streak was broken. The count starts again.", Prompts());
 			Assert.Equal("1/5", blessing.count.text);
 		}
@@ -158,13 +133,13 @@ public class ExcessTests
 		{
 			excess = Open();
 			blessing = excess.GetComponentInChildren<BlessingManager>();
-			Assert.True(Net(() => blessing.count.text != ""));
+			Harness.Until(() => blessing.count.text != "");
 			Assert.Equal("5/7", blessing.count.text);
 			Assert.False(blessing.startBlessing.GetComponent<BoxCollider>().enabled);
-			int sent = Received("BLESSING_PRIZE");
+			int sent = Harness.Received("BLESSING_PRIZE");
 			GameObject.Find("BlessingManager").SendMessage("GetPrize");
 			EngineLoop.RunFrames(10);
-			Assert.Equal(sent, Received("BLESSING_PRIZE"));
+			Assert.Equal(sent, Harness.Received("BLESSING_PRIZE"));
 		}
 
 		// shown again, unused: the server refuses the prize
@@ -172,10 +147,10 @@ public class ExcessTests
 		{
 			excess.SetVisible(false);
 			excess.SetVisible(true);
-			Assert.True(Net(() => blessing.startBlessing.GetComponent<BoxCollider>().enabled));
+			Harness.Until(() => blessing.startBlessing.GetComponent<BoxCollider>().enabled);
 			Assert.Equal("3/7", blessing.count.text);
 			GameObject.Find("BlessingManager").SendMessage("GetPrize");
-			Assert.True(Net(() => Prompts().Contains("The blessing could not be received.")));
+			Harness.Until(() => Prompts().Contains("The blessing could not be received."));
 			Assert.True(blessing.startBlessing.GetComponent<BoxCollider>().enabled);
 		}
 	}
@@ -186,7 +161,7 @@ public class ExcessTests
 		using (new AnswerServer(new Dictionary<string, string> { { "COMPOTE_STATE", "{\"status\":1,\"data\":{\"hasPrize\":true,\"hasNext\":false,\"time\":0}}" } }))
 		{
 			CompoteManager gift = Open().GetComponentInChildren<CompoteManager>();
-			Assert.True(Net(() => gift.prompt.text != ""));
+			Harness.Until(() => gift.prompt.text != "");
 			Assert.Equal("No more gifts today.", gift.prompt.text);
 			Assert.Equal("", gift.mTime.text);
 			Assert.True(gift.prize.gameObject.activeSelf);
@@ -194,7 +169,7 @@ public class ExcessTests
 			Assert.Equal("", gift.mTime.text);
 
 			GameObject.Find("CompoteManager").SendMessage("GetPrize");
-			Assert.True(Net(() => Prompts().Contains("Gold x500")));
+			Harness.Until(() => Prompts().Contains("Gold x500"));
 		}
 	}
 
@@ -213,10 +188,10 @@ public class ExcessTests
 		Menu();
 		EngineLoop.RunSeconds(1);
 		GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 10);
-		Assert.True(Net(() => GameObject.Find("BlessingManager") != null && GameObject.Find("BlessingManager").GetComponent<BlessingManager>().count.text != ""));
+		Harness.Until(() => GameObject.Find("BlessingManager") != null && GameObject.Find("BlessingManager").GetComponent<BlessingManager>().count.text != "");
 		Assert.Equal("3/7", GameObject.Find("BlessingManager").GetComponent<BlessingManager>().count.text);
 		Assert.NotNull(GameObject.Find("CompoteManager"));
 		GameObject.Find("BlessingManager").SendMessage("GetPrize");
-		Assert.True(Net(() => Prompts().Contains("Gems x20")));
+		Harness.Until(() => Prompts().Contains("Gems x20"));
 	}
 }

@@ -1,6 +1,7 @@
 // Drives the engine stand-in for the tests: fresh state, a temporary data folder, scenes, frames of game time, taps.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,19 @@ public static class Harness
     public static void Until(Func<bool> done, float maxSeconds = 30f, string what = "condition")
     {
         if (!EngineLoop.RunUntil(done, maxSeconds)) throw new Xunit.Sdk.XunitException(what + " not reached in " + maxSeconds + " s of game time");
+    }
+
+    // How many requests of the type the game-server stand-in has received.
+    public static int Received(string type)
+    {
+        lock (ServerFixture.Server.Received)
+            return ServerFixture.Server.Received.Count(r => r.StartsWith(type + " "));
+    }
+
+    // The texts under the object, inactive ones included.
+    public static string[] Texts(GameObject go)
+    {
+        return go.GetComponentsInChildren<MDSQYText>(true).Select(t => t.text).ToArray();
     }
 
     // A tap: SendMessage to the named active object (name or "a/b" path).

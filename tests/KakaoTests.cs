@@ -32,7 +32,7 @@ public class KakaoTests
 	static KKAcceptPresentView OpenGifts()
 	{
 		KKFriendListView.CreateKKFriendListView();
-		Assert.True(TalentResetTests.StepUntil(() => KakaoAccountManager.getInstance().giftFriend.Count == 3));
+		Harness.Until(() => KakaoAccountManager.getInstance().giftFriend.Count == 3);
 		EngineLoop.Step();
 		KKAcceptPresentView view = KKAcceptPresentView.CreateKKAcceptPressentView();
 		view.FreshUIWithData();
@@ -56,7 +56,7 @@ public class KakaoTests
 		Harness.Seconds(1f);
 
 		Harness.Tap("TALVENOMainView", "ButtonOnClick", 17);
-		Assert.True(TalentResetTests.StepUntil(() => Label("KKGiftCount") == "Gifts from friends: 3"));
+		Harness.Until(() => Label("KKGiftCount") == "Gifts from friends: 3");
 		Harness.Seconds(1f);
 		Assert.Equal(Vector3.zero, At("KKFriendListView(Clone)"));
 
@@ -65,7 +65,7 @@ public class KakaoTests
 		Assert.Equal(Vector3.zero, At("KKAcceptPresentView(Clone)"));
 		Assert.Equal(new[] { "KKGift_1001", "KKGift_1002", "KKGift_1003" }, Cells());
 		Harness.Tap("KKGift_1003", "OnBtnTake");
-		Assert.True(TalentResetTests.StepUntil(() => onApplicationLaunched.playerController.ur_coin == 150));
+		Harness.Until(() => onApplicationLaunched.playerController.ur_coin == 150);
 		Harness.Frames(1);
 		Assert.Equal(new[] { "KKGift_1001", "KKGift_1002" }, Cells());
 
@@ -87,17 +87,17 @@ public class KakaoTests
 		Assert.Equal("Sora", Label("KKName"));
 		Assert.Equal("Gifts from friends: 3", Label("KKGiftCount"));
 		Assert.Equal(new[] { "KKGift_1001", "KKGift_1002", "KKGift_1003" }, Cells());
-		Assert.Contains("100 coins", TalentResetTests.Texts(GameObject.Find("KKGift_1002")));
+		Assert.Contains("100 coins", Harness.Texts(GameObject.Find("KKGift_1002")));
 
 		GameObject.Find("KKGift_1002").SendMessage("OnBtnTake");
-		Assert.True(TalentResetTests.StepUntil(() => onApplicationLaunched.playerController.ur_coin == 150));
+		Harness.Until(() => onApplicationLaunched.playerController.ur_coin == 150);
 		Assert.Equal("{\"ur_id\":7,\"fr_id\":1002,\"is_all\":0}", LastBody("GET_KAKAO_GIFT"));
 		EngineLoop.Step();
 		Assert.Equal(new[] { "KKGift_1001", "KKGift_1003" }, Cells());
 		Assert.Equal(new[] { false, true, false }, KakaoAccountManager.getInstance().giftFriend.Select(g => g.hasGetton));
 
 		GameObject.Find("KKAcceptPresentView(Clone)").SendMessage("OnBtnTakeAll");
-		Assert.True(TalentResetTests.StepUntil(() => onApplicationLaunched.playerController.ur_coin == 250));
+		Harness.Until(() => onApplicationLaunched.playerController.ur_coin == 250);
 		Assert.Equal("{\"ur_id\":7,\"fr_id\":0,\"is_all\":1}", LastBody("GET_KAKAO_GIFT"));
 		EngineLoop.Step();
 		Assert.Empty(Cells());

@@ -1,23 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
 using Xunit;
 
 public class NetworkTests
 {
-	// steps the frame loop until done, waiting real time for the HTTP answer
-	static bool StepUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done() && sw.ElapsedMilliseconds < 10000)
-		{
-			EngineLoop.Step();
-			Thread.Sleep(2);
-		}
-		return done();
-	}
 
 	static void SendVipInfo(int urId)
 	{
@@ -40,7 +28,7 @@ public class NetworkTests
 		TALVENONetController.netCtrlInstance.RegisterRespondMethod(handler);
 		SendVipInfo(4711);
 
-		Assert.True(StepUntil(() => got.Count > 0));
+		Harness.Until(() => got.Count > 0);
 		CommonResponse answer = Assert.IsType<CommonResponse>(got[0]);
 		Assert.Equal(1, answer.status);
 		Assert.Equal(RequestType.GET_VIP_INFO, answer.request.requestType);
@@ -60,7 +48,7 @@ public class NetworkTests
 		try
 		{
 			SendVipInfo(1);
-			Assert.True(StepUntil(() => got.Count > 0));
+			Harness.Until(() => got.Count > 0);
 		}
 		finally
 		{
@@ -71,7 +59,7 @@ public class NetworkTests
 		Assert.Equal(RequestType.GET_VIP_INFO, failed.retryRequest.requestType);
 
 		TALVENONetController.netCtrlInstance.RetryWithRequest(failed.retryRequest);
-		Assert.True(StepUntil(() => got.Count > 1));
+		Harness.Until(() => got.Count > 1);
 		Assert.IsType<CommonResponse>(got[1]);
 		TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(handler);
 	}
@@ -91,12 +79,12 @@ public class NetworkTests
 		net.RegisterRespondMethod(hc);
 
 		SendVipInfo(1);
-		Assert.True(StepUntil(() => a + b + c >= 4));
+		Harness.Until(() => a + b + c >= 4);
 		Assert.Equal(new[] { 1, 1, 2 }, new[] { a, b, c });
 
 		net.DeleteRespondEventMethod(hc);
 		SendVipInfo(1);
-		Assert.True(StepUntil(() => c >= 3));
+		Harness.Until(() => c >= 3);
 		EngineLoop.RunFrames(2);
 		Assert.Equal(new[] { 1, 1, 3 }, new[] { a, b, c });
 		net.DeleteRespondEventMethod(hc);

@@ -1,8 +1,6 @@
 // Jobs 14-17 through part 1 (TALVENOPart1Controller) on the menu frame and the game-server stand-in.
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +12,7 @@ public class Part1Tests
     static void Menu(TALVENO_HELP_STATE help, Action before = null)
     {
         LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
-        Until(() => onApplicationLaunched.noticeController.notice_login != null, "notice");
+        Harness.Until(() => onApplicationLaunched.noticeController.notice_login != null, what: "notice");
         TALVENOHelpManager.self.helpIndex = help;
         onApplicationLaunched.playerController.ur_level = 25;
         onApplicationLaunched.playerController.ur_power = 100;
@@ -41,18 +39,6 @@ public class Part1Tests
         Harness.Seconds(2f);
         Assert.True(Shows(message), message);
         Harness.Tap("TALVENOHelpWoman", "OnClick");
-    }
-
-    // frames with real waits, for answers over HTTP
-    static void Until(Func<bool> done, string what)
-    {
-        Stopwatch sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 10000)
-        {
-            EngineLoop.Step();
-            Thread.Sleep(2);
-        }
-        Assert.True(done(), what);
     }
 
     static string Title()
@@ -113,7 +99,7 @@ public class Part1Tests
         foreach (var s in screens)
         {
             Button(s.Item1);
-            Until(() => Title() == s.Item2, "title of button " + s.Item1);
+            Harness.Until(() => Title() == s.Item2, what: "title of button " + s.Item1);
             if (s.Item1 == 12) Assert.Contains("1. Drake  Lv.88", UnityEngine.Object.FindObjectsOfType<MDSQYText>().Select(t => t.text));
             if (s.Item1 == 15) Assert.True(Shows("Log in  Done") && Shows("Draw an egg  Rewarded"));
             Back();
@@ -210,7 +196,7 @@ public class Part1Tests
         Menu(TALVENO_HELP_STATE.H2S_STATE_END);
         Assert.Null(GameObject.Find("TALVENOMainView/btn_NewLevel"));
         onApplicationLaunched.networkEngine.httpEngine.sendHttpRequest(RequestFactory.instanceHttpRequest(RequestType.GET_REWARD_LIST, new CommonParam(1)));
-        Until(() => GameObject.Find("TALVENOMainView/btn_NewLevel") != null, "level reward button");
+        Harness.Until(() => GameObject.Find("TALVENOMainView/btn_NewLevel") != null, what: "level reward button");
         Button(20);
         Harness.Seconds(1f);
         Assert.Equal("Level Rewards", Title());
@@ -229,7 +215,7 @@ public class Part1Tests
 
         onApplicationLaunched.playerController.ur_level = 20;
         Button(2);
-        Until(() => Title() == "Arena", "arena");
+        Harness.Until(() => Title() == "Arena", what: "arena");
         Assert.Equal(before + 1, Count("PVP_BASE_INFO"));
         Harness.Seconds(1f);
         Harness.Tap("SQYUIController(Clone)", "OnBtnRank");
@@ -264,17 +250,17 @@ public class Part1Tests
         Assert.True(Shows("Welcome back! New events are waiting."));
 
         Ok();
-        Until(() => GameObject.Find("TALVENODailyRewardView(Clone)") != null, "day reward");
+        Harness.Until(() => GameObject.Find("TALVENODailyRewardView(Clone)") != null, what: "day reward");
         Assert.True(Shows("You have logged in 3 days in a row."));
         Assert.NotNull(GameObject.Find("pblotterytest(Clone)"));
 
         Harness.Tap("TALVENODailyRewardView(Clone)", "OnBtnOk");
-        Until(() => GameObject.Find("TALVENOLimitedTimeEventView(Clone)") != null, "limited-time event");
+        Harness.Until(() => GameObject.Find("TALVENOLimitedTimeEventView(Clone)") != null, what: "limited-time event");
         Assert.True(Shows("1200 stones!"));
 
         Harness.Tap("TALVENOLimitedTimeEventView(Clone)", "OnBtnCancel");
-        Until(() => GameObject.Find("TALVENOMonthlyRewardEventView(Clone)") != null, "monthly reward");
-        Until(() => Title() == "Notice Board", "banner board");
+        Harness.Until(() => GameObject.Find("TALVENOMonthlyRewardEventView(Clone)") != null, what: "monthly reward");
+        Harness.Until(() => Title() == "Notice Board", what: "banner board");
         string[] order = Requests().Where(r => r == "CONTINUOUS_DAY_REWARD" || r == "LIMITED_TIME_EVENT" || r == "MONTHLY_REWARD").ToArray();
         Assert.Equal(new[] { "CONTINUOUS_DAY_REWARD", "LIMITED_TIME_EVENT", "MONTHLY_REWARD" }, order.Skip(order.Length - 3));
     }
@@ -290,7 +276,7 @@ public class Part1Tests
         {
             Menu(TALVENO_HELP_STATE.H2S_STATE_END);
             Ok();
-            Until(() => GameObject.Find("TALVENOMainView").transform.localPosition == Vector3.zero, "main view");
+            Harness.Until(() => GameObject.Find("TALVENOMainView").transform.localPosition == Vector3.zero, what: "main view");
             lock (server.Answered)
                 Assert.Equal(new[] { "NOTICE", "CONTINUOUS_DAY_REWARD", "LIMITED_TIME_EVENT", "MONTHLY_REWARD" }, server.Answered);
         }
@@ -307,7 +293,7 @@ public class Part1Tests
         using (AnswerServer server = new AnswerServer(answers))
         {
             Ok();
-            Until(() => server.Answered.Count == 1, "day reward");
+            Harness.Until(() => server.Answered.Count == 1, what: "day reward");
             Harness.Seconds(1f);
         }
         Assert.Null(GameObject.Find("TALVENODailyRewardView(Clone)"));
@@ -318,7 +304,7 @@ public class Part1Tests
         using (AnswerServer server = new AnswerServer(answers))
         {
             Ok();
-            Until(() => GameObject.Find("TALVENOMonthlyRewardEventView(Clone)") != null, "monthly reward");
+            Harness.Until(() => GameObject.Find("TALVENOMonthlyRewardEventView(Clone)") != null, what: "monthly reward");
         }
         Assert.True(Shows("Day 14 of the month: 50 stones"));
         Harness.Tap("TALVENOMonthlyRewardEventView(Clone)", "OnBtnClose");
@@ -334,8 +320,7 @@ public class Part1Tests
         try
         {
             Ok();
-            Stopwatch sw = Stopwatch.StartNew();
-            while (sw.ElapsedMilliseconds < 1500) { EngineLoop.Step(); Thread.Sleep(5); }
+            Harness.Seconds(8f);
         }
         finally
         {
@@ -364,7 +349,7 @@ public class Part1Tests
     {
         int before = Count(request);
         Menu(TALVENO_HELP_STATE.H2S_STATE_END, () => LeaveBattle(type, win, false));
-        Until(() => Title() == "Battle Result", "result page");
+        Harness.Until(() => Title() == "Battle Result", what: "result page");
         Assert.Equal(before + 1, Count(request));
         lock (ServerFixture.Server.Received)
             Assert.EndsWith("\"result\":[4242,77," + (win ? 1 : 0) + "]}", ServerFixture.Server.Received.Last(r => r.StartsWith(request + " ")));
@@ -506,6 +491,6 @@ public class Part1Tests
         Assert.NotNull(GameObject.Find("SQYUIController(Clone)/Bottom/btn_Part4/HelpArrow"));
         SQYUIController.uiCtrlInstance.ViewToEgg(-1);
         Harness.Tap("SlotMachine2(Clone)", "requestSuperEgg");
-        Until(() => Step() == TALVENO_HELP_STATE.H2S_PlayCG, "egg drawn");
+        Harness.Until(() => Step() == TALVENO_HELP_STATE.H2S_PlayCG, what: "egg drawn");
     }
 }

@@ -44,7 +44,7 @@ public class PurchaseTests : System.IDisposable
 	{
 		SQYUIController.uiCtrlInstance.ViewToStoneShop();
 		QQShopBuyStoneView view = Object.FindObjectOfType<QQShopBuyStoneView>();
-		Assert.True(ExcessTests.Net(() => view.buyStoneList.GetComponentsInChildren<QQShopBuyStoneCells>().Length == 5));
+		Harness.Until(() => view.buyStoneList.GetComponentsInChildren<QQShopBuyStoneCells>().Length == 5);
 		EngineLoop.Step();
 		return view;
 	}
@@ -56,7 +56,7 @@ public class PurchaseTests : System.IDisposable
 
 	static string[] AlertTexts()
 	{
-		return Object.FindObjectsOfType<TALVENOAlertView>().SelectMany(a => ExcessTests.Texts(a.gameObject)).ToArray();
+		return Object.FindObjectsOfType<TALVENOAlertView>().SelectMany(a => Harness.Texts(a.gameObject)).ToArray();
 	}
 
 	static void Tap(QQShopBuyStoneView view, int cell)
@@ -87,22 +87,22 @@ public class PurchaseTests : System.IDisposable
 		QQShopBuyStoneView view = OpenShop();
 		Tap(view, 1);
 		Assert.Contains("onBuyDragonGemsOfferButtonClicked(dragongem_starter_99, )", Device.UnityPlayerActivity.Calls);
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase was not completed.")));
+		Harness.Until(() => AlertTexts().Contains("The purchase was not completed."));
 
 		Tap(view, 0);
 		Assert.Contains("onShowTapJoy()", Device.UnityPlayerActivity.Calls);
-		Assert.True(ExcessTests.Net(() => Object.FindObjectsOfType<TALVENOAlertView>().Length == 2));
+		Harness.Until(() => Object.FindObjectsOfType<TALVENOAlertView>().Length == 2);
 	}
 
 	[Fact]
 	public void PaidOrderUnpaidOnTheServerIsRetriedThirtyTimesThenFails()
 	{
 		QQShopBuyStoneView view = OpenShop();
-		int before = ExcessTests.Received("ANDROID_PURCHASE");
+		int before = Harness.Received("ANDROID_PURCHASE");
 		Device.UnityPlayerActivity.Paid = true;
 		Tap(view, 2);
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support."), 60000));
-		Assert.Equal(before + 31, ExcessTests.Received("ANDROID_PURCHASE"));
+		Harness.Until(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support."), 90f);
+		Assert.Equal(before + 31, Harness.Received("ANDROID_PURCHASE"));
 		Assert.Contains("trackRevenue 499 ADJUST_EVENT_TOKEN_MID", Adjust.Events);
 		Assert.Contains("GOOGLE_PURCHASE:dragongem_499", Apsalar.Events);
 	}
@@ -114,33 +114,33 @@ public class PurchaseTests : System.IDisposable
 		Device.UnityPlayerActivity.Paid = true;
 		ServerFixture.Server.Paid = true;
 		Tap(view, 3);
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Your gems have been added.")));
+		Harness.Until(() => AlertTexts().Contains("Your gems have been added."));
 		TALVENOAlertView success = Object.FindObjectsOfType<TALVENOAlertView>().Single();
 		Assert.Equal(2, success.alertTag);
-		int vip = ExcessTests.Received("GET_VIP_INFO");
+		int vip = Harness.Received("GET_VIP_INFO");
 		success.gameObject.SendMessage("OnBtnOk");
-		Assert.True(ExcessTests.Net(() => ExcessTests.Received("GET_VIP_INFO") == vip + 1));
+		Harness.Until(() => Harness.Received("GET_VIP_INFO") == vip + 1);
 	}
 
 	[Fact]
 	public void OffOrdersAreLimitedTimePurchasesAndOverSendMessageEndsTheRetries()
 	{
 		QQShopBuyStoneView view = OpenShop();
-		int before = ExcessTests.Received("LIMITED_TIME_PURCHASE");
+		int before = Harness.Received("LIMITED_TIME_PURCHASE");
 		Device.UnityPlayerActivity.Paid = true;
 		Tap(view, 4);
 		BuyStone.Instance.OverSendMessage();
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support.")));
-		Assert.Equal(before + 1, ExcessTests.Received("LIMITED_TIME_PURCHASE"));
+		Harness.Until(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support."));
+		Assert.Equal(before + 1, Harness.Received("LIMITED_TIME_PURCHASE"));
 		EngineLoop.RunSeconds(5);
-		Assert.Equal(before + 1, ExcessTests.Received("LIMITED_TIME_PURCHASE"));
+		Assert.Equal(before + 1, Harness.Received("LIMITED_TIME_PURCHASE"));
 	}
 
 	[Fact]
 	public void RewardClaimShowsItsDialogAndLogoutQuits()
 	{
 		BuyStone.Instance.StartRewardLogical("reward-1", "sig", "data");
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Your reward has been added.")));
+		Harness.Until(() => AlertTexts().Contains("Your reward has been added."));
 
 		BuyStone.Instance.LogoutAndExit("logout");
 		Assert.Contains("Exit(0)", Device.UnityPlayerActivity.Calls);
@@ -158,27 +158,27 @@ public class PurchaseTests : System.IDisposable
 		// player id, server seconds, four digits 0-8; server 1 is index 14
 		Assert.Matches(new Regex(@"^123\d{10}[0-8]{4}\|6\.00\|14\|60 Gems\|123$"), Device.NativeStore.LastOrder);
 
-		int before = ExcessTests.Received("PURCHASE");
+		int before = Harness.Received("PURCHASE");
 		ServerFixture.Server.Paid = true;
 		BuyStonekuaiyong.Instance.SendMessageBuy();
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Your gems have been added.")));
-		Assert.Equal(before + 1, ExcessTests.Received("PURCHASE"));
+		Harness.Until(() => AlertTexts().Contains("Your gems have been added."));
+		Assert.Equal(before + 1, Harness.Received("PURCHASE"));
 	}
 
 	[Fact]
 	public void ReceiptIsRetriedFifteenTimesThenAcceptedWhenPaid()
 	{
 		QQShopBuyStoneView view = OpenShop();
-		int before = ExcessTests.Received("CHECK_RECEIPT");
+		int before = Harness.Received("CHECK_RECEIPT");
 		view.didCompleteWithRecepit("receipt-1", "dragongem_499");
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support.")));
-		Assert.Equal(before + 16, ExcessTests.Received("CHECK_RECEIPT"));
+		Harness.Until(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support."));
+		Assert.Equal(before + 16, Harness.Received("CHECK_RECEIPT"));
 
-		int limited = ExcessTests.Received("CHECK_LIMITED_TIME_RECEIPT");
+		int limited = Harness.Received("CHECK_LIMITED_TIME_RECEIPT");
 		ServerFixture.Server.Paid = true;
 		view.didCompleteWithRecepit("receipt-2", "dragongem_499_off");
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Purchase complete!")));
-		Assert.Equal(limited + 1, ExcessTests.Received("CHECK_LIMITED_TIME_RECEIPT"));
+		Harness.Until(() => AlertTexts().Contains("Purchase complete!"));
+		Assert.Equal(limited + 1, Harness.Received("CHECK_LIMITED_TIME_RECEIPT"));
 	}
 
 	[Fact]
@@ -187,12 +187,12 @@ public class PurchaseTests : System.IDisposable
 		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
 		TALVENODataManager.getInstance().lstProductID.Add("dragongem_999");
 		TALVENODataManager.getInstance().lstRecepit.Add("pending-receipt");
-		int before = ExcessTests.Received("CHECK_RECEIPT");
+		int before = Harness.Received("CHECK_RECEIPT");
 		QQShopBuyStoneView.CreateView();
 		EngineLoop.Step();
 		TALVENODataManager.getInstance().lstProductID.Clear();
 		TALVENODataManager.getInstance().lstRecepit.Clear();
-		Assert.True(ExcessTests.Net(() => ExcessTests.Received("CHECK_RECEIPT") > before));
+		Harness.Until(() => Harness.Received("CHECK_RECEIPT") > before);
 	}
 
 	[Fact]
@@ -200,11 +200,11 @@ public class PurchaseTests : System.IDisposable
 	{
 		QQShopBuyStoneView view = OpenShop();
 		Tap(view, 1);
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("The purchase was not completed.")));
+		Harness.Until(() => AlertTexts().Contains("The purchase was not completed."));
 		using (AnswerServer server = new AnswerServer(new System.Collections.Generic.Dictionary<string, string> { { "CHECK_RECEIPT", "{\"status\":0,\"errorCode\":4112}" } }))
 		{
 			view.didCompleteWithRecepit("receipt-1", "dragongem_starter_99");
-			Assert.True(ExcessTests.Net(() => AlertTexts().Contains("This item has already been bought.")));
+			Harness.Until(() => AlertTexts().Contains("This item has already been bought."));
 			EngineLoop.RunFrames(30);
 			Assert.Single(server.Answered);
 		}
@@ -219,7 +219,7 @@ public class PurchaseTests : System.IDisposable
 		Tap(view, 1);
 		ServerFixture.Server.Paid = true;
 		view.didCompleteWithRecepit("receipt-1", "dragongem_starter_99");
-		Assert.True(ExcessTests.Net(() => AlertTexts().Contains("Purchase complete!")));
+		Harness.Until(() => AlertTexts().Contains("Purchase complete!"));
 		Assert.Equal(4, view.buyStoneList.GetComponentsInChildren<QQShopBuyStoneCells>().Length);
 		// server name, player id and product id (the price is read after the cell is removed)
 		Assert.Contains(GA.API.Business.Events, e => e.StartsWith("AVirtualCurrency:S11231 USD "));

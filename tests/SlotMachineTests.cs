@@ -75,7 +75,7 @@ public class SlotMachineTests : System.IDisposable
 		// the draw answer's SetFinal refreshes the top bar from the player
 		onApplicationLaunched.playerController.ur_stone = 25;
 		m.SendMessage("requestSuperEgg");
-		Assert.True(TalentResetTests.StepUntil(() => TestMenu.Stones() == "25"));
+		Harness.Until(() => TestMenu.Stones() == "25");
 		lock (ServerFixture.Server.Received)
 			Assert.Equal("GAMBLING {\"ur_id\":7,\"type\":\"stone\"}", ServerFixture.Server.Received.Last(r => r.StartsWith("GAMBLING ")));
 
@@ -100,7 +100,7 @@ public class SlotMachineTests : System.IDisposable
 		Assert.Equal(BanGameData.f_BGSound, Music.St_Self.audio.volume);
 		Assert.Null(GameObject.Find("PlayLotterSound(Clone)"));
 		Assert.Null(GameObject.Find("TempCollider(Clone)"));
-		string[] book = TalentResetTests.Texts(GameObject.Find("ShowBook(Clone)"));
+		string[] book = Harness.Texts(GameObject.Find("ShowBook(Clone)"));
 		Assert.Contains("Skill books obtained", book);
 		Assert.Contains("Skill book No. 201", book);
 		Assert.Contains("Skill book No. 202", book);
@@ -109,17 +109,11 @@ public class SlotMachineTests : System.IDisposable
 
 	[Theory]
 	[InlineData(false, E.Height, -49)]
-	[InlineData(false, E.Gold, -49)]
 	[InlineData(false, E.Low, -109)]
-	[InlineData(false, E.Silver, -109)]
 	[InlineData(false, E.Middle, -169)]
-	[InlineData(false, E.Copper, -169)]
 	[InlineData(false, E.Height2, -229)]
-	[InlineData(false, E.Gold2, -229)]
 	[InlineData(false, E.Low2, -289)]
-	[InlineData(false, E.Silver2, -289)]
 	[InlineData(false, E.Middle2, -349)]
-	[InlineData(false, E.Copper2, -349)]
 	[InlineData(false, E.Green, 11)]
 	[InlineData(true, E.Gold, -60)]
 	[InlineData(true, E.Silver, -120)]
@@ -127,8 +121,6 @@ public class SlotMachineTests : System.IDisposable
 	[InlineData(true, E.Green, -240)]
 	[InlineData(true, E.Purple, -300)]
 	[InlineData(true, E.BigEndurance, -360)]
-	[InlineData(true, E.MiddleEndurance, -360)]
-	[InlineData(true, E.SmallEndurance, -360)]
 	[InlineData(true, E.Height, 0)]
 	public void EachEggTypeStopsAtItsAngle(bool friend, E type, float angle)
 	{

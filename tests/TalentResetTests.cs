@@ -1,9 +1,7 @@
 // Job 10: the talent screen's reset button (SQYTF_BottomCtrl) and dialog (TALVENOAlert_Reset) on the game-server stand-in.
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -18,23 +16,6 @@ public class TalentResetTests
 		EngineLoop.Errors.Clear();
 	}
 
-	// steps the frame loop until done, waiting real time for the HTTP answer
-	internal static bool StepUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done() && sw.ElapsedMilliseconds < 10000)
-		{
-			EngineLoop.Step();
-			Thread.Sleep(2);
-		}
-		return done();
-	}
-
-	internal static string[] Texts(GameObject go)
-	{
-		return go.GetComponentsInChildren<MDSQYText>(true).Select(t => t.text).ToArray();
-	}
-
 	static string Label(string name)
 	{
 		return GameObject.Find(name).GetComponent<MDSQYText>().text;
@@ -45,12 +26,6 @@ public class TalentResetTests
 		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnTalent");
 		EngineLoop.RunFrames(2);
 		return GameObject.Find("TF_Bottom").GetComponent<SQYTF_BottomCtrl>();
-	}
-
-	static int Received(string type)
-	{
-		lock (ServerFixture.Server.Received)
-			return ServerFixture.Server.Received.Count(r => r.StartsWith(type + " "));
 	}
 
 	static GameObject TapResetAndOk()
@@ -77,13 +52,13 @@ public class TalentResetTests
 		GameObject.Find("TF_Bottom").SendMessage("OnBtnResetTalent");
 		EngineLoop.RunFrames(10);
 		GameObject dialog = GameObject.Find("TALVENOAlert_Reset(Clone)");
-		Assert.Contains("Reset all talents? Talent points: 4", Texts(dialog));
-		Assert.Contains("Resetting costs 5 stones. Every talent point comes back.", Texts(dialog));
+		Assert.Contains("Reset all talents? Talent points: 4", Harness.Texts(dialog));
+		Assert.Contains("Resetting costs 5 stones. Every talent point comes back.", Harness.Texts(dialog));
 
-		int before = Received("REMOVE_GIFT");
+		int before = Harness.Received("REMOVE_GIFT");
 		dialog.SendMessage("OnBtnOk");
-		Assert.True(StepUntil(() => Label("TF_Stone") == "95"));
-		Assert.Equal(before + 1, Received("REMOVE_GIFT"));
+		Harness.Until(() => Label("TF_Stone") == "95");
+		Assert.Equal(before + 1, Harness.Received("REMOVE_GIFT"));
 		Assert.Equal(95, onApplicationLaunched.playerController.ur_stone);
 		Assert.Equal("95", TestMenu.Stones());
 		Assert.Equal("0", bottom.lab_TotalTalent.text);
@@ -101,7 +76,7 @@ public class TalentResetTests
 		GameObject.Find("TF_Bottom").SendMessage("OnBtnResetTalent");
 		EngineLoop.RunFrames(10);
 		GameObject alert = GameObject.Find("TALVENOAlertView(Clone)");
-		string[] texts = Texts(alert);
+		string[] texts = Harness.Texts(alert);
 		Assert.Contains("Resetting talents needs 5 stones. Go to the shop?", texts);
 		Assert.Contains("Shop", texts);
 		Assert.Contains("Cancel", texts);
@@ -119,7 +94,7 @@ public class TalentResetTests
 		OpenScreen();
 		GameObject.Find("TF_Bottom").SendMessage("OnBtnResetTalent");
 		EngineLoop.RunFrames(10);
-		Assert.Contains("You have not learned any talent yet.", Texts(GameObject.Find("TALVENOAlertView(Clone)")));
+		Assert.Contains("You have not learned any talent yet.", Harness.Texts(GameObject.Find("TALVENOAlertView(Clone)")));
 		Assert.Null(GameObject.Find("TALVENOAlert_Reset(Clone)"));
 	}
 
@@ -133,13 +108,13 @@ public class TalentResetTests
 		{
 			OpenScreen();
 			TapResetAndOk();
-			Assert.True(StepUntil(() => GameObject.Find("TALVENOAlertView(Clone)") != null));
+			Harness.Until(() => GameObject.Find("TALVENOAlertView(Clone)") != null);
 		}
 		finally
 		{
 			File.WriteAllText(file, good);
 		}
-		Assert.Contains("You have not learned any talent yet.", Texts(GameObject.Find("TALVENOAlertView(Clone)")));
+		Assert.Contains("You have not learned any talent yet.", Harness.Texts(GameObject.Find("TALVENOAlertView(Clone)")));
 		Assert.Equal(20, onApplicationLaunched.playerController.ur_stone);
 	}
 
@@ -151,13 +126,13 @@ public class TalentResetTests
 		try
 		{
 			TapResetAndOk();
-			Assert.True(StepUntil(() => GameObject.Find("TALVENOAlertView(Clone)") != null));
+			Harness.Until(() => GameObject.Find("TALVENOAlertView(Clone)") != null);
 		}
 		finally
 		{
 			ServerFixture.Server.Start(ServerFixture.Port);
 		}
 		Assert.Equal(20, onApplicationLaunched.playerController.ur_stone);
-		Assert.Contains("OK", Texts(GameObject.Find("TALVENOAlertView(Clone)")));
+		Assert.Contains("OK", Harness.Texts(GameObject.Find("TALVENOAlertView(Clone)")));
 	}
 }

@@ -78,7 +78,7 @@ public class UILayerTests
         Assert.Equal(StringsController.GetString(90403), Title());
         Assert.NotNull(GameObject.Find("Conntecting(Clone)"));
         // the TapJoy cell, then the items on sale less the bought first-buy item and the sold-out one
-        Assert.True(ExcessTests.Net(() => Object.FindObjectsOfType<QQShopBuyStoneCells>().Length == 5));
+        Harness.Until(() => Object.FindObjectsOfType<QQShopBuyStoneCells>().Length == 5);
         Assert.Null(GameObject.Find("Conntecting(Clone)"));
         lock (ServerFixture.Server.Received)
             Assert.Contains("SHOP_ON_SALE {\"ur_id\":9}", ServerFixture.Server.Received);

@@ -1,13 +1,9 @@
-// Stand-in for the MAT (tutorial) tracking loader: records and prints each event.
-using System.Collections.Generic;
+// Stand-in for the MAT (tutorial) tracking loader: prints each event.
 
 public class ZenrerixMATLoader
 {
-    public static readonly List<string> Events = new List<string>();
-
     public static void completeTutorialMAT()
     {
-        lock (Events) Events.Add("completeTutorialMAT");
         UnityEngine.Debug.Log("[MAT] completeTutorialMAT");
     }
 }

@@ -26,14 +26,8 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return time; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float timeScale { get; set; } = 1f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get; private set; }
-        public static int captureFramerate { get; set; }
         internal static float levelLoadTime;
         internal static void Advance(float seconds)
         {
@@ -59,32 +53,18 @@ namespace UnityEngine
         Ukrainian, Vietnamese, Unknown, Hungarian = Hugarian
     }
 
-
     public sealed partial class Application
     {
         public static RuntimePlatform platform { get { return EngineSettings.Platform; } }
         public static SystemLanguage systemLanguage { get { return EngineSettings.Language; } }
         public static string persistentDataPath { get { Directory.CreateDirectory(EngineSettings.PersistentDataPath); return EngineSettings.PersistentDataPath; } }
-        public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
-        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
         public static string loadedLevelName { get; internal set; } = "";
         public static int loadedLevel { get; internal set; }
-        public static bool isLoadingLevel { get { return false; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static string unityVersion { get { return "4.6.9f1"; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static void LoadLevel(string name) { EngineLoop.LoadLevel(name); }
-        public static void LoadLevel(int index) { EngineLoop.LoadLevel(EngineLoop.SceneName(index)); }
-        public static AsyncOperation LoadLevelAsync(string name) { EngineLoop.LoadLevel(name); return new AsyncOperation(); }
         public static void OpenURL(string url) { EngineLoop.Record("OpenURL " + url); }
         public static void Quit() { EngineLoop.Record("Quit"); }
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static void RegisterLogCallback(LogCallback handler) { Debug.callback = handler; }
-        public static void RegisterLogCallbackThreaded(LogCallback handler) { Debug.callback = handler; }
     }
 
     public enum LogType { Error, Assert, Warning, Log, Exception }
@@ -93,11 +73,7 @@ namespace UnityEngine
     {
         public static int width { get { return EngineSettings.ScreenWidth; } }
         public static int height { get { return EngineSettings.ScreenHeight; } }
-        public static float dpi { get { return 160f; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; } = true;
-        public static bool showCursor { get; set; } = true;
-        public static void SetResolution(int w, int h, bool full) { EngineSettings.ScreenWidth = w; EngineSettings.ScreenHeight = h; }
     }
 
     public sealed class SleepTimeout
@@ -109,7 +85,6 @@ namespace UnityEngine
     public sealed partial class Debug
     {
         internal static Application.LogCallback callback;
-        public static bool isDebugBuild { get { return true; } }
         static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
@@ -118,19 +93,9 @@ namespace UnityEngine
             if (callback != null) callback(text, "", type);
         }
         public static void Log(object message) { Write(LogType.Log, message); }
-        public static void Log(object message, Object context) { Write(LogType.Log, message); }
         public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
         public static void LogError(object message) { Write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-        public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
-        public static void Break() { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public sealed partial class PlayerPrefs
@@ -160,29 +125,15 @@ namespace UnityEngine
         static string Get(string key, char type) { string v; return Values.TryGetValue(key, out v) && v.Length > 0 && v[0] == type ? v.Substring(1) : null; }
         public static void SetString(string key, string value) { Set(key, "s" + value); }
         public static void SetInt(string key, int value) { Set(key, "i" + value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture)); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { string v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {
             File.WriteAllLines(FilePath, Values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value)));
         }
-    }
-
-    public partial struct LayerMask
-    {
-        public int value;
-        public static implicit operator int(LayerMask m) { return m.value; }
-        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-        public static int NameToLayer(string name) { return name == "Default" ? 0 : name == "UI" ? 5 : -1; }
-        public static string LayerToName(int layer) { return layer == 0 ? "Default" : layer == 5 ? "UI" : ""; }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
@@ -192,7 +143,6 @@ namespace UnityEngine
     {
         internal readonly string className;
         internal object target;
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; EngineLoop.Record("AndroidJavaObject new " + className + Args(args)); }
         internal AndroidJavaObject(string className, object target, bool quiet) { this.className = className; this.target = target; }
         internal static string Args(object[] args) { return "(" + string.Join(", ", (args ?? new object[0]).Select(a => a == null ? "null" : a.ToString())) + ")"; }
         object Forward(string method, object[] args)
@@ -212,14 +162,7 @@ namespace UnityEngine
             return (T)System.Convert.ChangeType(v, typeof(T), CultureInfo.InvariantCulture);
         }
         public void Call(string methodName, params object[] args) { Forward(methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { return As<T>(Forward(methodName, args)); }
-        public virtual void CallStatic(string methodName, params object[] args) { EngineLoop.Record("Android " + className + "." + methodName + Args(args)); }
-        public virtual T CallStatic<T>(string methodName, params object[] args) { CallStatic(methodName, args); return default(T); }
-        public T Get<T>(string fieldName) { EngineLoop.Record("Android " + className + " get " + fieldName); return default(T); }
-        public void Set<T>(string fieldName, T val) { EngineLoop.Record("Android " + className + " set " + fieldName); }
         public virtual T GetStatic<T>(string fieldName) { EngineLoop.Record("Android " + className + " get " + fieldName); return default(T); }
-        public void SetStatic<T>(string fieldName, T val) { EngineLoop.Record("Android " + className + " set " + fieldName); }
-        public IntPtr GetRawObject() { return IntPtr.Zero; }
         public void Dispose() { }
     }
 

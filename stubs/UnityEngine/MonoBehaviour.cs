@@ -9,7 +9,6 @@ namespace UnityEngine
     public partial class MonoBehaviour : Behaviour
     {
         internal bool started;
-        public bool useGUILayout { get; set; } = true;
 
         public static void print(object message) { Debug.Log(message); }
 
@@ -22,7 +21,6 @@ namespace UnityEngine
             }
             return Coroutine.Start(this, routine, null);
         }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
@@ -32,17 +30,10 @@ namespace UnityEngine
             if (e == null || go == null || !go.activeInHierarchy) return null;
             return Coroutine.Start(this, e, methodName);
         }
-        public void StopCoroutine(string methodName) { Coroutine.Stop(this, c => c.methodName == methodName); }
-        public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(this, c => c.root == routine); }
-        public void StopCoroutine(Coroutine routine) { Coroutine.Stop(this, c => c == routine); }
-        public void StopAllCoroutines() { Coroutine.Stop(this, c => true); }
 
         public void Invoke(string methodName, float time) { Invoker.Add(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Invoker.Add(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Invoker.Cancel(this, null); }
         public void CancelInvoke(string methodName) { Invoker.Cancel(this, methodName); }
-        public bool IsInvoking() { return Invoker.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Invoker.IsInvoking(this, methodName); }
     }
 
     public partial class YieldInstruction { }
@@ -55,9 +46,6 @@ namespace UnityEngine
     public partial class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; } = true;
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public sealed partial class Coroutine : YieldInstruction
@@ -144,10 +132,6 @@ namespace UnityEngine
         internal static void Cancel(MonoBehaviour owner, string method)
         {
             entries.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return entries.Exists(e => e.owner == (object)owner && (method == null || e.method == method));
         }
         internal static void Run()
         {

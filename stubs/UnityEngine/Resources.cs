@@ -23,7 +23,6 @@ namespace UnityEngine
         internal static void ClearCache() { cache.Clear(); }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (string.IsNullOrEmpty(path)) return null;
@@ -48,15 +47,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            string dir = Path.Combine(EngineSettings.ResourcesPath, path);
-            if (!Directory.Exists(dir)) return new Object[0];
-            return Directory.GetFiles(dir).Select(f => Path.Combine(path, Path.GetFileNameWithoutExtension(f)).Replace('\\', '/')).Distinct()
-                .Select(p => Load(p, systemTypeInstance)).Where(o => o != null).ToArray();
-        }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
         public static void UnloadAsset(Object assetToUnload)
         {
             if (assetToUnload is GameObject || assetToUnload is Component)
