@@ -28,6 +28,7 @@ public static class Scenes
             new GameObject("Part_1").AddComponent<TALVENOPart1Controller>();
             new GameObject("Part_2").AddComponent<TALVENOPart2Controller>();
             new GameObject("Part_3").AddComponent<TALVENOPart3Controller>();
+            new GameObject("Part_4").AddComponent<TALVENOPart4Controller>();
             new GameObject("Part_6").AddComponent<TALVENOPart6Controller>();
         });
         EngineLoop.RegisterScene("Game", () => new GameObject("Battle").AddComponent<Battle>());

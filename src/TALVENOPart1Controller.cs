@@ -3967,6 +3967,9 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
                 {
                     BanHelpTool.Instance.Destroy();
                 }
+                TALVENOHelpWoman.self.message = StringsController.GetString(10015);
+                TALVENOHelpWoman.self.myHelpDidHidden += helpDidHidden;
+                TALVENOHelpWoman.self.showTextWithAnimation(true, 1.0f);
             }
 
             uiCtrl.Title_Cur2None();

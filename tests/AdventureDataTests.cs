@@ -46,9 +46,9 @@ public class AdventureDataTests
         Assert.Equal(1, count);
         Assert.Equal(-1, high);
         Assert.Equal(0, stone);
-        dc.challengeIfSpendStone(2001, out count, out high, out stone);
+        dc.challengeIfSpendStone(2003, out count, out high, out stone);
         Assert.Equal(200, stone);
-        Assert.Equal(6, high);
+        Assert.Equal(60, high);
     }
 
     [Fact]

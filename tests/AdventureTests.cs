@@ -151,11 +151,11 @@ public class AdventureTests
         Assert.Equal(90, pc.ur_stone);
         Assert.Null(GameObject.Find("TALVENOHelperListView(Clone)"));
 
-        // stones: Cave Mouth costs 200
+        // stones: Magma Heart costs 200
         Tap(SQYUIController.uiCtrlInstance.name, "OnBtnBack");
         Tap("DungeonsList", "OnTapItem", 1);
         Assert.Equal("Ember Cave", Title());
-        Tap("SubDungeonsList", "OnTapItem", 0);
+        Tap("SubDungeonsList", "OnTapItem", 2);
         Assert.Contains("You do not have enough stones.", Alert());
         Tap("TALVENOAlertView(Clone)", "OnBtnOk");
         // stamina beyond what level 10 holds (50)

@@ -420,6 +420,7 @@ public class Part1Tests
         Dismiss("Every win brings experience and coins.");
         Harness.Seconds(1.5f);
         Assert.True(BanHelpTool.HasInstance);
+        Assert.NotNull(GameObject.Find("TALVENOFightWin(Clone)/GT_FightWin/HelpArrow"));
         Back();
         Assert.Equal(TALVENO_HELP_STATE.HS_WillToPart2, Step());
         Assert.NotNull(GameObject.Find("SQYUIController(Clone)/Bottom/btn_Part2/HelpArrow"));
@@ -434,7 +435,7 @@ public class Part1Tests
     public void SecondTrialBattleEndsWithTheMergeStep()
     {
         Device.UnityPlayerActivity.Calls.Clear();
-        Menu(TALVENO_HELP_STATE.HS_Part1Main2, () => onApplicationLaunched.playerController.ur_stone = 500);
+        Menu(TALVENO_HELP_STATE.HS_Part1Main2);
         Button(4);
         Harness.Seconds(1f);
         Harness.Tap("TALVENODungeonsListView(Clone)/DungeonsList", "OnTapItem", 1);
@@ -489,8 +490,14 @@ public class Part1Tests
         Assert.Equal(TALVENO_HELP_STATE.HS_GetEgg_Start, Step());
         Dismiss("Now let's get a new pet from an egg!");
         Assert.NotNull(GameObject.Find("SQYUIController(Clone)/Bottom/btn_Part4/HelpArrow"));
-        SQYUIController.uiCtrlInstance.ViewToEgg(-1);
+        Part(3);
         Harness.Tap("SlotMachine2(Clone)", "requestSuperEgg");
         Harness.Until(() => Step() == TALVENO_HELP_STATE.H2S_PlayCG, what: "egg drawn");
+        Part(0);
+        Dismiss("You know the basics now.");
+        Assert.Equal(TALVENO_HELP_STATE.HS_CommonDungeons1, Step());
+        Assert.True(Shows("Kan.ogg"));
+        Harness.Seconds(5.5f);
+        Assert.False(Shows("Kan.ogg"));
     }
 }

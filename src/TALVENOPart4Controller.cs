@@ -1,0 +1,31 @@
+using UnityEngine;
+
+// Part 4, the eggs: shows the slot machine (the bar's egg button, SQYUIController.ViewToEgg) and hides it on leaving.
+public class TALVENOPart4Controller : TALVENOPartBaseController
+{
+    public override string getTitle()
+    {
+        return StringsController.GetString(90404);
+    }
+
+    public override void uiWillShowPart()
+    {
+        SQYUIPlayer.playerInstanse.freshPlayerInfo();
+        SQYUIController.uiCtrlInstance.Title_Cur2Sub();
+        SlotMachine2.Instance.gameObject.SetActive(true);
+    }
+
+    public override void uiWillHiddenPart()
+    {
+        if (SlotMachine2._Instance != null)
+        {
+            SlotMachine2._Instance.gameObject.SetActive(false);
+        }
+    }
+
+    public override int OnBack()
+    {
+        SQYUIController.uiCtrlInstance.OnBtnPartWithIndex(0);
+        return 0;
+    }
+}
