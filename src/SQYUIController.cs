@@ -160,7 +160,6 @@ public class SQYUIController : MonoBehaviour
     public void ViewToEgg(int index)
     {
         OnBtnPartWithIndex(PART_EGG);
-        SlotMachine2.Instance.gameObject.SetActive(true);
     }
 
     public void ViewToFriend()

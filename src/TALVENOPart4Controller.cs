@@ -15,6 +15,13 @@ public class TALVENOPart4Controller : TALVENOPartBaseController
         SlotMachine2.Instance.gameObject.SetActive(true);
     }
 
+    // a second tap on the egg button: a new machine when the last one has been used
+    public override int uiResetPart()
+    {
+        SlotMachine2.Instance.gameObject.SetActive(true);
+        return 0;
+    }
+
     public override void uiWillHiddenPart()
     {
         if (SlotMachine2._Instance != null)
