@@ -49,8 +49,8 @@ public sealed class AnswerServer : IDisposable
 			else
 				answer = client.PostAsync("http://" + previous + "/" + type, new StringContent(body, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
 			byte[] bytes = Encoding.UTF8.GetBytes(answer);
-			c.Response.OutputStream.Write(bytes, 0, bytes.Length);
-			c.Response.Close();
+			try { c.Response.OutputStream.Write(bytes, 0, bytes.Length); c.Response.Close(); }
+			catch (Exception) { } // the client went away
 		}
 	}
 

@@ -46,35 +46,41 @@ namespace GameServer
 				HttpListenerContext context;
 				try { context = listener.GetContext(); }
 				catch (Exception) { return; }
-				string type = context.Request.Url.AbsolutePath.Trim('/');
-				if (context.Request.HttpMethod == "GET")
-				{
-					// a file under answers/ (the banner images)
-					string path = Path.Combine(answers, type);
-					if (File.Exists(path)) context.Response.OutputStream.Write(File.ReadAllBytes(path));
-					else context.Response.StatusCode = 404;
-					context.Response.Close();
-					continue;
-				}
-				string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-				lock (Received)
-					Received.Add(type + " " + body);
-				string file = Path.Combine(answers, type + ".json");
-				string answer;
-				if (purchaseTypes.Contains(type) && !Paid)
-					answer = UNPAID;
-				else if (type.IndexOfAny(Path.GetInvalidFileNameChars()) < 0 && File.Exists(file))
-					answer = File.ReadAllText(file);
-				else
-				{
-					answer = NO_ANSWER;
-					context.Response.StatusCode = 404;
-				}
-				byte[] bytes = Encoding.UTF8.GetBytes(answer.Replace("{host}", context.Request.Url.Authority));
-				context.Response.ContentType = "application/json";
-				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-				context.Response.Close();
+				try { Answer(context); }
+				catch (Exception) { } // the listener was closed while answering
 			}
+		}
+
+		private void Answer(HttpListenerContext context)
+		{
+			string type = context.Request.Url.AbsolutePath.Trim('/');
+			if (context.Request.HttpMethod == "GET")
+			{
+				// a file under answers/ (the banner images)
+				string path = Path.Combine(answers, type);
+				if (File.Exists(path)) context.Response.OutputStream.Write(File.ReadAllBytes(path));
+				else context.Response.StatusCode = 404;
+				context.Response.Close();
+				return;
+			}
+			string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+			lock (Received)
+				Received.Add(type + " " + body);
+			string file = Path.Combine(answers, type + ".json");
+			string answer;
+			if (purchaseTypes.Contains(type) && !Paid)
+				answer = UNPAID;
+			else if (type.IndexOfAny(Path.GetInvalidFileNameChars()) < 0 && File.Exists(file))
+				answer = File.ReadAllText(file);
+			else
+			{
+				answer = NO_ANSWER;
+				context.Response.StatusCode = 404;
+			}
+			byte[] bytes = Encoding.UTF8.GetBytes(answer.Replace("{host}", context.Request.Url.Authority));
+			context.Response.ContentType = "application/json";
+			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			context.Response.Close();
 		}
 
 		public static void Main(string[] args)
