@@ -62,13 +62,10 @@ public class AdventureTests
         Harness.Until(() => Application.loadedLevelName == "Game");
     }
 
+    // the battle stand-in in the Game scene ends the battle and goes back to the menu
     static void ReturnFromBattle(bool won)
     {
-        TALVENODataManager dm = TALVENODataManager.getInstance();
-        dm.mViewState = TALVENODataManager.VIEW_DATAS.GAME_2_MENU;
-        dm.b_AdventureSuccess = won;
-        dm.mGameState = won ? TALVENODataManager.GAME_DATA.NONE : TALVENODataManager.GAME_DATA.AdventureFail;
-        EmptyLoad.Load("Menu2_");
+        Harness.Tap("Battle", won ? "Win" : "Lose");
         EngineLoop.RunFrames(2);
     }
 
@@ -111,16 +108,11 @@ public class AdventureTests
         Assert.Equal(enters + 1, Harness.Received("ENTER_DUNGEONS"));
         Assert.True(BanBattle.g_B_UseBall);
 
-        // the battle leaves: won
-        TALVENODataManager dm = TALVENODataManager.getInstance();
-        dm.mViewState = TALVENODataManager.VIEW_DATAS.GAME_2_MENU;
-        dm.b_AdventureSuccess = true;
-        EmptyLoad.Load("Menu2_");
+        Harness.Tap("Battle", "Win");
         Harness.Until(() => GameObject.Find("TALVENOFightWin(Clone)") != null);
         Assert.Equal(completes + 1, Harness.Received("COMPLETE_DUNGEONS"));
         Assert.Contains("EXP +120", Texts("TALVENOFightWin(Clone)"));
         Assert.Equal("Victory", Title());
-        Assert.Equal(TALVENODataManager.VIEW_DATAS.NONE, dm.mViewState);
 
         // back: the helper, a new face, may be added as a friend
         EngineLoop.RunSeconds(1f);

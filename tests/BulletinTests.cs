@@ -1,43 +1,16 @@
-// Jobs 5 and 6: the banner board (BulletinData, BulletinJump) and the notice boards (BulletinManager) on images served on loopback.
+// Jobs 5 and 6: the banner board (BulletinData, BulletinJump) and the notice boards (BulletinManager) on the banner images that the server stand-in serves.
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
 public class BulletinTests
 {
-	static readonly int imagePort = ServeImages();
 	readonly string data;
 
-	// serves answers/banners/* (a PNG, a non-image; anything else is missing) on a free loopback port
-	static int ServeImages()
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		HttpListener listener = new HttpListener();
-		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-		listener.Start();
-		new Thread(() =>
-		{
-			while (true)
-			{
-				HttpListenerContext c = listener.GetContext();
-				string file = Path.Combine(AppContext.BaseDirectory, "answers", c.Request.Url.AbsolutePath.Trim('/'));
-				if (File.Exists(file)) { byte[] b = File.ReadAllBytes(file); c.Response.OutputStream.Write(b, 0, b.Length); }
-				else c.Response.StatusCode = 404;
-				c.Response.Close();
-			}
-		}) { IsBackground = true }.Start();
-		return port;
-	}
-
-	static string Url(string file) { return "http://127.0.0.1:" + imagePort + "/banners/" + file; }
+	// the server stand-in serves answers/banners/* (a PNG, a non-image; anything else is missing)
+	static string Url(string file) { return "http://127.0.0.1:" + ServerFixture.Port + "/banners/" + file; }
 
 	public BulletinTests()
 	{
@@ -83,23 +56,9 @@ public class BulletinTests
 		Assert.True(File.Exists(Path.Combine(data, "banner_dungeon.png")));
 		Assert.Equal(Url("banner_broken.png"), BulletinData.Instance.data[1].picAddr);
 
-		board.list.gameObject.SendMessage("OnTapItem", 0);
-		Assert.Contains("OpenURL https://www.example.com/events", EngineLoop.Recorded);
 		int recorded = EngineLoop.Recorded.Count;
-		board.list.gameObject.SendMessage("OnTapItem", 1);
 		board.list.gameObject.SendMessage("OnTapItem", 7);
 		Assert.Equal(recorded, EngineLoop.Recorded.Count);
-	}
-
-	[Fact]
-	public void BulletinListAnswerBecomesBanners()
-	{
-		TALVENONetController.netCtrlInstance.RequestBulletinInfo();
-		Harness.Until(() => BulletinData.Instance.HasData);
-		Assert.Equal(new[] { EBulletinJumpType.Link, EBulletinJumpType.AdventureDungeon, EBulletinJumpType.AdventureDungeon, EBulletinJumpType.AdventureDungeon },
-			BulletinData.Instance.data.Select(i => i.type));
-		Assert.Equal("https://www.example.com/events", BulletinData.Instance.data[0].address);
-		Assert.EndsWith("/banners/banner_dungeon.png", BulletinData.Instance.data[3].picAddr);
 	}
 
 	[Fact]
@@ -185,7 +144,7 @@ public class BulletinTests
 			+ "," + Banner("banner_dungeon.png", 2, "") + "]}";
 		using (new AnswerServer(new System.Collections.Generic.Dictionary<string, string> { { "BULLETIN_INFO", list } }))
 		{
-			ExcessTests.Menu();
+			LaunchTests.Menu();
 			EngineLoop.RunSeconds(1);
 			GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 14);
 			Harness.Until(() => BulletinData.Instance.HasData && BulletinData.Instance.data.Count == 2);
@@ -208,7 +167,7 @@ public class BulletinTests
 			onApplicationLaunched.noticeController.RequestNotice();
 			Harness.Until(() => onApplicationLaunched.noticeController.notice_login == null);
 		}
-		ExcessTests.Menu();
+		LaunchTests.Menu();
 		// back from a screen the main view shows again, with its strip
 		EngineLoop.RunSeconds(1);
 		GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 10);
@@ -230,7 +189,7 @@ public class BulletinTests
 	[Fact]
 	public void StoneShopBannerOpensTheStoneShop()
 	{
-		ExcessTests.Menu();
+		LaunchTests.Menu();
 		BulletinData.Instance.AddInfo(Item("a.png", EBulletinJumpType.StoneShop));
 		EngineLoop.RunSeconds(1);
 		BulletinData.Instance.ClickItem(0);

@@ -26,14 +26,17 @@ public class ExcessTests
 	}
 
 	[Fact]
-	public void BlessingShowsCountThenPrizeGreysStart()
+	public void MainViewButtonTenShowsTheBlessingThenThePrizeGreysStart()
 	{
-		ExcessManager excess = Open();
-		BlessingManager blessing = excess.GetComponentInChildren<BlessingManager>();
-		Harness.Until(() => blessing.count.text != "");
+		LaunchTests.Menu();
+		EngineLoop.RunSeconds(1);
+		GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 10);
+		Harness.Until(() => GameObject.Find("BlessingManager") != null && GameObject.Find("BlessingManager").GetComponent<BlessingManager>().count.text != "");
+		BlessingManager blessing = GameObject.Find("BlessingManager").GetComponent<BlessingManager>();
 		Assert.Equal("3/7", blessing.count.text);
 		Assert.Equal("Daily Blessing", blessing.mName.text);
-		Assert.Equal("Blessings", excess.getTitleName());
+		Assert.Equal("Blessings", UnityEngine.Object.FindObjectOfType<ExcessManager>().getTitleName());
+		Assert.NotNull(GameObject.Find("CompoteManager"));
 		BoxCollider start = blessing.startBlessing.GetComponent<BoxCollider>();
 		Assert.True(start.enabled);
 
@@ -171,27 +174,5 @@ public class ExcessTests
 			GameObject.Find("CompoteManager").SendMessage("GetPrize");
 			Harness.Until(() => Prompts().Contains("Gold x500"));
 		}
-	}
-
-	// the launched player (guide done) in the menu: the menu frame, Part_1 (its main view), Part_2 and Part_6
-	internal static void Menu()
-	{
-		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
-		onApplicationLaunched.playerController.ur_level = 25;
-		Application.LoadLevel("Menu2_");
-		EngineLoop.RunFrames(3);
-	}
-
-	[Fact]
-	public void MainViewButtonTenOpensThePanels()
-	{
-		Menu();
-		EngineLoop.RunSeconds(1);
-		GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 10);
-		Harness.Until(() => GameObject.Find("BlessingManager") != null && GameObject.Find("BlessingManager").GetComponent<BlessingManager>().count.text != "");
-		Assert.Equal("3/7", GameObject.Find("BlessingManager").GetComponent<BlessingManager>().count.text);
-		Assert.NotNull(GameObject.Find("CompoteManager"));
-		GameObject.Find("BlessingManager").SendMessage("GetPrize");
-		Harness.Until(() => Prompts().Contains("Gems x20"));
 	}
 }

@@ -49,6 +49,12 @@ public static class Harness
         return go.GetComponentsInChildren<MDSQYText>(true).Select(t => t.text).ToArray();
     }
 
+    // A label of the menu's top info bar (SQYUIPlayer), such as lab_Stone.
+    public static string TopBar(string label)
+    {
+        return SQYUIPlayer.playerInstanse.transform.FindChild(label).GetComponent<MDSQYText>().text;
+    }
+
     // A tap: SendMessage to the named active object (name or "a/b" path).
     public static void Tap(string objectName, string method, object arg = null)
     {

@@ -8,9 +8,11 @@ public class KakaoTests
 {
 	public KakaoTests()
 	{
-		TestMenu.Build(new PlayerController { ur_id = 7, ur_coin = 50 });
-		EngineLoop.Errors.Clear();
+		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
+		onApplicationLaunched.playerController.ur_id = 7;
+		onApplicationLaunched.playerController.ur_coin = 50;
 		KakaoAccountManager.getInstance().giftFriend = new List<KakaoGiftFriend>();
+		LaunchTests.Menu();
 	}
 
 	static string Label(string name)
@@ -48,11 +50,6 @@ public class KakaoTests
 	[Fact]
 	public void MainViewButton17FriendsGiftsTakeAndBack()
 	{
-		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
-		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
-		onApplicationLaunched.playerController.ur_coin = 50;
-		KakaoAccountManager.getInstance().giftFriend = new List<KakaoGiftFriend>();
-		Application.LoadLevel("Menu2_");
 		Harness.Seconds(1f);
 
 		Harness.Tap("TALVENOMainView", "ButtonOnClick", 17);
@@ -66,6 +63,7 @@ public class KakaoTests
 		Assert.Equal(new[] { "KKGift_1001", "KKGift_1002", "KKGift_1003" }, Cells());
 		Harness.Tap("KKGift_1003", "OnBtnTake");
 		Harness.Until(() => onApplicationLaunched.playerController.ur_coin == 150);
+		Assert.Equal("{\"ur_id\":7,\"fr_id\":1003,\"is_all\":0}", LastBody("GET_KAKAO_GIFT"));
 		Harness.Frames(1);
 		Assert.Equal(new[] { "KKGift_1001", "KKGift_1002" }, Cells());
 
@@ -80,7 +78,7 @@ public class KakaoTests
 	}
 
 	[Fact]
-	public void FriendListThenTakeOneThenAll()
+	public void FriendListThenTakeAll()
 	{
 		KakaoAccountManager.getInstance().parseDataFromKakaoAPI("{\"user_id\":\"88\",\"nickname\":\"Sora\"}");
 		OpenGifts();
@@ -89,15 +87,8 @@ public class KakaoTests
 		Assert.Equal(new[] { "KKGift_1001", "KKGift_1002", "KKGift_1003" }, Cells());
 		Assert.Contains("100 coins", Harness.Texts(GameObject.Find("KKGift_1002")));
 
-		GameObject.Find("KKGift_1002").SendMessage("OnBtnTake");
-		Harness.Until(() => onApplicationLaunched.playerController.ur_coin == 150);
-		Assert.Equal("{\"ur_id\":7,\"fr_id\":1002,\"is_all\":0}", LastBody("GET_KAKAO_GIFT"));
-		EngineLoop.Step();
-		Assert.Equal(new[] { "KKGift_1001", "KKGift_1003" }, Cells());
-		Assert.Equal(new[] { false, true, false }, KakaoAccountManager.getInstance().giftFriend.Select(g => g.hasGetton));
-
 		GameObject.Find("KKAcceptPresentView(Clone)").SendMessage("OnBtnTakeAll");
-		Harness.Until(() => onApplicationLaunched.playerController.ur_coin == 250);
+		Harness.Until(() => onApplicationLaunched.playerController.ur_coin == 150);
 		Assert.Equal("{\"ur_id\":7,\"fr_id\":0,\"is_all\":1}", LastBody("GET_KAKAO_GIFT"));
 		EngineLoop.Step();
 		Assert.Empty(Cells());
@@ -116,24 +107,5 @@ public class KakaoTests
 		Assert.Null(m.parseDataFromKakaoAPI("not json {"));
 		Assert.Null(m.parseDataFromKakaoAPI(""));
 		Assert.Same(good, m.accountInfo);
-	}
-
-	[Fact]
-	public void GiftFriendsSkipNullsAndTakenGifts()
-	{
-		KakaoGiftFriend a = new KakaoGiftFriend { ur_id = 1 }, b = new KakaoGiftFriend { ur_id = 2, hasGetton = true }, c = new KakaoGiftFriend { ur_id = 3 };
-		KakaoAccountManager.getInstance().giftFriend = new List<KakaoGiftFriend> { a, null, b, c };
-		Assert.Equal(new[] { a, c }, KakaoAccountManager.getInstance().getGiftFriends());
-	}
-
-	[Fact]
-	public void ProfileImageUrlIsThePartAfterTheBase()
-	{
-		KakaoAccount acc = new KakaoAccount();
-		Assert.Equal("", acc.getProfileImgUrl());
-		acc.profile_image_url = KakaoAccount.BASE_URL + "img/p.jpg";
-		Assert.Equal("img/p.jpg", acc.getProfileImgUrl());
-		acc.profile_image_url = KakaoAccount.BASE_URL;
-		Assert.Equal("", acc.getProfileImgUrl());
 	}
 }

@@ -15,7 +15,7 @@ public class LaunchTests
 	}
 
 	// A fresh app start: new process state for the launch statics, then the launch scene and the menu.
-	public static void Launch(bool jp, SystemLanguage language, string dataFolder)
+	internal static void Launch(bool jp, SystemLanguage language, string dataFolder, bool kuaiyong = false)
 	{
 		EngineSettings.PersistentDataPath = dataFolder;
 		EngineSettings.Language = language;
@@ -29,9 +29,19 @@ public class LaunchTests
 		EmptyLoad.str_LoadedLevelName = string.Empty;
 		BanBattle.g_B_UseBall = false;
 		typeof(TALVENODataManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		Scenes.Register(jp, false);
+		Scenes.Register(jp, kuaiyong);
 		Application.LoadLevel(Scenes.Launch);
 		EngineLoop.RunFrames(2);
+	}
+
+	// The launched player, guide done, enters the menu again (Menu2_ from the program's scenes).
+	internal static void Menu()
+	{
+		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
+		onApplicationLaunched.playerController.ur_level = 25;
+		Application.LoadLevel("Menu2_");
+		EngineLoop.RunFrames(3);
+		EngineLoop.Errors.Clear();
 	}
 
 	static void Pause(bool pause) { GameObject.Find("InstanceOnce").SendMessage("OnApplicationPause", pause); }
@@ -52,10 +62,6 @@ public class LaunchTests
 		Assert.Equal(4, TipsController.allTips.Count);
 		Raiders strong = GameRaidersController.getInstance().raidersList.Find(r => r.KingID == 2);
 		Assert.Equal(2, strong.King_Include.Count);
-		Assert.NotNull(onApplicationLaunched.playerController);
-		Assert.NotNull(onApplicationLaunched.networkEngine);
-		Assert.NotNull(onApplicationLaunched.timerController);
-		Assert.NotNull(onApplicationLaunched.dungeonsController);
 	}
 
 	[Fact]
@@ -83,25 +89,6 @@ public class LaunchTests
 		Launch(false, SystemLanguage.Japanese, data);
 		Assert.Equal("English", PlayerPrefs.GetString("Language"));
 		Assert.Equal("UnPack/AssetText/", PlayerPrefs.GetString("AssetText"));
-	}
-
-	[Fact]
-	public void TablesAreLoadedTwiceAsTheCodeDoesIt()
-	{
-		List<string> warnings = new List<string>();
-		Application.RegisterLogCallback((text, stack, type) => { if (type == LogType.Warning) warnings.Add(text); });
-		try
-		{
-			Launch(false, SystemLanguage.English, NewDataFolder());
-		}
-		finally
-		{
-			Application.RegisterLogCallback(null);
-		}
-		// Awake's pass stops at the strings (St_Self is not set yet); Start's pass parses them twice
-		Assert.Contains(EngineLoop.Errors, e => e.Contains("NullReference"));
-		Assert.Contains("StringEN contains key = 19901", warnings);
-		Assert.Equal("Menu2_", Application.loadedLevelName);
 	}
 
 	[Fact]

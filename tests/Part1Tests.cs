@@ -347,12 +347,14 @@ public class Part1Tests
     [InlineData(EPVPBattleType.Revenge, "PVP_REVENGE_CALC", true)]
     public void PvpResultIsSentForItsTypeAndShown(EPVPBattleType type, string request, bool win)
     {
+        Menu(TALVENO_HELP_STATE.H2S_STATE_END);
         int before = Count(request);
-        Menu(TALVENO_HELP_STATE.H2S_STATE_END, () => LeaveBattle(type, win, false));
+        PvpBattle(type, win);
         Harness.Until(() => Title() == "Battle Result", what: "result page");
         Assert.Equal(before + 1, Count(request));
+        // the battle stand-in's opponent 2 in battle 1
         lock (ServerFixture.Server.Received)
-            Assert.EndsWith("\"result\":[4242,77," + (win ? 1 : 0) + "]}", ServerFixture.Server.Received.Last(r => r.StartsWith(request + " ")));
+            Assert.EndsWith("\"result\":[2,1," + (win ? 1 : 0) + "]}", ServerFixture.Server.Received.Last(r => r.StartsWith(request + " ")));
         Assert.True(Shows(win ? "Victory! +12 points" : "Defeat. -5 points"));
         Assert.True(Shows("Rival"));
     }
@@ -360,22 +362,24 @@ public class Part1Tests
     [Fact]
     public void PvpGuideBattleFinishesWithoutTheServer()
     {
+        Menu(TALVENO_HELP_STATE.H2S_STATE_END);
         int before = Requests().Length;
-        Menu(TALVENO_HELP_STATE.H2S_STATE_END, () => LeaveBattle(EPVPBattleType.Normal, true, true));
+        // the PVP guide's battle (the guide that marks it is not part of this program)
+        PVPDataManager.Instance.IsPvPHelp = true;
+        PvpBattle(EPVPBattleType.Normal, true);
         Harness.Seconds(1f);
         Assert.Equal("Battle Result", Title());
         Assert.DoesNotContain(Requests().Skip(before), r => r.StartsWith("PVP_"));
         Assert.False(PVPDataManager.Instance.IsPvPHelp);
     }
 
-    // what the PVP battle leaves behind it when it goes back to the menu
-    static void LeaveBattle(EPVPBattleType type, bool win, bool guide)
+    // a PVP battle in the Game scene, ended through the battle stand-in
+    static void PvpBattle(EPVPBattleType type, bool win)
     {
-        PVPSaveInformation.Instance.backup = new PVPBackupData { info = new PVPOpponentInfo { ur_id = 4242, name = "Rival", level = 30 }, battleID = 77, type = type, win = 12, lose = 5 };
-        PVPDataManager.Instance.IsPvPHelp = guide;
-        TALVENODataManager.getInstance().mViewState = TALVENODataManager.VIEW_DATAS.GAME_2_MENU;
-        TALVENODataManager.getInstance().b_AdventureSuccess = win;
-        BanBattle.g_B_UseBall = false;
+        EmptyLoad.Load("Game");
+        Harness.Frames(1);
+        Harness.Tap("Battle", win ? "PvpWin" : "PvpLose", (int)type);
+        Harness.Frames(3);
     }
 
     [Fact]
@@ -409,9 +413,7 @@ public class Part1Tests
             Assert.Contains(Device.UnityPlayerActivity.Calls, c => c.Contains("DT_TUTORIAL_PART1_END"));
 
         // the trial battle is won: back in the menu its reward comes without the server
-        TALVENODataManager.getInstance().mViewState = TALVENODataManager.VIEW_DATAS.GAME_2_MENU;
-        TALVENODataManager.getInstance().b_AdventureSuccess = true;
-        BuildMenu();
+        Harness.Tap("Battle", "Win");
         Harness.Frames(3);
         Assert.Equal(TALVENO_HELP_STATE.HS_FightWin1, Step());
         Assert.DoesNotContain(Requests().Skip(before), r => r == "ENTER_DUNGEONS" || r == "COMPLETE_DUNGEONS");
@@ -451,9 +453,7 @@ public class Part1Tests
         lock (Device.UnityPlayerActivity.Calls)
             Assert.Contains(Device.UnityPlayerActivity.Calls, c => c.Contains("DT_TUTORIAL_PART2_END"));
 
-        TALVENODataManager.getInstance().mViewState = TALVENODataManager.VIEW_DATAS.GAME_2_MENU;
-        TALVENODataManager.getInstance().b_AdventureSuccess = true;
-        BuildMenu();
+        Harness.Tap("Battle", "Win");
         Harness.Frames(3);
         Dismiss("Your pets can grow stronger. Let's merge them!");
         Assert.Equal(TALVENO_HELP_STATE.HS_WillMerge, Step());
@@ -479,8 +479,6 @@ public class Part1Tests
         Harness.Seconds(1.5f);
         Assert.True(BanHelpTool.HasInstance);
 
-        part1.startXQHelp(1);
-        Assert.Equal(TALVENO_HELP_STATE.HS_Talent_Start, Step());
         Harness.Tap("SQYUIController(Clone)", "OnBtnTalent");
         Harness.Frames(1);
         Assert.Equal(TALVENO_HELP_STATE.HS_Talent_TalentConfirm, Step());

@@ -1,4 +1,4 @@
-// Jobs 7, 8 and 9: the stone shop (QQShopBuyStoneView, QQShopBuyStoneCells), the Android and kuaiyong confirmations (BuyStone, BuyStonekuaiyong), the device and store stand-ins.
+// Jobs 7, 8 and 9 from the program's scenes: the stone shop (QQShopBuyStoneView, QQShopBuyStoneCells), the Android and kuaiyong confirmations (BuyStone, BuyStonekuaiyong), the device and store stand-ins.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -6,32 +6,16 @@ using Xunit;
 
 public class PurchaseTests : System.IDisposable
 {
+	// the launched player 123 in the menu (its Part_3 is the shop), the launch scene's BuyStone and IOSInterface
 	public PurchaseTests()
 	{
-		// the menu frame with Part_1 and the shop part Part_3
-		Harness.Reset();
-		foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources/UnPack/AssetText/strings.txt")))
-			if (line.StartsWith("{"))
-			{
-				Strings row = JsonFx.Json.JsonReader.Deserialize<Strings>(line.Replace("/(", "{").Replace("/)", "}"));
-				StringsController.SetString(row.id, row);
-			}
-		onApplicationLaunched.networkEngine = new NetworkEngine();
-		onApplicationLaunched.playerController = new PlayerController { ur_id = 123 };
-		IOSInterface.CreateIOSInterfaceObject();
-		new GameObject("Part_1").AddComponent<TALVENOPartBaseController>();
-		new GameObject("Part_3").AddComponent<TALVENOPart3Controller>();
-		Object.Instantiate(Resources.Load("Pack/SQYUIController"));
-		EngineLoop.Step();
-		EngineLoop.Errors.Clear();
+		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
+		onApplicationLaunched.playerController.ur_id = 123;
+		LaunchTests.Menu();
 		EngineLoop.Recorded.Clear();
-		GameObject store = new GameObject("BuyStone");
-		store.AddComponent<BuyStone>();
-		Object.DontDestroyOnLoad(store);
 		ServerFixture.Server.Paid = false;
 		Device.UnityPlayerActivity.Paid = false;
 		Device.UnityPlayerActivity.Calls.Clear();
-		Device.NativeStore.Register(typeof(BuyStonekuaiyong).Assembly);
 	}
 
 	public void Dispose()
@@ -150,8 +134,8 @@ public class PurchaseTests : System.IDisposable
 	[Fact]
 	public void KuaiyongOrderReachesTheNativeStoreThenIsConfirmed()
 	{
-		GameObject go = new GameObject("BuyStonekuaiyong");
-		go.AddComponent<BuyStonekuaiyong>();
+		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder(), kuaiyong: true);
+		onApplicationLaunched.playerController.ur_id = 123;
 		int orders = Device.NativeStore.OrderCount;
 		BuyStonekuaiyong.Instance.PlayerBuyStone(6f, "60 Gems");
 		Assert.Equal(orders + 1, Device.NativeStore.OrderCount);
@@ -184,11 +168,10 @@ public class PurchaseTests : System.IDisposable
 	[Fact]
 	public void PendingReceiptsAreReplayedWhenTheShopStarts()
 	{
-		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
 		TALVENODataManager.getInstance().lstProductID.Add("dragongem_999");
 		TALVENODataManager.getInstance().lstRecepit.Add("pending-receipt");
 		int before = Harness.Received("CHECK_RECEIPT");
-		QQShopBuyStoneView.CreateView();
+		SQYUIController.uiCtrlInstance.ViewToStoneShop();
 		EngineLoop.Step();
 		TALVENODataManager.getInstance().lstProductID.Clear();
 		TALVENODataManager.getInstance().lstRecepit.Clear();

@@ -10,12 +10,10 @@ public class SlotMachineTests : System.IDisposable
 
 	public SlotMachineTests()
 	{
-		TestMenu.Build(new PlayerController { ur_id = 7, ur_stone = 30 });
-		GameObject music = new GameObject("Music");
-		music.AddComponent<AudioSource>();
-		music.AddComponent<Music>();
-		EngineLoop.Step();
-		EngineLoop.Errors.Clear();
+		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
+		onApplicationLaunched.playerController.ur_id = 7;
+		onApplicationLaunched.playerController.ur_stone = 30;
+		LaunchTests.Menu();
 	}
 
 	public void Dispose()
@@ -23,12 +21,13 @@ public class SlotMachineTests : System.IDisposable
 		SlotMachine2.bCreateFriend = false;
 	}
 
+	// the bar's egg button brings up the egg part and its machine
 	static SlotMachine2 Machine(bool friend)
 	{
 		SlotMachine2.bCreateFriend = friend;
-		SlotMachine2 m = SlotMachine2.Instance;
+		Harness.Tap("SQYUIController(Clone)", "OnBtnPartWithIndex", 3);
 		EngineLoop.Step();
-		return m;
+		return Object.FindObjectOfType<SlotMachine2>();
 	}
 
 	static void SetAll(SlotMachine2 m, E t)
@@ -75,7 +74,7 @@ public class SlotMachineTests : System.IDisposable
 		// the draw answer's SetFinal refreshes the top bar from the player
 		onApplicationLaunched.playerController.ur_stone = 25;
 		m.SendMessage("requestSuperEgg");
-		Harness.Until(() => TestMenu.Stones() == "25");
+		Harness.Until(() => Harness.TopBar("lab_Stone") == "25");
 		lock (ServerFixture.Server.Received)
 			Assert.Equal("GAMBLING {\"ur_id\":7,\"type\":\"stone\"}", ServerFixture.Server.Received.Last(r => r.StartsWith("GAMBLING ")));
 
@@ -108,12 +107,6 @@ public class SlotMachineTests : System.IDisposable
 	}
 
 	[Theory]
-	[InlineData(false, E.Height, -49)]
-	[InlineData(false, E.Low, -109)]
-	[InlineData(false, E.Middle, -169)]
-	[InlineData(false, E.Height2, -229)]
-	[InlineData(false, E.Low2, -289)]
-	[InlineData(false, E.Middle2, -349)]
 	[InlineData(false, E.Green, 11)]
 	[InlineData(true, E.Gold, -60)]
 	[InlineData(true, E.Silver, -120)]

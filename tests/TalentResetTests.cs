@@ -1,6 +1,5 @@
 // Job 10: the talent screen's reset button (SQYTF_BottomCtrl) and dialog (TALVENOAlert_Reset) on the game-server stand-in.
-using System;
-using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,11 +8,14 @@ public class TalentResetTests
 {
 	public TalentResetTests()
 	{
-		PlayerController player = new PlayerController { ur_stone = 20, ur_coin = 300, totalGiftPoint = 2 };
+		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
+		PlayerController player = onApplicationLaunched.playerController;
+		player.ur_stone = 20;
+		player.ur_coin = 300;
+		player.totalGiftPoint = 2;
 		player.giftController.learnedGift[1] = 2;
 		player.giftController.learnedGift[4] = 1;
-		TestMenu.Build(player);
-		EngineLoop.Errors.Clear();
+		LaunchTests.Menu();
 	}
 
 	static string Label(string name)
@@ -60,7 +62,7 @@ public class TalentResetTests
 		Harness.Until(() => Label("TF_Stone") == "95");
 		Assert.Equal(before + 1, Harness.Received("REMOVE_GIFT"));
 		Assert.Equal(95, onApplicationLaunched.playerController.ur_stone);
-		Assert.Equal("95", TestMenu.Stones());
+		Assert.Equal("95", Harness.TopBar("lab_Stone"));
 		Assert.Equal("0", bottom.lab_TotalTalent.text);
 		Assert.Equal("6", bottom.lab_AssignTalent.text);
 		EngineLoop.RunSeconds(1f);
@@ -101,18 +103,11 @@ public class TalentResetTests
 	[Fact]
 	public void ErrorAnswerShowsItsAlert()
 	{
-		string file = Path.Combine(AppContext.BaseDirectory, "answers", "REMOVE_GIFT.json");
-		string good = File.ReadAllText(file);
-		File.WriteAllText(file, "{\"status\":0,\"errorCode\":1049}");
-		try
+		using (new AnswerServer(new Dictionary<string, string> { { "REMOVE_GIFT", "{\"status\":0,\"errorCode\":1049}" } }))
 		{
 			OpenScreen();
 			TapResetAndOk();
 			Harness.Until(() => GameObject.Find("TALVENOAlertView(Clone)") != null);
-		}
-		finally
-		{
-			File.WriteAllText(file, good);
 		}
 		Assert.Contains("You have not learned any talent yet.", Harness.Texts(GameObject.Find("TALVENOAlertView(Clone)")));
 		Assert.Equal(20, onApplicationLaunched.playerController.ur_stone);

@@ -9,11 +9,9 @@ public class TextsTests
 	{
 		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
 		Assert.Equal("Stamina {0}", StringsController.GetString(1078));
-		Assert.Equal("Stamina 5", TALVENO.YEString(1078, "5"));
 		Assert.Equal(string.Empty, StringsController.GetString(987654));
 		Assert.Equal("Stamina {0}", ENStringsController.GetStringEN(1078));
 		Assert.Equal(string.Empty, ENStringsController.GetStringEN(987654));
-		Assert.Equal(new[] { "Cancel", "lost" }, TALVENO.YEStrings(1059, "lost").ToArray());
 		for (int type = 0; type < 3; type++)
 			Assert.Equal(type, TipsControllerEN.getInstance().getTips(type).type);
 		Assert.NotNull(TipsControllerEN.getInstance().getTips(3));

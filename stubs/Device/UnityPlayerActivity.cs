@@ -23,7 +23,7 @@ namespace Device
                 if (Paid)
                 {
                     orders++;
-                    string data = "{\"orderId\":\"GPA.0000-" + orders + "\",\"packageName\":\"com.pangeamobile.dragontactics.prod\",\"productId\":\"" + args[0]
+                    string data = "{\"orderId\":\"GPA.0000-" + orders + "\",\"packageName\":\"com.example.menugame\",\"productId\":\"" + args[0]
                         + "\",\"purchaseTime\":0,\"purchaseState\":0,\"developerPayload\":\"\",\"purchaseToken\":\"token-" + orders + "\"}";
                     UnitySendMessage("QQShopBuyStoneView", "GoogleServicePurchaseDataCallback", "signature-" + orders + "[SPLIT]" + data);
                 }
