@@ -3,6 +3,7 @@ using System.Collections.Generic;
 // The gift (talent) table and the levels the player has learned (gift id -> level).
 public class GiftController
 {
+	[System.NonSerialized]
 	public List<Gift> gifts;
 	public Dictionary<int, int> learnedGift = new Dictionary<int, int>();
 

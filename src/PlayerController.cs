@@ -16,7 +16,6 @@ public class PlayerController
     public int totalGiftPoint;
     public UserPrefs prefs = new UserPrefs();
 
-    [NonSerialized]
     public GiftController giftController = new GiftController();
     [NonSerialized]
     public AssistantController assistantCtrl = new AssistantController();

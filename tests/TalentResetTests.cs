@@ -69,6 +69,24 @@ public class TalentResetTests
 	}
 
 	[Fact]
+	public void ReturningPlayerResetsTheTalentsOfThePlayerFile()
+	{
+		string data = LaunchTests.NewDataFolder();
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "HelpIndex\ti23\n");
+		File.WriteAllText(Path.Combine(data, "player.json"), "{\"ur_stone\":100,\"giftController\":{\"learnedGift\":{\"1\":2,\"4\":1}}}");
+		LaunchTests.Launch(false, SystemLanguage.English, data);
+		Application.LoadLevel("Menu2_");
+		Harness.Frames(3);
+		OpenScreen();
+		Assert.Contains("Reset all talents? Talent points: 4", Harness.Texts(TapResetAndOk()));
+		Harness.Until(() => Label("TF_Stone") == "95");
+		Assert.Equal("95", Label("TopInfo/lab_Stone"));
+		Assert.Equal("4", Label("lab_AssignTalent"));
+		Assert.Equal("0", Label("lab_TotalTalent"));
+		Assert.Equal("Attack Up  Lv 0 (max 5)", Label("lab_Gifts0"));
+	}
+
+	[Fact]
 	public void UnderFiveStonesOffersTheShopAndOkLeavesForIt()
 	{
 		onApplicationLaunched.playerController.ur_stone = 4;
