@@ -106,7 +106,7 @@ public class SQYUIController : MonoBehaviour
 
     public void OnBtnPartWithIndex(int index)
     {
-        if (parts[index] == null)
+        if (parts[index] == null || !canTap())
         {
             return;
         }
