@@ -672,7 +672,14 @@ public class SlotMachine2 : MonoBehaviour {
 		if (r.request.requestType != RequestType.GAMBLING) return;
 		TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(superEggEnd);
 		CommonResponse cr = r as CommonResponse;
-		if (cr == null || cr.status == Response.ERROR) return;
+		if (cr == null) return;
+		if (cr.status == Response.ERROR)
+		{
+			UIPrompt.ShowErrorPrompt(cr.errorCode, null);
+			return;
+		}
+		// touch comes back when the machine has dropped its eggs (DeleteMe)
+		SQYUIController.CanTouch = false;
 		if (TALVENOHelpManager.self.helpIndex == TALVENO_HELP_STATE.HS_GetEgg_Start) TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_PlayCG;
 		EggType[] t = Array.ConvertAll(cr.data, d => (EggType)d);
 		if (cr.data.Length >= 24) SetFinal(t[0], t[1], t[2], t[3], t[4], t[5], t[6], t[7], t[8], t[9], t[10], t[11], new ArraySegment<int>(cr.data, 12, 12).ToArray());

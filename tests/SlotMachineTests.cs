@@ -57,6 +57,13 @@ public class SlotMachineTests : System.IDisposable
 		EngineLoop.Step();
 	}
 
+	// the player pulls the shown machine's lever all the way down
+	public static void PullLever()
+	{
+		Drag(GameObject.Find("SlotMachine2(Clone)").GetComponent<SlotMachine2>(), 0);
+		Release();
+	}
+
 	static float Angle(SlotMachine2 m, int reel)
 	{
 		return m.RollerObj[reel].transform.localEulerAngles.z;
@@ -105,6 +112,32 @@ public class SlotMachineTests : System.IDisposable
 		Assert.Contains("Skill book No. 201", book);
 		Assert.Contains("Skill book No. 202", book);
 		Assert.Empty(EngineLoop.Errors);
+	}
+
+	[Fact]
+	public void AnErrorDrawShowsItsPromptAndADrawHoldsTheBarUntilTheMachineIsGone()
+	{
+		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
+		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
+		Application.LoadLevel("Menu2_");
+		Harness.Frames(3);
+		Harness.Tap("SQYUIController(Clone)", "OnBtnPartWithIndex", 3);
+		using (new AnswerServer(new System.Collections.Generic.Dictionary<string, string> { { "GAMBLING", "{\"status\":0,\"errorCode\":4008}" } }))
+		{
+			Harness.Tap("SlotMachine2(Clone)", "requestSuperEgg");
+			Harness.Until(() => GameObject.Find("UIPrompt(Clone)") != null, what: "error prompt");
+		}
+		Assert.Contains("You do not have enough stones.", Harness.Texts(GameObject.Find("UIPrompt(Clone)")));
+
+		Harness.Tap("SlotMachine2(Clone)", "requestSuperEgg");
+		Harness.Seconds(1f);
+		PullLever();
+		Harness.Tap("SQYUIController(Clone)", "OnBtnPartWithIndex", 0);
+		Harness.Until(() => GameObject.Find("SlotMachine2(Clone)") == null, what: "machine gone");
+		Assert.NotNull(GameObject.Find("Part_4"));
+		Assert.NotNull(GameObject.Find("ShowBook(Clone)"));
+		Harness.Tap("SQYUIController(Clone)", "OnBtnPartWithIndex", 0);
+		Assert.NotNull(GameObject.Find("Part_1"));
 	}
 
 	[Theory]
