@@ -42,7 +42,9 @@ public class TALVENODungeonsListView : MonoBehaviour
             cell.curFrame = list[i].dungeons.cityType - 1;
             cell.transform.position = dungeonsList.GetPos(i);
             dungeonsList.AddScrollItem(cell.gameObject);
-            if (TALVENOHelpManager.self.helpIndex == TALVENO_HELP_STATE.HS_DungonsUINew1 && list[i].dungeons.cityid == 1)
+            TALVENO_HELP_STATE help = TALVENOHelpManager.self.helpIndex;
+            int city = list[i].dungeons.cityid;
+            if (help == TALVENO_HELP_STATE.HS_DungonsUINew1 && city == 1 || help == TALVENO_HELP_STATE.HS_Part1Main2 && city == 2 || help == TALVENO_HELP_STATE.HS_TryDungeons && city == 5)
             {
                 cell.showHelpWithIndex(i);
                 cell.myHelpWithIndex += OnHelp;
@@ -51,10 +53,11 @@ public class TALVENODungeonsListView : MonoBehaviour
         dungeonsList.UpdateHeight(true);
     }
 
-    // the guide's arrow on the first dungeon
+    // the guide's arrow on the trial's dungeon; the first trial goes on to its floor's arrow
     private void OnHelp(SQYUIAdventure cell, int index)
     {
-        TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.HS_DungonsUINew11;
+        if (TALVENOHelpManager.self.helpIndex == TALVENO_HELP_STATE.HS_DungonsUINew1)
+            TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.HS_DungonsUINew11;
         OnTapIndex(index);
     }
 

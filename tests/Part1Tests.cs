@@ -431,6 +431,14 @@ public class Part1Tests
         Assert.DoesNotContain(Requests().Skip(before), r => r == "ENTER_DUNGEONS" || r == "COMPLETE_DUNGEONS");
     }
 
+    // a tap on the one adventure cell with the guide's arrow; its title
+    static string TapArrow()
+    {
+        SQYUIAdventure cell = UnityEngine.Object.FindObjectsOfType<SQYUIAdventure>().Single(c => c.transform.FindChild("Help").gameObject.activeSelf);
+        cell.SendMessage("OnClickHelp");
+        return cell.transform.FindChild("lab_Title").GetComponent<MDSQYText>().text;
+    }
+
     [Fact]
     public void SecondTrialBattleEndsWithTheMergeStep()
     {
@@ -438,7 +446,7 @@ public class Part1Tests
         Menu(TALVENO_HELP_STATE.HS_Part1Main2);
         Button(4);
         Harness.Seconds(1f);
-        Harness.Tap("TALVENODungeonsListView(Clone)/DungeonsList", "OnTapItem", 1);
+        Assert.Equal("Ember Cave", TapArrow());
         Harness.Seconds(1f);
         UnityEngine.Object.FindObjectsOfType<SQYUIAdventure>().First(c => c.transform.FindChild("Help").gameObject.activeSelf).SendMessage("OnClickHelp");
         Harness.Seconds(1f);
@@ -463,7 +471,7 @@ public class Part1Tests
         Assert.Equal(TALVENO_HELP_STATE.HS_TryDungeons, Step());
         Part(0);
         Button(4);
-        Harness.Tap("TALVENODungeonsListView(Clone)/DungeonsList", "OnTapItem", 2);
+        Assert.Equal("Tide Shore", TapArrow());
         Harness.Seconds(1f);
         Assert.Equal("Shell Beach", UnityEngine.Object.FindObjectsOfType<SQYUIAdventure>().Single(c => c.transform.FindChild("Help").gameObject.activeSelf).transform.FindChild("lab_Title").GetComponent<MDSQYText>().text);
         Assert.DoesNotContain(Requests().Skip(before), r => r == "ENTER_DUNGEONS" || r == "COMPLETE_DUNGEONS");
@@ -493,6 +501,8 @@ public class Part1Tests
         Part(3);
         Harness.Tap("SlotMachine2(Clone)", "requestSuperEgg");
         Harness.Until(() => Step() == TALVENO_HELP_STATE.H2S_PlayCG, what: "egg drawn");
+        SlotMachineTests.PullLever();
+        Harness.Until(() => GameObject.Find("SlotMachine2(Clone)") == null, what: "machine gone");
         Part(0);
         Dismiss("You know the basics now.");
         Assert.Equal(TALVENO_HELP_STATE.HS_CommonDungeons1, Step());
