@@ -116,11 +116,7 @@ public class SlotMachineTests : System.IDisposable
 	[Fact]
 	public void AnErrorDrawShowsItsPromptAndADrawHoldsTheBarUntilTheMachineIsGone()
 	{
-		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
-		TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
-		Application.LoadLevel("Menu2_");
-		Harness.Frames(3);
-		Harness.Tap("SQYUIController(Clone)", "OnBtnPartWithIndex", 3);
+		Machine(false);
 		using (new AnswerServer(new System.Collections.Generic.Dictionary<string, string> { { "GAMBLING", "{\"status\":0,\"errorCode\":4008}" } }))
 		{
 			Harness.Tap("SlotMachine2(Clone)", "requestSuperEgg");

@@ -1,20 +1,19 @@
 // Job 10: the talent screen's reset button (SQYTF_BottomCtrl) and dialog (TALVENOAlert_Reset) on the game-server stand-in.
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class TalentResetTests
 {
+	// a returning player whose file holds learned talents, in the menu
 	public TalentResetTests()
 	{
-		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
-		PlayerController player = onApplicationLaunched.playerController;
-		player.ur_stone = 20;
-		player.ur_coin = 300;
-		player.totalGiftPoint = 2;
-		player.giftController.learnedGift[1] = 2;
-		player.giftController.learnedGift[4] = 1;
+		string data = LaunchTests.NewDataFolder();
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "HelpIndex\ti23\n");
+		File.WriteAllText(Path.Combine(data, "player.json"), "{\"ur_stone\":20,\"ur_coin\":300,\"totalGiftPoint\":2,\"giftController\":{\"learnedGift\":{\"1\":2,\"4\":1}}}");
+		LaunchTests.Launch(false, SystemLanguage.English, data);
 		LaunchTests.Menu();
 	}
 
@@ -68,24 +67,6 @@ public class TalentResetTests
 		EngineLoop.RunSeconds(1f);
 		Assert.Null(GameObject.Find("TALVENOAlert_Reset(Clone)"));
 		Assert.Empty(EngineLoop.Errors);
-	}
-
-	[Fact]
-	public void ReturningPlayerResetsTheTalentsOfThePlayerFile()
-	{
-		string data = LaunchTests.NewDataFolder();
-		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), "HelpIndex\ti23\n");
-		File.WriteAllText(Path.Combine(data, "player.json"), "{\"ur_stone\":100,\"giftController\":{\"learnedGift\":{\"1\":2,\"4\":1}}}");
-		LaunchTests.Launch(false, SystemLanguage.English, data);
-		Application.LoadLevel("Menu2_");
-		Harness.Frames(3);
-		OpenScreen();
-		Assert.Contains("Reset all talents? Talent points: 4", Harness.Texts(TapResetAndOk()));
-		Harness.Until(() => Label("TF_Stone") == "95");
-		Assert.Equal("95", Label("TopInfo/lab_Stone"));
-		Assert.Equal("4", Label("lab_AssignTalent"));
-		Assert.Equal("0", Label("lab_TotalTalent"));
-		Assert.Equal("Attack Up  Lv 0 (max 5)", Label("lab_Gifts0"));
 	}
 
 	[Fact]
