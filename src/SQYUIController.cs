@@ -5,7 +5,7 @@ using UnityEngine;
 // and switching between the parts Part_1 ... Part_6 (found by name; index 0 is Part_1).
 // Taps are SendMessage on this object: OnBtnPartWithIndex(i), OnBtnBack, OnBtnRank, OnBtnAdventure, OnBtnTalent;
 // a second tap on the shown part resets it (uiResetPart), and a ViewTo... call on the shown part does the same;
-// the parts have one screen each, so a ViewTo... call only switches to its part.
+// the parts have one screen each, so a ViewTo... call only switches to its part; the friends one (no Part_5) opens part 1's friend list.
 public class SQYUIController : MonoBehaviour
 {
     public enum UIMOVE { NONE, pvp_P2 }
@@ -106,6 +106,11 @@ public class SQYUIController : MonoBehaviour
 
     public void OnBtnPartWithIndex(int index)
     {
+        if (index == PART_FRIEND)
+        {
+            ViewToFriend();
+            return;
+        }
         if (parts[index] == null)
         {
             return;
@@ -162,9 +167,14 @@ public class SQYUIController : MonoBehaviour
         OnBtnPartWithIndex(PART_EGG);
     }
 
+    // The friend list is part 1's main-view screen (button 17); from the banner board it opens as the board's other jumps do.
     public void ViewToFriend()
     {
-        OnBtnPartWithIndex(PART_FRIEND);
+        if (!TALVENOPart1Controller.part1Instance.BulletinJumpWith(17))
+        {
+            OnBtnPartWithIndex(0);
+            TALVENOPart1Controller.part1Instance.OnBtnMainView(17);
+        }
     }
 
     public void ViewToPartOther()

@@ -227,6 +227,36 @@ public class BulletinTests
 		Harness.Until(() => Harness.Received("BULLETIN_INFO") == sent + 1);
 	}
 
+	static int BoardTiles()
+	{
+		BulletinJump board = UnityEngine.Object.FindObjectOfType<BulletinJump>();
+		return board == null ? 0 : Tiles(board.list).Length;
+	}
+
+	[Fact]
+	public void FriendBannerAndTheBarsFifthButtonOpenTheFriendList()
+	{
+		string list = "{\"status\":1,\"data\":[{\"tc\":\"http://127.0.0.1:" + ServerFixture.Port + "/banners/banner_event.png\",\"lty\":12,\"tl\":\"\"}]}";
+		using (new AnswerServer(new System.Collections.Generic.Dictionary<string, string> { { "BULLETIN_INFO", list } }))
+		{
+			ExcessTests.Menu();
+			EngineLoop.RunSeconds(1);
+			GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 14);
+			Harness.Until(() => BoardTiles() == 1);
+		}
+		UnityEngine.Object.FindObjectOfType<BulletinJump>().list.gameObject.SendMessage("OnTapItem", 0);
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<KKFriendListView>() != null);
+		EngineLoop.RunSeconds(1);
+		Assert.Equal(Vector3.zero, UnityEngine.Object.FindObjectOfType<KKFriendListView>().transform.localPosition);
+		Assert.NotEqual(Vector3.zero, GameObject.Find("TALVENOMainView").transform.localPosition);
+
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 2);
+		EngineLoop.RunSeconds(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<KKFriendListView>());
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 4);
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<KKFriendListView>() != null);
+	}
+
 	[Fact]
 	public void StoneShopBannerOpensTheStoneShop()
 	{
