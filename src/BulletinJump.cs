@@ -62,7 +62,7 @@ public class BulletinJump : MonoBehaviour {
 
             foreach (var item in _data)
             {
-                if (item != null && !item.error)
+                if (item != null)
                 {
                     // index counts only tiles actually placed.
                     index++;
@@ -87,7 +87,7 @@ public class BulletinJump : MonoBehaviour {
                         if (FileUtility.isErrorImage(tex))
                         {
                             // Known-failed images still get a tile, showing the fallback texture.
-                            // error keeps later loads and taps off them.
+                            // error keeps taps off them.
                             go.renderer.material.mainTexture = KnownFailedTex;
                             item.error = true;
                             

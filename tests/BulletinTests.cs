@@ -234,6 +234,26 @@ public class BulletinTests
 	}
 
 	[Fact]
+	public void AfterAPartSwitchEachTileJumpsAsItShows()
+	{
+		ExcessTests.Menu();
+		EngineLoop.RunSeconds(1);
+		GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 14);
+		Harness.Until(() => BoardTiles() == 3);
+		EngineLoop.RunSeconds(1);
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 1);
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 0);
+		EngineLoop.RunSeconds(1);
+		GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 14);
+		// the broken banner keeps its tile, so the third tile is the dungeon banner
+		Harness.Until(() => BoardTiles() == 3);
+		BulletinJump board = UnityEngine.Object.FindObjectOfType<BulletinJump>();
+		Assert.Equal("KnownFailed", Tiles(board.list)[1].name);
+		board.list.gameObject.SendMessage("OnTapItem", 2);
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<TALVENODungeonsListView>() != null);
+	}
+
+	[Fact]
 	public void FriendBannerAndTheBarsFifthButtonOpenTheFriendList()
 	{
 		string list = "{\"status\":1,\"data\":[{\"tc\":\"http://127.0.0.1:" + ServerFixture.Port + "/banners/banner_event.png\",\"lty\":12,\"tl\":\"\"}]}";
