@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// The server's clock, taken from the Date of each answer and carried on by the game clock.
+// The server's clock, taken from the Date of the first answer and carried on by the game clock.
 public class AdjustLocalTime
 {
 	private static DateTime serverTime = DateTime.Now;

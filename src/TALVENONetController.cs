@@ -6,6 +6,7 @@ public class TALVENONetController : MonoBehaviour
 	public delegate void RespondEnd(Response response);
 
 	private static TALVENONetController instance;
+	private bool clockSet;
 	private readonly List<RespondEnd> handlers = new List<RespondEnd>();
 	private readonly Queue<KeyValuePair<Response, System.DateTime?>> answers = new Queue<KeyValuePair<Response, System.DateTime?>>();
 
@@ -51,8 +52,12 @@ public class TALVENONetController : MonoBehaviour
 					return;
 				answer = answers.Dequeue();
 			}
-			if (answer.Value.HasValue)
+			// the first answer's Date sets the server clock, which the game clock carries on from there
+			if (answer.Value.HasValue && !clockSet)
+			{
 				AdjustLocalTime.setServerTime(answer.Value.Value);
+				clockSet = true;
+			}
 			Response response = answer.Key;
 			response.handleResponse();
 			foreach (RespondEnd handler in handlers.ToArray())

@@ -56,7 +56,7 @@ public class ExcessTests
 		ExcessManager excess = Open();
 		CompoteManager gift = excess.GetComponentInChildren<CompoteManager>();
 		BlessingManager blessing = excess.GetComponentInChildren<BlessingManager>();
-		// both answers are in (each sets the server clock)
+		// both answers are in
 		Harness.Until(() => gift.mTime.text != "" && blessing.count.text != "");
 		Assert.Equal("The next gift arrives in:", gift.prompt.text);
 		Assert.Matches("^00:0[01]:[0-5][0-9]$", gift.mTime.text);
@@ -68,7 +68,14 @@ public class ExcessTests
 		EngineLoop.RunFrames(10);
 		Assert.Equal(sent, Harness.Received("COMPOTE_PRIZE"));
 
-		EngineLoop.RunSeconds(61);
+		// an answer during the countdown does not throw it back
+		EngineLoop.RunSeconds(30);
+		GameObject.Find("BlessingManager").SendMessage("GetPrize");
+		Harness.Until(() => Prompts().Contains("Gems x20"));
+		Assert.Matches("^00:00:[0-2][0-9]$", gift.mTime.text);
+		GameObject.Find("UIPrompt(Clone)").SendMessage("OnBtnOk");
+
+		EngineLoop.RunSeconds(31);
 		Assert.True(ExcessDataManager.Instance.compoteState.hasPrize);
 		Assert.True(gift.prize.gameObject.activeSelf);
 		Assert.Equal(DateTime.MinValue, ExcessDataManager.Instance.compoteState.overTime);
