@@ -11,6 +11,7 @@ public class HttpEngine
 	public void sendHttpRequest(Request request)
 	{
 		TALVENONetController netCtrl = TALVENONetController.netCtrlInstance;
+		TALVENONetController.RespondEnd[] waiting = netCtrl.Waiting();
 		string url = "http://" + PartitionServerController.getInstance().curServer.address + "/" + request.requestType;
 		string body = request.paramToJson();
 		UnityEngine.EngineLoop.Pending(last = last.ContinueWith(_ =>
@@ -33,7 +34,7 @@ public class HttpEngine
 				Exception inner = e is AggregateException && e.InnerException != null ? e.InnerException : e;
 				response = new ExceptionResponse(inner.Message, request);
 			}
-			netCtrl.Enqueue(response, serverTime);
+			netCtrl.Enqueue(response, serverTime, waiting);
 		}));
 	}
 }

@@ -8,7 +8,7 @@ public class TALVENONetController : MonoBehaviour
 	private static TALVENONetController instance;
 	private bool clockSet;
 	private readonly List<RespondEnd> handlers = new List<RespondEnd>();
-	private readonly Queue<KeyValuePair<Response, System.DateTime?>> answers = new Queue<KeyValuePair<Response, System.DateTime?>>();
+	private readonly Queue<System.Tuple<Response, System.DateTime?, RespondEnd[]>> answers = new Queue<System.Tuple<Response, System.DateTime?, RespondEnd[]>>();
 
 	public static TALVENONetController netCtrlInstance
 	{
@@ -34,18 +34,24 @@ public class TALVENONetController : MonoBehaviour
 		handlers.Remove(handler);
 	}
 
-	// called from the worker thread of HttpEngine, with the server's Date of the answer
-	public void Enqueue(Response response, System.DateTime? serverTime)
+	// called by HttpEngine as it sends a request: the handlers registered now are the ones that wait for its answer
+	public RespondEnd[] Waiting()
+	{
+		return handlers.ToArray();
+	}
+
+	// called from the worker thread of HttpEngine, with the server's Date of the answer and the handlers waiting for it
+	public void Enqueue(Response response, System.DateTime? serverTime, RespondEnd[] waiting)
 	{
 		lock (answers)
-			answers.Enqueue(new KeyValuePair<Response, System.DateTime?>(response, serverTime));
+			answers.Enqueue(System.Tuple.Create(response, serverTime, waiting));
 	}
 
 	void Update()
 	{
 		while (true)
 		{
-			KeyValuePair<Response, System.DateTime?> answer;
+			System.Tuple<Response, System.DateTime?, RespondEnd[]> answer;
 			lock (answers)
 			{
 				if (answers.Count == 0)
@@ -53,15 +59,17 @@ public class TALVENONetController : MonoBehaviour
 				answer = answers.Dequeue();
 			}
 			// the first answer's Date sets the server clock, which the game clock carries on from there
-			if (answer.Value.HasValue && !clockSet)
+			if (answer.Item2.HasValue && !clockSet)
 			{
-				AdjustLocalTime.setServerTime(answer.Value.Value);
+				AdjustLocalTime.setServerTime(answer.Item2.Value);
 				clockSet = true;
 			}
-			Response response = answer.Key;
+			Response response = answer.Item1;
 			response.handleResponse();
+			// a handler registered after the request was sent does not hear its answer
 			foreach (RespondEnd handler in handlers.ToArray())
-				handler(response);
+				if (System.Array.IndexOf(answer.Item3, handler) >= 0)
+					handler(response);
 		}
 	}
 

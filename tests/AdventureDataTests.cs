@@ -90,8 +90,8 @@ public class AdventureDataTests
         List<Player> list;
         bool answered = false;
         TALVENONetController.RespondEnd seen = r => answered |= r.request.requestType == RequestType.GET_ASSISTANT_LIST;
-        Assert.False(ac.getAssistantList(out list));
         TALVENONetController.netCtrlInstance.RegisterRespondMethod(seen);
+        Assert.False(ac.getAssistantList(out list));
         Harness.Until(() => answered);
         TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(seen);
         Assert.True(ac.getAssistantList(out list));

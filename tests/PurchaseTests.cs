@@ -196,6 +196,28 @@ public class PurchaseTests : System.IDisposable
 	}
 
 	[Fact]
+	public void IOSReceiptSentBeforeTheShopIsCheckedWhenItOpens()
+	{
+		LaunchTests.Launch(false, SystemLanguage.English, LaunchTests.NewDataFolder());
+		EngineSettings.Platform = RuntimePlatform.IPhonePlayer;
+		ExcessTests.Menu();
+		int before = Harness.Received("CHECK_RECEIPT");
+		GameObject.Find("IOSInterface").SendMessage("didCompleteWithRecepit", "receipt-7[SPLIT]dragongem_499");
+		EngineLoop.RunSeconds(1);
+		Assert.Equal(before, Harness.Received("CHECK_RECEIPT"));
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 2);
+		Harness.Until(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support."));
+		Assert.Equal(before + 16, Harness.Received("CHECK_RECEIPT"));
+
+		// with the shop open the callbacks reach it at once
+		GameObject.Find("IOSInterface").SendMessage("didFailedBuyProduct", "");
+		Assert.Contains("The purchase was not completed.", AlertTexts());
+		ServerFixture.Server.Paid = true;
+		GameObject.Find("IOSInterface").SendMessage("didCompleteWithRecepit", "receipt-8[SPLIT]dragongem_499");
+		Harness.Until(() => AlertTexts().Contains("Purchase complete!"));
+	}
+
+	[Fact]
 	public void AlreadyBoughtReceiptIsNotRetriedAndDropsTheFirstBuyCell()
 	{
 		QQShopBuyStoneView view = OpenShop();
