@@ -186,6 +186,56 @@ public class BulletinTests
 		Harness.Until(() => Harness.Received("BULLETIN_INFO") == sent + 1);
 	}
 
+	static int BoardTiles()
+	{
+		BulletinJump board = UnityEngine.Object.FindObjectOfType<BulletinJump>();
+		return board == null ? 0 : Tiles(board.list).Length;
+	}
+
+	[Fact]
+	public void AfterAPartSwitchEachTileJumpsAsItShows()
+	{
+		LaunchTests.Menu();
+		EngineLoop.RunSeconds(1);
+		GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 14);
+		Harness.Until(() => BoardTiles() == 3);
+		EngineLoop.RunSeconds(1);
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 1);
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 0);
+		EngineLoop.RunSeconds(1);
+		GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 14);
+		// the broken banner keeps its tile, so the third tile is the dungeon banner
+		Harness.Until(() => BoardTiles() == 3);
+		BulletinJump board = UnityEngine.Object.FindObjectOfType<BulletinJump>();
+		Assert.Equal("KnownFailed", Tiles(board.list)[1].name);
+		board.list.gameObject.SendMessage("OnTapItem", 2);
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<TALVENODungeonsListView>() != null);
+	}
+
+	[Fact]
+	public void FriendBannerAndTheBarsFifthButtonOpenTheFriendList()
+	{
+		string list = "{\"status\":1,\"data\":[" + Banner("banner_event.png", 12, "") + "]}";
+		using (new AnswerServer(new System.Collections.Generic.Dictionary<string, string> { { "BULLETIN_INFO", list } }))
+		{
+			LaunchTests.Menu();
+			EngineLoop.RunSeconds(1);
+			GameObject.Find("TALVENOMainView").SendMessage("ButtonOnClick", 14);
+			Harness.Until(() => BoardTiles() == 1);
+		}
+		UnityEngine.Object.FindObjectOfType<BulletinJump>().list.gameObject.SendMessage("OnTapItem", 0);
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<KKFriendListView>() != null);
+		EngineLoop.RunSeconds(1);
+		Assert.Equal(Vector3.zero, UnityEngine.Object.FindObjectOfType<KKFriendListView>().transform.localPosition);
+		Assert.NotEqual(Vector3.zero, GameObject.Find("TALVENOMainView").transform.localPosition);
+
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 2);
+		EngineLoop.RunSeconds(1);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<KKFriendListView>());
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 4);
+		Harness.Until(() => UnityEngine.Object.FindObjectOfType<KKFriendListView>() != null);
+	}
+
 	[Fact]
 	public void StoneShopBannerOpensTheStoneShop()
 	{

@@ -150,32 +150,26 @@ public class PurchaseTests : System.IDisposable
 	}
 
 	[Fact]
-	public void ReceiptIsRetriedFifteenTimesThenAcceptedWhenPaid()
+	public void IOSReceiptSentBeforeTheShopIsCheckedWhenItOpens()
 	{
-		QQShopBuyStoneView view = OpenShop();
+		EngineSettings.Platform = RuntimePlatform.IPhonePlayer;
+		LaunchTests.Menu();
 		int before = Harness.Received("CHECK_RECEIPT");
-		view.didCompleteWithRecepit("receipt-1", "dragongem_499");
+		GameObject.Find("IOSInterface").SendMessage("didCompleteWithRecepit", "receipt-7[SPLIT]dragongem_499");
+		EngineLoop.RunSeconds(1);
+		Assert.Equal(before, Harness.Received("CHECK_RECEIPT"));
+		GameObject.Find("SQYUIController(Clone)").SendMessage("OnBtnPartWithIndex", 2);
 		Harness.Until(() => AlertTexts().Contains("The purchase could not be confirmed. Please contact support."));
 		Assert.Equal(before + 16, Harness.Received("CHECK_RECEIPT"));
 
+		// with the shop open the callbacks reach it at once
+		GameObject.Find("IOSInterface").SendMessage("didFailedBuyProduct", "");
+		Assert.Contains("The purchase was not completed.", AlertTexts());
 		int limited = Harness.Received("CHECK_LIMITED_TIME_RECEIPT");
 		ServerFixture.Server.Paid = true;
-		view.didCompleteWithRecepit("receipt-2", "dragongem_499_off");
+		GameObject.Find("IOSInterface").SendMessage("didCompleteWithRecepit", "receipt-8[SPLIT]dragongem_499_off");
 		Harness.Until(() => AlertTexts().Contains("Purchase complete!"));
 		Assert.Equal(limited + 1, Harness.Received("CHECK_LIMITED_TIME_RECEIPT"));
-	}
-
-	[Fact]
-	public void PendingReceiptsAreReplayedWhenTheShopStarts()
-	{
-		TALVENODataManager.getInstance().lstProductID.Add("dragongem_999");
-		TALVENODataManager.getInstance().lstRecepit.Add("pending-receipt");
-		int before = Harness.Received("CHECK_RECEIPT");
-		SQYUIController.uiCtrlInstance.ViewToStoneShop();
-		EngineLoop.Step();
-		TALVENODataManager.getInstance().lstProductID.Clear();
-		TALVENODataManager.getInstance().lstRecepit.Clear();
-		Harness.Until(() => Harness.Received("CHECK_RECEIPT") > before);
 	}
 
 	[Fact]
