@@ -287,4 +287,18 @@ public class AdventureTests
         Assert.Null(GameObject.Find("TALVENOAdventureFailVIew(Clone)"));
         Harness.Until(() => Title() == "Clear Teams");
     }
+
+    [Fact]
+    public void AWinThatPassesLevelTenBringsTheLevelRewards()
+    {
+        onApplicationLaunched.playerController.ur_level = 9;
+        EnterWindyHill();
+        Harness.Tap("Battle", "Win");
+        Harness.Until(() => GameObject.Find("TALVENOFightWin(Clone)") != null);
+        Assert.Contains("10", Texts("TopInfo"));
+        Tap(SQYUIController.uiCtrlInstance.name, "OnBtnBack");
+        Tap("TALVENOAddFriendView(Clone)", "OnBtnCancel");
+        Harness.Until(() => GameObject.Find("TALVENOMainView/btn_NewLevel") != null);
+        Assert.Equal("Recruit", Title());
+    }
 }
