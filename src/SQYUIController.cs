@@ -63,6 +63,8 @@ public class SQYUIController : MonoBehaviour
         uiCtrlInstance = this;
         CanTouch = true;
         LockTouch = false;
+        // back from a battle: the adventure list the player entered it from (part 1 keeps it in the prefs)
+        AdventureType = onApplicationLaunched.playerController.prefs.adventureType;
     }
 
     void Start()

@@ -289,6 +289,25 @@ public class AdventureTests
     }
 
     [Fact]
+    public void AWinRaisesTheTopBarAndBackReturnsToTheTrainingGroundsFloors()
+    {
+        Tap("TALVENOMainView", "ButtonOnClick", 4);
+        Tap(SQYUIController.uiCtrlInstance.name, "OnBtnAdventure");
+        Tap("TJPDungeonsList", "OnTapItem", 0);
+        Settle();
+        Tap("SubDungeonsList", "OnTapItem", 0);
+        Tap("HelperList", "OnTapItem", 0);
+        Tap("TALVENOFightConfirmation(Clone)", "OnBtnConfirm");
+        Harness.Until(() => Application.loadedLevelName == "Game");
+        Harness.Tap("Battle", "Win");
+        Harness.Until(() => GameObject.Find("TALVENOFightWin(Clone)") != null);
+        Assert.Contains("300", Texts("TopInfo"));
+        Tap(SQYUIController.uiCtrlInstance.name, "OnBtnBack");
+        Assert.Equal("Stone Yard", Title());
+        Assert.Contains("Sparring Ring", Texts("SubDungeonsList"));
+    }
+
+    [Fact]
     public void AWinThatPassesLevelTenBringsTheLevelRewards()
     {
         onApplicationLaunched.playerController.ur_level = 9;
