@@ -93,6 +93,7 @@ public class GuideTests
     public void TrialBattlesAndRewardsAnswerWithoutTheServer()
     {
         Harness.Reset();
+        onApplicationLaunched.playerController = new PlayerController();
         int before = Received();
         List<Player> helpers;
         Assert.True(UserGuide.getInstance().getAssistantList(out helpers));
