@@ -5,8 +5,14 @@ public class PetDataController
 {
     public List<Pet> ownedPetsArray = new List<Pet>();
     public List<Pet> ownedSkillBookArray = new List<Pet>();
-    public bool hasBeenExtendedTeam;
     private Dictionary<int, PetData> petDatas = new Dictionary<int, PetData>();
+
+    // set once the team (the pet box) has been extended; kept with the player in player.json
+    public bool hasBeenExtendedTeam
+    {
+        get { return onApplicationLaunched.playerController.prefs.extendedTeam; }
+        set { onApplicationLaunched.playerController.prefs.extendedTeam = value; }
+    }
 
     public PetDataController()
     {

@@ -60,6 +60,8 @@ public class TALVENOExtendPetBoxNumberView : MDBaseAlertView
             PlayerController pc = onApplicationLaunched.playerController;
             pc.ur_petBox += cr.data[0];
             pc.ur_stone -= cr.data[1];
+            onApplicationLaunched.petController.hasBeenExtendedTeam = true;
+            pc.saveToFile();
             SQYUIPlayer.playerInstanse.freshPlayerInfo();
             UIPrompt.ShowErrorPrompt(TALVENO.YEString(16627, pc.ur_petBox), null);
         }

@@ -500,4 +500,24 @@ public class Part1Tests
         Harness.Seconds(5.5f);
         Assert.False(Shows("Kan.ogg"));
     }
+
+    [Fact]
+    public void ExtendingTheTeamLetsButton2ThroughAndIsKept()
+    {
+        Menu(TALVENO_HELP_STATE.H2S_STATE_END, () => { onApplicationLaunched.petController.hasBeenExtendedTeam = false; onApplicationLaunched.playerController.ur_level = 10; });
+        Button(2);
+        Harness.Tap("TALVENOExtendPetBoxNumberView(Clone)", "OnBtnOk");
+        Harness.Until(() => GameObject.Find("TALVENOExtendPetBoxNumberView(Clone)") == null, what: "extension");
+        Button(2);
+        Harness.Frames(2);
+        Assert.True(Shows("The arena opens at level 20."));
+
+        // the returning player
+        LaunchTests.Launch(false, SystemLanguage.English, EngineSettings.PersistentDataPath);
+        TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
+        onApplicationLaunched.playerController.ur_level = 20;
+        BuildMenu();
+        Button(2);
+        Harness.Until(() => Title() == "Arena", what: "arena");
+    }
 }
