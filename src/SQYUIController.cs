@@ -235,8 +235,15 @@ public class SQYUIController : MonoBehaviour
         go_Title.transform.localPosition = v3_TitlePos[index];
     }
 
+    // The title is read at the end of the frame, once the part has taken the state of its new screen.
     public void freshCurrentTitleWithHidde()
     {
+        StartCoroutine(freshTitleIE());
+    }
+
+    private IEnumerator freshTitleIE()
+    {
+        yield return new WaitForEndOfFrame();
         string title = current.getTitle();
         lab_Title.text = title;
         lab_Title.gameObject.SetActive(!string.IsNullOrEmpty(title));

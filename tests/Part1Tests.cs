@@ -219,6 +219,7 @@ public class Part1Tests
         Assert.Equal(before + 1, Count("PVP_BASE_INFO"));
         Harness.Seconds(1f);
         Harness.Tap("SQYUIController(Clone)", "OnBtnRank");
+        Harness.Frames(1);
         Assert.Equal("Arena Ranking", Title());
         Back();
         Assert.Equal("Arena", Title());
@@ -519,5 +520,14 @@ public class Part1Tests
         BuildMenu();
         Button(2);
         Harness.Until(() => Title() == "Arena", what: "arena");
+    }
+
+    [Fact]
+    public void TrialGroundShowsItsTitle()
+    {
+        Menu(TALVENO_HELP_STATE.H2S_STATE_END);
+        Button(16);
+        Harness.Seconds(1f);
+        Assert.Equal("Trial Ground", Title());
     }
 }

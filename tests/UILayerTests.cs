@@ -47,6 +47,7 @@ public class UILayerTests
         Assert.Equal(new[] { "Part_1.WillHidden", "Part_2.WillShow", "Part_1.DidHidden", "Part_2.DidShow" }, RecordingPart.calls);
         Assert.Null(GameObject.Find("Part_1"));
         SQYUIController.uiCtrlInstance.Title_Cur2Sub();
+        Harness.Frames(1);
         Assert.Equal("Pets", Title());
 
         RecordingPart.calls.Clear();
@@ -75,10 +76,10 @@ public class UILayerTests
 
         SQYUIController.uiCtrlInstance.ViewToStoneShop();
         Assert.Equal(new[] { "Part_1.WillShow", "Part_1.DidShow", "Part_1.WillHidden", "Part_1.DidHidden" }, RecordingPart.calls);
-        Assert.Equal(StringsController.GetString(90403), Title());
         Assert.NotNull(GameObject.Find("Conntecting(Clone)"));
         // the TapJoy cell, then the items on sale less the bought first-buy item and the sold-out one
         Harness.Until(() => Object.FindObjectsOfType<QQShopBuyStoneCells>().Length == 5);
+        Assert.Equal(StringsController.GetString(90403), Title());
         Assert.Null(GameObject.Find("Conntecting(Clone)"));
         lock (ServerFixture.Server.Received)
             Assert.Contains("SHOP_ON_SALE {\"ur_id\":9}", ServerFixture.Server.Received);
