@@ -63,6 +63,8 @@ public class SQYUIController : MonoBehaviour
         uiCtrlInstance = this;
         CanTouch = true;
         LockTouch = false;
+        // back from a battle: the adventure list the player entered it from (part 1 keeps it in the prefs)
+        AdventureType = onApplicationLaunched.playerController.prefs.adventureType;
     }
 
     void Start()
@@ -247,8 +249,15 @@ public class SQYUIController : MonoBehaviour
         go_Title.transform.localPosition = v3_TitlePos[index];
     }
 
+    // The title is read at the end of the frame, once the part has taken the state of its new screen.
     public void freshCurrentTitleWithHidde()
     {
+        StartCoroutine(freshTitleIE());
+    }
+
+    private IEnumerator freshTitleIE()
+    {
+        yield return new WaitForEndOfFrame();
         string title = current.getTitle();
         lab_Title.text = title;
         lab_Title.gameObject.SetActive(!string.IsNullOrEmpty(title));

@@ -95,7 +95,7 @@ public class Part1Tests
         Menu(TALVENO_HELP_STATE.H2S_STATE_END);
         var screens = new[] {
             Tuple.Create(0, "Rewards"), Tuple.Create(7, "Pet Book"), Tuple.Create(8, "Mission Board"), Tuple.Create(9, "Game Guide"),
-            Tuple.Create(11, "Recruit"), Tuple.Create(12, "Ranking"), Tuple.Create(15, "Daily Goals"), Tuple.Create(20, "Level Rewards"), Tuple.Create(2, "Arena") };
+            Tuple.Create(11, "Recruit"), Tuple.Create(12, "Ranking"), Tuple.Create(15, "Daily Goals"), Tuple.Create(16, "Trial Ground"), Tuple.Create(20, "Level Rewards"), Tuple.Create(2, "Arena") };
         foreach (var s in screens)
         {
             Button(s.Item1);
@@ -219,6 +219,7 @@ public class Part1Tests
         Assert.Equal(before + 1, Count("PVP_BASE_INFO"));
         Harness.Seconds(1f);
         Harness.Tap("SQYUIController(Clone)", "OnBtnRank");
+        Harness.Frames(1);
         Assert.Equal("Arena Ranking", Title());
         Back();
         Assert.Equal("Arena", Title());
@@ -507,5 +508,25 @@ public class Part1Tests
         Assert.True(Shows("Kan.ogg"));
         Harness.Seconds(5.5f);
         Assert.False(Shows("Kan.ogg"));
+    }
+
+    [Fact]
+    public void ExtendingTheTeamLetsButton2ThroughAndIsKept()
+    {
+        Menu(TALVENO_HELP_STATE.H2S_STATE_END, () => { onApplicationLaunched.petController.hasBeenExtendedTeam = false; onApplicationLaunched.playerController.ur_level = 10; });
+        Button(2);
+        Harness.Tap("TALVENOExtendPetBoxNumberView(Clone)", "OnBtnOk");
+        Harness.Until(() => GameObject.Find("TALVENOExtendPetBoxNumberView(Clone)") == null, what: "extension");
+        Button(2);
+        Harness.Frames(2);
+        Assert.True(Shows("The arena opens at level 20."));
+
+        // the returning player
+        LaunchTests.Launch(false, SystemLanguage.English, EngineSettings.PersistentDataPath);
+        TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.H2S_STATE_END;
+        onApplicationLaunched.playerController.ur_level = 20;
+        BuildMenu();
+        Button(2);
+        Harness.Until(() => Title() == "Arena", what: "arena");
     }
 }
