@@ -90,6 +90,7 @@ public class BulletinJump : MonoBehaviour {
                             // error keeps taps off them.
                             go.renderer.material.mainTexture = KnownFailedTex;
                             item.error = true;
+                            Destroy(tex);
                             
                             // Releases the texture the clone started with before it is replaced.
                             Resources.UnloadAsset(oldTexture);

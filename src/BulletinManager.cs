@@ -130,6 +130,7 @@ public class BulletinManager : UIExcessBase
                         if (FileUtility.isErrorImage(tex))
                         {
                             go.renderer.material.mainTexture = KnownFailedTex;
+                            Destroy(tex);
                             // Placeholder images keep a tile but are recorded as errors, so
                             // cleanDownloadCache leaves them out.
                             downloadErrorUrls.Add(_downloadUrls);
@@ -181,6 +182,12 @@ public class BulletinManager : UIExcessBase
                     // place downloads are saved to.
                     www = new WWW("file://" + localPathTemp);
                     yield return www;
+                    if (!string.IsNullOrEmpty(www.error))
+                    {
+                        downloadErrorUrls.Add(_localUrls);
+                        index--;
+                        continue;
+                    }
                     GameObject go = Instantiate(texTemp) as GameObject;
                     Texture oldTexture = go.renderer.material.mainTexture;
                     go.renderer.material.mainTexture = www.texture;

@@ -80,7 +80,8 @@ public class CompoteManager : UIExcessBase
             if (compoteState.hasNext)
             {
                 // Called by name, so renaming UpdateTime breaks the countdown. It starts at once
-                // and repeats every second.
+                // and repeats every second; a countdown already running is replaced.
+                CancelInvoke("UpdateTime");
                 InvokeRepeating("UpdateTime", 0.0f, 1f);
             }
             else

@@ -219,12 +219,9 @@ public class InstanceOnceEN : InstanceOnce
 		// Quick load must finish before the full load, because the full load reads the bytes of
 		// the text assets assigned here.
 		loadFromResourceQuick();
-        // The method is also started from Start, so the byte copy, the string and tips parsing and
-        // the full initialization all run twice.
-        StartCoroutine("loadFromResourceFull");
 		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
-		// Assigned after both loads have run; the string and tips loaders dereference this static,
-		// so a loader that reads it before this point gets a null reference.
+		// Assigned before Start runs the full load, whose string and tips loaders dereference
+		// this static.
 		St_Self = this;
 		DeviceInfo.setRuntimeWorkingSpace();
 
@@ -451,6 +448,7 @@ public class InstanceOnceEN : InstanceOnce
         text_FixedActivity = null;
         text_Effect = null;
         text_Skill = null;
+        text_insAi = null;
         text_Gift = null;
         text_UserLevel = null;
         text_strings = null;
@@ -475,6 +473,7 @@ public class InstanceOnceEN : InstanceOnce
 
         config_Effect_Bytes = null;
         config_Skill_Bytes = null;
+        config_insAI_Bytes = null;
         config_SkillBookDes_Bytes = null;
         config_PassiveUpgrade_Bytes = null;
         config_SkillInfo_Bytes = null;

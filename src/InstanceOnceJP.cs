@@ -218,9 +218,6 @@ public class InstanceOnceJP : InstanceOnce
 					// copies their bytes, and before St_Self is read by the controllers it
 					// creates.
 					loadFromResourceQuick ();
-					// Start also starts this coroutine by name, so the full load can run twice.
-					// Each run unloads the text assets it has just read.
-					this.StartCoroutine ("loadFromResourceFull");
 					  // -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on while the
 					  // game runs.
 					  Screen.sleepTimeout = -1;
@@ -487,6 +484,7 @@ public class InstanceOnceJP : InstanceOnce
         text_FixedActivity = null;
         text_Effect = null;
         text_Skill = null;
+        text_insAi = null;
         text_Gift = null;
         text_UserLevel = null;
         text_strings = null;
@@ -511,6 +509,7 @@ public class InstanceOnceJP : InstanceOnce
 
         config_Effect_Bytes = null;
         config_Skill_Bytes = null;
+        config_insAI_Bytes = null;
         config_SkillBookDes_Bytes = null;
         config_PassiveUpgrade_Bytes = null;
         config_SkillInfo_Bytes = null;

@@ -4188,7 +4188,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
         {
             mViewState = VIEWState.MainView_State;
         }
-
+        lst_DontDelete.Clear();
     }
 
     private void SafeDestroyComponentGO(params object[] css)

@@ -53,6 +53,7 @@ public class LaunchTests
 	{
 		string data = NewDataFolder();
 		Launch(false, SystemLanguage.English, data);
+		Assert.DoesNotContain(EngineLoop.Errors, e => e.Contains("Exception"));
 		Assert.Equal("English", PlayerPrefs.GetString("Language"));
 		Assert.Equal("UnPack/AssetText/", PlayerPrefs.GetString("AssetText"));
 		Assert.Equal("Menu2_", Application.loadedLevelName);
@@ -68,6 +69,7 @@ public class LaunchTests
 	public void JapaneseLaunchReadsTheJapaneseFolder()
 	{
 		Launch(true, SystemLanguage.Japanese, NewDataFolder());
+		Assert.DoesNotContain(EngineLoop.Errors, e => e.Contains("Exception"));
 		Assert.Equal("Japanese", PlayerPrefs.GetString("Language"));
 		Assert.Equal("UnPack/JP_AssetText/", PlayerPrefs.GetString("AssetText"));
 		Assert.Equal("Menu2_", Application.loadedLevelName);
