@@ -113,7 +113,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
 
     private TALVENOHelperListView mHelperListView;                  // 助战列表界面
     private TALVENOPetInformation mPetInfoView;                     // 对方相信信息
-    private List<TALVENOPart1Controller.IDObject> lst_DontDelete = new List<IDObject>();
+    private List<IDObject> lst_DontDelete = new List<IDObject>();
     private enum IDObject{petInfo}
 
     private TALVENOMissionView mMissionView;                        // 任务界面
@@ -3838,7 +3838,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
 
                 PVPCalcParam.Add(pbd.info.ur_id);
                 PVPCalcParam.Add(pbd.battleID);
-                PVPCalcParam.Add(((win == false) ? 0 : 1));
+                PVPCalcParam.Add((win == false) ? 0 : 1);
                 TALVENONetController.netCtrlInstance.DeleteRespondEventMethod(ShowPVPCalc);
                 TALVENONetController.netCtrlInstance.RegisterRespondMethod(ShowPVPCalc);
                 switch (pbd.type)
@@ -3905,7 +3905,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
                 {
                     if (BanBattle.g_B_UseBall)
                     {
-                        (csMainView.transform).localPosition = v3_InLocalPos;
+                        csMainView.transform.localPosition = v3_InLocalPos;
                         csMainView.didShowView();
 
                         if (TALVENOHelpManager.self.helpIndex == TALVENO_HELP_STATE.HS_RegistorEnd)
@@ -3927,7 +3927,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
                 }
                 else if (TALVENOHelpManager.self.helpIndex == TALVENO_HELP_STATE.HS_RegistorEnd)
                 {
-                    (csMainView.transform).localPosition = v3_InLocalPos;
+                    csMainView.transform.localPosition = v3_InLocalPos;
                     csMainView.didShowView();
                     TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.HS_DungonsUINew1;
                     csMainView.showGuideHelp();
@@ -3997,7 +3997,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
     {
         if (uiCtrl.mUIMoveStatus != SQYUIController.UIMOVE.pvp_P2)
         {
-            (csMainView.transform).position = base.transform.position + v3_InLocalPos;
+            csMainView.transform.position = base.transform.position + v3_InLocalPos;
             csMainView.Menu_item.transform.localPosition = new Vector3(7.947034f, 0.9509391f, -0.8009109f);
             Quaternion temp_Qu = csMainView.arrows.transform.localRotation;
             temp_Qu.y = 0;
