@@ -417,8 +417,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
             cell.showActivity = true;
             cell.showOverTime = true;
 
-            int spower = sub.costPower;
-            cell.Activity = TALVENO.YEString(1078, string.Empty + spower);
+            cell.Activity = TALVENO.YEString(1078, string.Empty + sub.costPower);
             cell.OverTime = TALVENO.YEString(1079, string.Empty + sub.waves);
 
             cell.curFrame = curDungeons.cityType - 1;
@@ -1704,8 +1703,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
 
                 if (flag == false)
                 {
-                    string tempStr = StringsController.GetString(2062);
-                    string[] strs = { tempStr, StringsController.GetString(22) };
+                    string[] strs = { StringsController.GetString(2062), StringsController.GetString(22) };
                     TALVENOAlertView av = TALVENOAlertView.CreateAlertView(1, strs);
                     av.myAlertViewBehaviour += onBtnOk;
                     av.showView();
@@ -1713,8 +1711,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
             }
             else
             {
-                string tempStr = StringsController.GetString(2062);
-                string[] strs = { tempStr, StringsController.GetString(22) };
+                string[] strs = { StringsController.GetString(2062), StringsController.GetString(22) };
                 TALVENOAlertView av = TALVENOAlertView.CreateAlertView(1, strs);
                 av.myAlertViewBehaviour += onBtnOk;
                 av.showView();
