@@ -781,8 +781,8 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
             TALVENOHelpManager.self.helpIndex = TALVENO_HELP_STATE.HS_HelperConfirm;
         }
 
-        AssisPet temp = aPlayer.assisPet;
-        if (temp == null)
+        AssisPet assisPet = aPlayer.assisPet;
+        if (assisPet == null)
         {
             // 该好友可能刚进入游戏 没有助战宠物列表
             TALVENOAlertView av = TALVENOAlertView.CreateAlertView(100, TALVENO.YEStrings(1106, 1050));
@@ -790,7 +790,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
             av.showView();
             return;
         }
-        TALVENODataManager.getInstance().mHelperPet = pdCtrl.getPetObject(temp);
+        TALVENODataManager.getInstance().mHelperPet = pdCtrl.getPetObject(assisPet);
 
         // 确定后跳转出击界面
         if (cs_fightConfirm == null)
@@ -800,7 +800,7 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
             cs_fightConfirm.transform.localPosition = v3_OutLocalPos;
         }
 
-        cs_fightConfirm.freshView(curSubDungeons, aPlayer, temp, curDungeonsUI);
+        cs_fightConfirm.freshView(curSubDungeons, aPlayer, assisPet, curDungeonsUI);
         EaseEffect(cs_fightConfirm.gameObject, mHelperListView.gameObject);
         mViewState = VIEWState.FightConfirm_State;
 
@@ -820,9 +820,9 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
             return;
         }
 
-        AssisPet temp = aPlayer.assisPet;
-        curHelperPet = onApplicationLaunched.petController.getPetObject(temp);
-        ShowOne.soInstance.GenerateEnemy(temp.petNum);
+        AssisPet assisPet = aPlayer.assisPet;
+        curHelperPet = onApplicationLaunched.petController.getPetObject(assisPet);
+        ShowOne.soInstance.GenerateEnemy(assisPet.petNum);
         mViewState = VIEWState.LookPetInfo;
 
         if (mPetInfoView == null)
@@ -1006,10 +1006,10 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
     {
         if (index == 13)
         {
-            GameObject tepObj = GameObject.Find("btn_google_ranking");
-            if (tepObj != null)
+            GameObject rankingButton = GameObject.Find("btn_google_ranking");
+            if (rankingButton != null)
             {
-                tepObj.SetActive(true);
+                rankingButton.SetActive(true);
             }
         }
 
@@ -1676,20 +1676,20 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
         {
             if (onApplicationLaunched.mainTaskController.todayMainTaskList.Count != 0)
             {
-                bool flag = false;
-                foreach (MainTaskUI m_temp in onApplicationLaunched.mainTaskController.todayMainTaskList.Values)
+                bool secretShown = false;
+                foreach (MainTaskUI mainTask in onApplicationLaunched.mainTaskController.todayMainTaskList.Values)
                 {
-                    if (m_temp.totalProgress < 100 && flag == false)
+                    if (mainTask.totalProgress < 100 && secretShown == false)
                     {
                         // open secret task
                         if (m_SecretMission == null)
                         {
-                            m_SecretMission = SecretMission.Create(m_temp);
+                            m_SecretMission = SecretMission.Create(mainTask);
                             m_SecretMission.transform.parent = transform;
                         }
                         else
                         {
-                            m_SecretMission.RefreshData(m_temp);
+                            m_SecretMission.RefreshData(mainTask);
                         }
                         mViewState = VIEWState.MissionSecret;
                         EaseEffect(m_SecretMission.gameObject, m_Mission.GetObj());
@@ -1697,11 +1697,11 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
                         uiCtrl.Title_Cur2Sub();
                         uiCtrl.freshCurrentTitleWithHidde();
 
-                        flag = true;
+                        secretShown = true;
                     }
                 }
 
-                if (flag == false)
+                if (secretShown == false)
                 {
                     string[] strs = { StringsController.GetString(2062), StringsController.GetString(22) };
                     TALVENOAlertView av = TALVENOAlertView.CreateAlertView(1, strs);
@@ -2517,16 +2517,16 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
 
     private void AddDailySlot()
     {
-        GameObject firstGB = GameObject.Find("Part_1");
+        GameObject part1Object = GameObject.Find("Part_1");
 
         Debug.LogError(" onStart");
-        UnityEngine.Object test_1 = Resources.Load("DailySlot/pblotterparent_test") as GameObject;
-        UnityEngine.Object test_2 = Resources.Load("DailySlot/pblotterytest") as GameObject;
-        GameObject ins_1 = Instantiate(test_1) as GameObject;
-        GameObject ins_2 = Instantiate(test_2) as GameObject;
+        UnityEngine.Object slotParentPrefab = Resources.Load("DailySlot/pblotterparent_test") as GameObject;
+        UnityEngine.Object slotPrefab = Resources.Load("DailySlot/pblotterytest") as GameObject;
+        GameObject slotParent = Instantiate(slotParentPrefab) as GameObject;
+        GameObject slot = Instantiate(slotPrefab) as GameObject;
 
-        ins_1.transform.parent = firstGB.transform;
-        ins_2.transform.parent = firstGB.transform;
+        slotParent.transform.parent = part1Object.transform;
+        slot.transform.parent = part1Object.transform;
 
         dailySlot = GameObject.Find("pblotterytest(Clone)");
 
@@ -2618,8 +2618,8 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
             {
                 willCompleteDungeons(true);
                 UnityEngine.Object pbObj = PrefabLoader.getCommonPrefab("Pack/LuoResources/YiZhiTongGuan_nl", LoadType.GAMEOBJECT);
-                GameObject sjTemp = Instantiate(pbObj) as GameObject;
-                sjTemp.transform.position = new Vector3(100, 0, 0);
+                GameObject yizhiTongguanObj = Instantiate(pbObj) as GameObject;
+                yizhiTongguanObj.transform.position = new Vector3(100, 0, 0);
 
                 SQYUIController.CanTouch = false;
                 SQYUIController.LockTouch = true;
@@ -3508,12 +3508,12 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
 
                     if (TALVENODataManager.getInstance().mOldPlayerLevel % 10 > 0 && pCtrl.ur_level % 10 == 0)
                     {
-                        int fafafa = 10016;
+                        int messageId = 10016;
                         if (pCtrl.ur_level >= 400)
                         {
-                            fafafa = 10017;
+                            messageId = 10017;
                         }
-                        TALVENOHelpWoman.self.message = StringsController.GetString(fafafa);
+                        TALVENOHelpWoman.self.message = StringsController.GetString(messageId);
                         TALVENOHelpWoman.self.showTextWithAnimation(true, 1.5f);
                         TALVENOHelpWoman.self.myHelpDidHidden += helpDidHidden;
                         onApplicationLaunched.networkEngine.httpEngine.sendHttpRequest(RequestFactory.instanceHttpRequest(RequestType.GET_REWARD_LIST, new CommonParam(onApplicationLaunched.playerController.ur_id)));
