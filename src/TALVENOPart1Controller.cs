@@ -2557,11 +2557,11 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
                 {
 
                     shouldJump = false;
-                    TALVENODailyRewardView anou = TALVENODailyRewardView.CreateDailyRewardView();
-                    anou.alertTag = 40;
-                    anou.myAlertViewBehaviour += AlertViewWithBehaviourEnd;
-                    anou.FreshUIWithData(addResponse);
-                    anou.showView();
+                    TALVENODailyRewardView dailyRewardView = TALVENODailyRewardView.CreateDailyRewardView();
+                    dailyRewardView.alertTag = 40;
+                    dailyRewardView.myAlertViewBehaviour += AlertViewWithBehaviourEnd;
+                    dailyRewardView.FreshUIWithData(addResponse);
+                    dailyRewardView.showView();
                     PlayerPrefs.SetString("DailySlot", "On");
                     PlayerPrefs.Save();
                 }
@@ -3912,9 +3912,9 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
                         }
                         else if (sqydm.mGameState == TALVENODataManager.GAME_DATA.AdventureFail)
                         {
-                            TALVENOAdventureFailVIew fullView = TALVENOAdventureFailVIew.CreateAdFailView();
-                            fullView.myFailViewEnd += FailViewEndWithBehaviour;
-                            fullView.showView();
+                            TALVENOAdventureFailVIew failView = TALVENOAdventureFailVIew.CreateAdFailView();
+                            failView.myFailViewEnd += FailViewEndWithBehaviour;
+                            failView.showView();
                         }
                     }
                     else
