@@ -2290,11 +2290,11 @@ public partial class TALVENOPart1Controller : TALVENOPartBaseController
                 {
                     achievementId = achievement_experienced_tactician;
                 }
-                if (onApplicationLaunched.playerController.ur_level >= 100 && onApplicationLaunched.playerController.ur_level < MIN_PET_BOX)
+                if (onApplicationLaunched.playerController.ur_level >= 100 && onApplicationLaunched.playerController.ur_level < 200)
                 {
                     achievementId = achievement_expert_tactician;
                 }
-                if (onApplicationLaunched.playerController.ur_level >= MIN_PET_BOX && onApplicationLaunched.playerController.ur_level < 300)
+                if (onApplicationLaunched.playerController.ur_level >= 200 && onApplicationLaunched.playerController.ur_level < 300)
                 {
                     achievementId = achievement_master_tactician;
                 }
