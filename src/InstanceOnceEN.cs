@@ -299,7 +299,7 @@ public class InstanceOnceEN : InstanceOnce
 		// calls would read unloaded assets.
 		copyConfigFileToMemory();
 	
-		testshit123();
+		unloadConfigFileAssets();
         onApplicationLaunched.InitializeFull();
 	}
 	
@@ -308,7 +308,7 @@ public class InstanceOnceEN : InstanceOnce
 	/// activity, effect, skill and pet tables among others stay reachable only through the byte
 	/// fields.
 	/// </summary>
-	public void testshit123() {
+	public void unloadConfigFileAssets() {
         Debug.Log("testshit2 remove from memory");
 		GeneralDebugger.ConsoleDebug("##### free configure files from memory");
 		Resources.UnloadAsset(text_PetData);

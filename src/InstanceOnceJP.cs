@@ -316,7 +316,7 @@ public class InstanceOnceJP : InstanceOnce
         string strpath_resource = "UnPack/JP_AssetText/";
 
         copyConfigFileToMemory();
-        testshit123();
+        unloadConfigFileAssets();
 
         onApplicationLaunched.InitializeFull();
     }
@@ -328,7 +328,7 @@ public class InstanceOnceJP : InstanceOnce
         /// Unloads the text assets but keeps the field references. Only the byte arrays copied
         /// earlier, and the already filled controllers, hold usable data after this.
         /// </summary>
-        public void testshit123()
+        public void unloadConfigFileAssets()
         {
             Debug.Log("testshit2 remove from memory");
             GeneralDebugger.ConsoleDebug("##### free configure files from memory");
