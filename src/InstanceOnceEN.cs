@@ -219,7 +219,7 @@ public class InstanceOnceEN : InstanceOnce
 		// Quick load must finish before the full load, because the full load reads the bytes of
 		// the text assets assigned here.
 		loadFromResourceQuick();
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Assigned before Start runs the full load, whose string and tips loaders dereference
 		// this static.
 		St_Self = this;

@@ -419,13 +419,13 @@ public class InstanceOnceJP : InstanceOnce
             if (Application.loadedLevelName == "Menu2_")
             {
                 Debug.Log(" Tech Battle ");
-                onApplicationLaunched.playerController.prefs.battleType = (byte)1;
+                onApplicationLaunched.playerController.prefs.battleType = 1;
             }
         }
         else if (Input.GetKeyDown(KeyCode.N) && Application.loadedLevelName == "Menu2_")
             {
                 Debug.Log(" Normal Battle ");
-                onApplicationLaunched.playerController.prefs.battleType = (byte)0;
+                onApplicationLaunched.playerController.prefs.battleType = 0;
             }
 
         if (Input.GetKeyDown(KeyCode.Escape))
