@@ -218,9 +218,7 @@ public class InstanceOnceJP : InstanceOnce
 					// copies their bytes, and before St_Self is read by the controllers it
 					// creates.
 					loadFromResourceQuick ();
-					  // -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on while the
-					  // game runs.
-					  Screen.sleepTimeout = -1;
+					  Screen.sleepTimeout = SleepTimeout.NeverSleep;
 					  St_Self = this;
 					DeviceInfo.setRuntimeWorkingSpace ();
 					onApplicationLaunched.InitializeQuick ();
