@@ -73,11 +73,11 @@ public class ENStringsController
                 {
                     TALVENO.LogWarning("StringEN contains key = " + str.id);
 
-                    int i = StringsController.SetString(str.id,str);
+                    StringsController.SetString(str.id,str);
                     
                 }else {
                     StringEN.Add(str.id, str);
-                     int i = StringsController.SetString(str.id,str);
+                     StringsController.SetString(str.id,str);
                 
                 }
             }

@@ -293,8 +293,6 @@ public class InstanceOnceEN : InstanceOnce
 	/// frame.
 	/// </summary>
 	private void loadFromResourceFull() {
-        string path = "UnPack/AssetText/";
-
 		// Bytes must be read before the assets are unloaded in the next step; swapping these two
 		// calls would read unloaded assets.
 		copyConfigFileToMemory();

@@ -311,8 +311,6 @@ public class InstanceOnceJP : InstanceOnce
     private void loadFromResourceFull()
     {
 
-        string strpath_resource = "UnPack/JP_AssetText/";
-
         copyConfigFileToMemory();
         unloadConfigFileAssets();
 

@@ -73,10 +73,10 @@ public class JPStringsController{
 				// receives the later entry.
 				if (StringJP.ContainsKey (str.id)) {
 					TALVENO.LogWarning ("StringJP contains key = " + str.id);
-					int a = StringsController.SetString (str.id, str);
+					StringsController.SetString (str.id, str);
 				} else {
 					StringJP.Add (str.id, str);
-					int b = StringsController.SetString (str.id, str);
+					StringsController.SetString (str.id, str);
 				}
 			}
 			Debug.LogError(" saving  to String  "+StringsController.GetString(127));
