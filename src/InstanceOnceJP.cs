@@ -201,7 +201,7 @@ public class InstanceOnceJP : InstanceOnce
                 PlayerPrefs.SetString("AssetText", "UnPack/JP_AssetText/");
                 PlayerPrefs.Save();
                 Debug.Log("change to JP2");
-                InstanceOnce instance2 = this.GetComponent<InstanceOnce>();
+                InstanceOnce instance = this.GetComponent<InstanceOnce>();
                   Debug.Log("change to JP3");
             }
             else
