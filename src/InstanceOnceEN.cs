@@ -219,7 +219,7 @@ public class InstanceOnceEN : InstanceOnce
 		// Quick load must finish before the full load, because the full load reads the bytes of
 		// the text assets assigned here.
 		loadFromResourceQuick();
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Assigned before Start runs the full load, whose string and tips loaders dereference
 		// this static.
 		St_Self = this;
@@ -293,13 +293,11 @@ public class InstanceOnceEN : InstanceOnce
 	/// frame.
 	/// </summary>
 	private void loadFromResourceFull() {
-        string path = "UnPack/AssetText/";
-
 		// Bytes must be read before the assets are unloaded in the next step; swapping these two
 		// calls would read unloaded assets.
 		copyConfigFileToMemory();
 	
-		testshit123();
+		unloadConfigFileAssets();
         onApplicationLaunched.InitializeFull();
 	}
 	
@@ -308,7 +306,7 @@ public class InstanceOnceEN : InstanceOnce
 	/// activity, effect, skill and pet tables among others stay reachable only through the byte
 	/// fields.
 	/// </summary>
-	public void testshit123() {
+	public void unloadConfigFileAssets() {
         Debug.Log("testshit2 remove from memory");
 		GeneralDebugger.ConsoleDebug("##### free configure files from memory");
 		Resources.UnloadAsset(text_PetData);

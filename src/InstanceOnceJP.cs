@@ -201,7 +201,7 @@ public class InstanceOnceJP : InstanceOnce
                 PlayerPrefs.SetString("AssetText", "UnPack/JP_AssetText/");
                 PlayerPrefs.Save();
                 Debug.Log("change to JP2");
-                InstanceOnce instance2 = this.GetComponent<InstanceOnce>();
+                InstanceOnce instance = this.GetComponent<InstanceOnce>();
                   Debug.Log("change to JP3");
             }
             else
@@ -218,9 +218,7 @@ public class InstanceOnceJP : InstanceOnce
 					// copies their bytes, and before St_Self is read by the controllers it
 					// creates.
 					loadFromResourceQuick ();
-					  // -1 is Unity's SleepTimeout.NeverSleep, so the screen stays on while the
-					  // game runs.
-					  Screen.sleepTimeout = -1;
+					  Screen.sleepTimeout = SleepTimeout.NeverSleep;
 					  St_Self = this;
 					DeviceInfo.setRuntimeWorkingSpace ();
 					onApplicationLaunched.InitializeQuick ();
@@ -313,10 +311,8 @@ public class InstanceOnceJP : InstanceOnce
     private void loadFromResourceFull()
     {
 
-        string strpath_resource = "UnPack/JP_AssetText/";
-
         copyConfigFileToMemory();
-        testshit123();
+        unloadConfigFileAssets();
 
         onApplicationLaunched.InitializeFull();
     }
@@ -328,7 +324,7 @@ public class InstanceOnceJP : InstanceOnce
         /// Unloads the text assets but keeps the field references. Only the byte arrays copied
         /// earlier, and the already filled controllers, hold usable data after this.
         /// </summary>
-        public void testshit123()
+        public void unloadConfigFileAssets()
         {
             Debug.Log("testshit2 remove from memory");
             GeneralDebugger.ConsoleDebug("##### free configure files from memory");
@@ -419,13 +415,13 @@ public class InstanceOnceJP : InstanceOnce
             if (Application.loadedLevelName == "Menu2_")
             {
                 Debug.Log(" Tech Battle ");
-                onApplicationLaunched.playerController.prefs.battleType = (byte)1;
+                onApplicationLaunched.playerController.prefs.battleType = 1;
             }
         }
         else if (Input.GetKeyDown(KeyCode.N) && Application.loadedLevelName == "Menu2_")
             {
                 Debug.Log(" Normal Battle ");
-                onApplicationLaunched.playerController.prefs.battleType = (byte)0;
+                onApplicationLaunched.playerController.prefs.battleType = 0;
             }
 
         if (Input.GetKeyDown(KeyCode.Escape))
