@@ -272,7 +272,6 @@ public class BuyStone : MonoBehaviour {
 
 	private void onDismissBtn (MDAlertBehaviour ab, MDBaseAlertView alertView)
 	{
-		int alertTag = alertView.alertTag;
 		if (ab == MDAlertBehaviour.CLICK_OK) {
 			Conntecting.HiddenView ();
 			alertView.hiddenView ();

@@ -63,13 +63,10 @@ public class QQShopBuyStoneView : MonoBehaviour, IAPDelegate
 				bHasUIReady = true;
 				lstItemOnSale.Clear ();
 				mSOSResp = osResp;
-				ShopController sc = onApplicationLaunched.shopController;
 				//about bidden the tapJoy
 				ItemOnSale tapjoy = new ItemOnSale ();
 				tapjoy.setTapJoy ();
 				lstItemOnSale.Add (tapjoy);
-
-				int num = 0;
 
 				//tapjoy is fix in position 0
 				for (int i = 0; i < osResp.data.Length; i++) {
@@ -312,20 +309,12 @@ public class QQShopBuyStoneView : MonoBehaviour, IAPDelegate
 		private void postAnaylistToTGA ()
 		{
 				double price = -1;
-				int stone = -1;
-				string pid = string.Empty;
 				if (curTag >= 0 && curTag < lstItemOnSale.Count) {
 						ItemOnSale cell = lstItemOnSale [curTag];			
-						pid = cell.pid;
 						price = cell.m;
-						stone = cell.stone;
 				}
 		
 				string transactionID = (onApplicationLaunched.playerController.ur_id + productID) + PartitionServerController.getInstance ().curServer.name + AdjustLocalTime.getServerUnixTimeNow ();
-				string itemType = "Other_IAP";
-				string currency = "CNY";
-				currency = "USD";		
-				itemType = "Android_IAP";
 				string _itemType = PartitionServerController.getInstance ().curServer.name + onApplicationLaunched.playerController.ur_id + productID;
 				GA.API.Business.NewEvent ("AVirtualCurrency:" + _itemType, "USD", (int)(price * 100));
 				GeneralDebugger.ConsoleDebug ("Purchase is OK, item infor = " + transactionID);
@@ -333,7 +322,6 @@ public class QQShopBuyStoneView : MonoBehaviour, IAPDelegate
 	
 		private void AlertViewBehaviour (MDAlertBehaviour ab, MDBaseAlertView alertView)
 		{
-				int alertTag = alertView.alertTag;
 				switch (ab) {
 				case MDAlertBehaviour.CLICK_OK: {
 								alertView.hiddenView ();
