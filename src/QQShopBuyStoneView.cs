@@ -306,7 +306,7 @@ public class QQShopBuyStoneView : MonoBehaviour, IAPDelegate
 				TALVENO.Log ("MagicDragonStone" + productID);
 		}
 
-		private void postAnaylistToTGA ()
+		private void postAnalyticsToTGA ()
 		{
 				double price = -1;
 				if (curTag >= 0 && curTag < lstItemOnSale.Count) {
@@ -315,8 +315,8 @@ public class QQShopBuyStoneView : MonoBehaviour, IAPDelegate
 				}
 		
 				string transactionID = (onApplicationLaunched.playerController.ur_id + productID) + PartitionServerController.getInstance ().curServer.name + AdjustLocalTime.getServerUnixTimeNow ();
-				string _itemType = PartitionServerController.getInstance ().curServer.name + onApplicationLaunched.playerController.ur_id + productID;
-				GA.API.Business.NewEvent ("AVirtualCurrency:" + _itemType, "USD", (int)(price * 100));
+				string itemType = PartitionServerController.getInstance ().curServer.name + onApplicationLaunched.playerController.ur_id + productID;
+				GA.API.Business.NewEvent ("AVirtualCurrency:" + itemType, "USD", (int)(price * 100));
 				GeneralDebugger.ConsoleDebug ("Purchase is OK, item infor = " + transactionID);
 		}
 	
@@ -468,7 +468,7 @@ public class QQShopBuyStoneView : MonoBehaviour, IAPDelegate
 								}
 
 								updateScrollView ();
-								postAnaylistToTGA ();
+								postAnalyticsToTGA ();
 						}
 				} else if (ep != null) {
 						if (mRetryCount < 15) {
