@@ -10,7 +10,7 @@ using System.Collections.Generic;
 /// </summary>
 public class SlotMachine2 : MonoBehaviour {
 
-	private const float PER_ANGEL = -60.0f;
+	private const float PER_ANGLE = -60.0f;
 
 	/// <summary>
 	/// Picks both the prefab built by Instance and which switch branches map egg types to angles
@@ -85,7 +85,7 @@ public class SlotMachine2 : MonoBehaviour {
 	float[] fromRotation = new float[12];
 	float[] toRotation = new float[12];
 
-	Vector3[] SatrtAngle = new Vector3[12];
+	Vector3[] StartAngle = new Vector3[12];
 
 	EggType[] eggTypes = new EggType[12];
 
@@ -131,16 +131,16 @@ public class SlotMachine2 : MonoBehaviour {
 	GameObject StartSound;
 
 	//-60度开始滚
-	float Angel_Height = PER_ANGEL; //高阶
+	float Angle_Height = PER_ANGLE; //高阶
 	/// <summary>
 	/// Each reel face is 60 degrees apart, so the six result slots sit at -60, -120 ... -360
 	/// degrees.
 	/// </summary>
-	float Angel_Low = PER_ANGEL * 2.0f; //低阶
-	float Angel_Middle = PER_ANGEL * 3.0f; //中阶
-	float Angel_Height2 = PER_ANGEL * 4.0f; //高阶
-	float Angel_Low2 = PER_ANGEL * 5.0f; //低阶
-	float Angel_Middle2 = PER_ANGEL * 6.0f; //中阶
+	float Angle_Low = PER_ANGLE * 2.0f; //低阶
+	float Angle_Middle = PER_ANGLE * 3.0f; //中阶
+	float Angle_Height2 = PER_ANGLE * 4.0f; //高阶
+	float Angle_Low2 = PER_ANGLE * 5.0f; //低阶
+	float Angle_Middle2 = PER_ANGLE * 6.0f; //中阶
 
 	int TexIndex = 0;
 
@@ -218,7 +218,7 @@ public class SlotMachine2 : MonoBehaviour {
 
 		for(int i = 0; i < 12; i++)
 		{
-			SatrtAngle[i] = RollerObj[i].transform.localEulerAngles;
+			StartAngle[i] = RollerObj[i].transform.localEulerAngles;
 
 			fromRotation[i] = RollerObj[i].transform.localEulerAngles.z;
 			// Start runs after SetFinal on the same frame only if SetFinal is called right after
@@ -518,42 +518,42 @@ public class SlotMachine2 : MonoBehaviour {
 			case EggType.Height:
 			case EggType.Gold:
 			
-				Temp = Angel_Height;
+				Temp = Angle_Height;
 			
 				break;
 			
 			case EggType.Low:
 			case EggType.Silver:
 
-				Temp = Angel_Low;
+				Temp = Angle_Low;
 			
 				break;
 			
 			case EggType.Middle:
 			case EggType.Copper:
 
-				Temp = Angel_Middle;
+				Temp = Angle_Middle;
 			
 				break;
 
 			case EggType.Height2:
 			case EggType.Gold2:
 
-				Temp = Angel_Height2;
+				Temp = Angle_Height2;
 
 				break;
 
 			case EggType.Low2:
 			case EggType.Silver2:
 				
-				Temp = Angel_Low2;
+				Temp = Angle_Low2;
 				
 				break;
 				
 			case EggType.Middle2:
 			case EggType.Copper2:
 				
-				Temp = Angel_Middle2;
+				Temp = Angle_Middle2;
 				
 				break;
 			}
@@ -566,31 +566,31 @@ public class SlotMachine2 : MonoBehaviour {
 			{
 			case EggType.Gold:
 				
-				Temp = Angel_Height;
+				Temp = Angle_Height;
 				
 				break;
 				
 			case EggType.Silver:
 				
-				Temp = Angel_Low;
+				Temp = Angle_Low;
 				
 				break;
 				
 			case EggType.Copper:
 				
-				Temp = Angel_Middle;
+				Temp = Angle_Middle;
 				
 				break;
 				
 			case EggType.Green:
 				
-				Temp = Angel_Height2;
+				Temp = Angle_Height2;
 				
 				break;
 				
 			case EggType.Purple:
 				
-				Temp = Angel_Low2;
+				Temp = Angle_Low2;
 				
 				break;
 				
@@ -598,7 +598,7 @@ public class SlotMachine2 : MonoBehaviour {
 			case EggType.MiddleEndurance:
 			case EggType.SmallEndurance:
 				
-				Temp = Angel_Middle2;
+				Temp = Angle_Middle2;
 				
 				break;
 			}
