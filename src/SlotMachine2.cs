@@ -116,8 +116,8 @@ public class SlotMachine2 : MonoBehaviour {
 
 	public float f_rockerReturnTime = 0.5f;
 
-	float b;
-	float a;
+	float f_TouchHeight;
+	float f_RockerToCollider;
 
 	float f_ColliderToCamera;
 	float StartTime;
@@ -213,7 +213,7 @@ public class SlotMachine2 : MonoBehaviour {
 
 		// Horizontal distance from lever pivot to collider, used as the adjacent side in the Atan2
 		// lever-angle calculation.
-		a = Mathf.Abs(go_Collider.transform.position.z - go_Rocker.transform.position.z);
+		f_RockerToCollider = Mathf.Abs(go_Collider.transform.position.z - go_Rocker.transform.position.z);
 		f_ColliderToCamera = Mathf.Abs (camera.transform.position.z - go_Collider.transform.position.z);
 
 		for(int i = 0; i < 12; i++)
@@ -256,10 +256,10 @@ public class SlotMachine2 : MonoBehaviour {
 				// Projects the touch to the collider's depth so the lever follows the finger in
 				// world space.
 				Vector3 v3Temp = camera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, f_ColliderToCamera));
-				b = v3Temp.y - go_Rocker.transform.position.y;
+				f_TouchHeight = v3Temp.y - go_Rocker.transform.position.y;
 
-				// Converts radians to degrees; with a = 2 and b = -2 the result is -45 degrees.
-				float TempAngle = Mathf.Atan2(b,a) * 180 / 3.14159294f;
+				// Converts radians to degrees; with f_RockerToCollider = 2 and f_TouchHeight = -2 the result is -45 degrees.
+				float TempAngle = Mathf.Atan2(f_TouchHeight,f_RockerToCollider) * 180 / 3.14159294f;
 				
 				TempAngle = Mathf.Clamp (TempAngle, f_MinAngle, f_MaxAngle);
 				
