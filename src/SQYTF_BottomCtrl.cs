@@ -79,7 +79,7 @@ public class SQYTF_BottomCtrl : MonoBehaviour {
 		if(pCtrl.ur_stone < 5)
 		{
 			TALVENOAlertView av = TALVENOAlertView.CreateAlertView(3,TALVENO.YEStrings(1080,1072,1059));
-			av.myAlertViewBehaviour += AlertViewBehaiour;
+			av.myAlertViewBehaviour += AlertViewBehaviour;
 			av.showView();
 		}else{
 			// The reset confirmation appears only when checkIfLearn(1) is true; otherwise an
@@ -90,11 +90,11 @@ public class SQYTF_BottomCtrl : MonoBehaviour {
 				
 				resetAlert.alertTag = 1;
 				resetAlert.transform.position = new Vector3(0,0,-25);
-				resetAlert.myAlertViewBehaviour += AlertViewBehaiour;
+				resetAlert.myAlertViewBehaviour += AlertViewBehaviour;
 				resetAlert.showView();
 			}else{
 				TALVENOAlertView av = TALVENOAlertView.CreateAlertView(2,TALVENO.YEStrings(1049,1050));
-				av.myAlertViewBehaviour += AlertViewBehaiour;
+				av.myAlertViewBehaviour += AlertViewBehaviour;
 				av.showView();
 				
 			}
@@ -105,7 +105,7 @@ public class SQYTF_BottomCtrl : MonoBehaviour {
 	/// Tags: 1 confirms a reset, 3 goes to the shop, 2, 4 and 5 are informational. Every alert is
 	/// destroyed once its hide animation ends.
 	/// </summary>
-	private void AlertViewBehaiour(MDAlertBehaviour ab, MDBaseAlertView alertView)
+	private void AlertViewBehaviour(MDAlertBehaviour ab, MDBaseAlertView alertView)
 	{
 		int tag = alertView.alertTag;
 		switch (ab) 
@@ -177,14 +177,14 @@ public class SQYTF_BottomCtrl : MonoBehaviour {
 			}else{
 				TALVENOAlertView av = TALVENOAlertView.CreateAlertView(4,TALVENO.YEStrings(rg.errorCode,1050));
 				av.transform.position = new Vector3(0,0,-50);
-				av.myAlertViewBehaviour += AlertViewBehaiour;
+				av.myAlertViewBehaviour += AlertViewBehaviour;
 				av.showView();
 			}
 		}else if(er != null)
 		{
 			TALVENOAlertView av = TALVENOAlertView.CreateAlertView(5,TALVENO.YEStrings(er.exception,1050));
 			av.transform.position = new Vector3(0,0,-50);
-			av.myAlertViewBehaviour += AlertViewBehaiour;
+			av.myAlertViewBehaviour += AlertViewBehaviour;
 			av.showView();
 		}
 	}
