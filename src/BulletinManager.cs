@@ -109,17 +109,17 @@ public class BulletinManager : UIExcessBase
         #region 下载后的图片
         if (downloadUrls != null)
         {
-            foreach (string _downloadUrls in downloadUrls)
+            foreach (string downloadUrl in downloadUrls)
             {
 
-                if (!string.IsNullOrEmpty(_downloadUrls))
+                if (!string.IsNullOrEmpty(downloadUrl))
                 {
                     index++;
-                    www = new WWW(_downloadUrls);
+                    www = new WWW(downloadUrl);
                     yield return www;
                     if (!string.IsNullOrEmpty(www.error))
                     {
-                        downloadErrorUrls.Add(_downloadUrls);
+                        downloadErrorUrls.Add(downloadUrl);
                         // A failed download gives back its slot to the next image.
                         index--;
                     }
@@ -133,20 +133,20 @@ public class BulletinManager : UIExcessBase
                             Destroy(tex);
                             // Placeholder images keep a tile but are recorded as errors, so
                             // cleanDownloadCache leaves them out.
-                            downloadErrorUrls.Add(_downloadUrls);
+                            downloadErrorUrls.Add(downloadUrl);
                         }
                         else
                         {
                             Texture oldTexture = go.renderer.material.mainTexture;
                             go.renderer.material.mainTexture = tex;
-                            byte[] testPNG = tex.EncodeToPNG();
+                            byte[] pngBytes = tex.EncodeToPNG();
                             try
                             {
                                 // Saved under the URL's file name in the documents folder; a later
                                 // URL with the same file name overwrites it.
-                                string fileName = GameUtils.getFileName(_downloadUrls);
+                                string fileName = GameUtils.getFileName(downloadUrl);
                                 string localPath = DeviceInfo.getDocumentPath(fileName);
-                                File.WriteAllBytes(localPath, testPNG);
+                                File.WriteAllBytes(localPath, pngBytes);
                             }
                             catch (System.IO.IOException e)
                             {
@@ -169,13 +169,13 @@ public class BulletinManager : UIExcessBase
         #region 本地图片
         if (localUrls != null)
         {
-            foreach (string _localUrls in localUrls)
+            foreach (string localUrl in localUrls)
             {
 
-                if (!string.IsNullOrEmpty(_localUrls))
+                if (!string.IsNullOrEmpty(localUrl))
                 {
                     index++;
-                    string fileNameTemp = GameUtils.getFileName(_localUrls);
+                    string fileNameTemp = GameUtils.getFileName(localUrl);
                     string localPathTemp = DeviceInfo.getDocumentPath(fileNameTemp);
 
                     // Local entries are read from the documents folder by file name, the same
@@ -184,7 +184,7 @@ public class BulletinManager : UIExcessBase
                     yield return www;
                     if (!string.IsNullOrEmpty(www.error))
                     {
-                        downloadErrorUrls.Add(_localUrls);
+                        downloadErrorUrls.Add(localUrl);
                         index--;
                         continue;
                     }
@@ -230,16 +230,16 @@ public class BulletinManager : UIExcessBase
     }
 
     /// <summary>
-    /// b selects the same lists as StartLoad. Each failed URL removes only its first match from the
-    /// combined list.
+    /// mainView selects the same lists as StartLoad. Each failed URL removes only its first match
+    /// from the combined list.
     /// </summary>
-    void cleanDownloadCache( bool b )
+    void cleanDownloadCache( bool mainView )
     {
         List<string> localUrlList = new List<string>();
         string[] downloadUrls;
         string[] localUrls;
 
-        if (b)
+        if (mainView)
         {
             downloadUrls = onApplicationLaunched.noticeController.downloadUrlsMainView;
             localUrls = onApplicationLaunched.noticeController.localUrlsMainView;
