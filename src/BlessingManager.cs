@@ -53,8 +53,7 @@ public class BlessingManager : UIExcessBase {
 
             if (background != null)
             {
-                string name = StringsController.GetString(14306);
-                background.setSpriteName(name);
+                background.setSpriteName(StringsController.GetString(14306));
             }
 
             if (count != null)

@@ -88,8 +88,7 @@ public class CompoteManager : UIExcessBase
             {
                 // MinValue plus 1 second passes SetTime's MinValue check and is already past, so
                 // with no next gift it clears the time text.
-                DateTime dateTime = DateTime.MinValue;
-                SetTime(dateTime.AddSeconds(1));
+                SetTime(DateTime.MinValue.AddSeconds(1));
             }
         }
     }
@@ -99,10 +98,8 @@ public class CompoteManager : UIExcessBase
         ShowState();
         if (ExcessDataManager.Instance.compotePrize != null)
         {
-            int iParam = 14551;
-            string value = iParam.ToString();
             // 14551 is sent as the event's string value.
-            GooglePlusAccountManager.doSendPangeaEvent(GooglePlusAccountManager.PANGEA_EVENTS.DT_TAP_GITFTS_RECEIVE, value, null);
+            GooglePlusAccountManager.doSendPangeaEvent(GooglePlusAccountManager.PANGEA_EVENTS.DT_TAP_GITFTS_RECEIVE, 14551.ToString(), null);
             Adjust.trackEvent("ADJUST_EVENT_TOKEN", null);
             UIPrompt.ShowRewardWindow(StringsController.GetString(14551)
                 , StringsController.GetString(14552)
