@@ -1,4 +1,4 @@
-// Job 13: the adventure in part 1, from main view button 4 to the win view and back, on the game-server stand-in.
+// The adventure in part 1, from main view button 4 to the win view and back, on the game-server stand-in.
 using System;
 using System.Linq;
 using UnityEngine;

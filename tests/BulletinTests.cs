@@ -1,4 +1,4 @@
-// Jobs 5 and 6: the banner board (BulletinData, BulletinJump) and the notice boards (BulletinManager) on the banner images that the server stand-in serves.
+// The banner board (BulletinData, BulletinJump) and the notice boards (BulletinManager) on the banner images that the server stand-in serves.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 3 and 4: the excess screen's daily blessing (BlessingManager) and timed gift (CompoteManager) panels.
+// The excess screen's daily blessing (BlessingManager) and timed gift (CompoteManager) panels.
 using System;
 using System.Collections.Generic;
 using System.Linq;

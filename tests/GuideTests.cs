@@ -1,4 +1,4 @@
-// Job 17: the guide's step is kept across runs, so a returning player goes on where the guide stopped.
+// The guide's step is kept across runs, so a returning player goes on where the guide stopped.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 12: the Kakao account, the friend and gift views and the gift answer (KakaoAccountManager).
+// The Kakao account, the friend and gift views and the gift answer (KakaoAccountManager).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 1: the launch components InstanceOnceEN / InstanceOnceJP through Awake, Start, Update, pause and quit.
+// The launch components InstanceOnceEN / InstanceOnceJP through Awake, Start, Update, pause and quit.
 using System;
 using System.Collections.Generic;
 using System.IO;

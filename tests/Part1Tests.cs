@@ -1,4 +1,4 @@
-// Jobs 14-17 through part 1 (TALVENOPart1Controller) on the menu frame and the game-server stand-in.
+// Part 1 (TALVENOPart1Controller) on the menu frame and the game-server stand-in.
 using System;
 using System.Linq;
 using UnityEngine;

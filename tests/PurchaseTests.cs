@@ -1,4 +1,4 @@
-// Jobs 7, 8 and 9 from the program's scenes: the stone shop (QQShopBuyStoneView, QQShopBuyStoneCells), the Android and kuaiyong confirmations (BuyStone, BuyStonekuaiyong), the device and store stand-ins.
+// From the program's scenes: the stone shop (QQShopBuyStoneView, QQShopBuyStoneCells), the Android and kuaiyong confirmations (BuyStone, BuyStonekuaiyong), the device and store stand-ins.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;

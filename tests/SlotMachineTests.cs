@@ -1,4 +1,4 @@
-// Job 11: the egg slot machine (SlotMachine2): draw answer, lever, reels, eggs, book view, Reset.
+// The egg slot machine (SlotMachine2): draw answer, lever, reels, eggs, book view, Reset.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 10: the talent screen's reset button (SQYTF_BottomCtrl) and dialog (TALVENOAlert_Reset) on the game-server stand-in.
+// The talent screen's reset button (SQYTF_BottomCtrl) and dialog (TALVENOAlert_Reset) on the game-server stand-in.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 2: texts (StringsController, the EN and JP lookups) and tips of each type after a launch.
+// Texts (StringsController, the EN and JP lookups) and tips of each type after a launch.
 using UnityEngine;
 using Xunit;
 
