@@ -143,7 +143,7 @@ namespace UnityEngine
     {
         internal readonly string className;
         internal object target;
-        internal AndroidJavaObject(string className, object target, bool quiet) { this.className = className; this.target = target; }
+        internal AndroidJavaObject(string className, object target) { this.className = className; this.target = target; }
         internal static string Args(object[] args) { return "(" + string.Join(", ", (args ?? new object[0]).Select(a => a == null ? "null" : a.ToString())) + ")"; }
         object Forward(string method, object[] args)
         {
@@ -154,13 +154,6 @@ namespace UnityEngine
             try { return m.Invoke(m.IsStatic ? null : target, new object[] { method, args ?? new object[0] }); }
             catch (System.Reflection.TargetInvocationException ex) { throw ex.InnerException ?? ex; }
         }
-        static T As<T>(object v)
-        {
-            if (v == null) return default(T);
-            if (v is T) return (T)v;
-            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(v.GetType().Name, v, true);
-            return (T)System.Convert.ChangeType(v, typeof(T), CultureInfo.InvariantCulture);
-        }
         public void Call(string methodName, params object[] args) { Forward(methodName, args); }
         public virtual T GetStatic<T>(string fieldName) { EngineLoop.Record("Android " + className + " get " + fieldName); return default(T); }
         public void Dispose() { }
@@ -168,7 +161,7 @@ namespace UnityEngine
 
     public partial class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) : base(className, null, true) { }
+        public AndroidJavaClass(string className) : base(className, null) { }
         public override T GetStatic<T>(string fieldName)
         {
             if (className == "com.unity3d.player.UnityPlayer" && fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject))
@@ -176,7 +169,7 @@ namespace UnityEngine
                 Type t = Type.GetType("Device.UnityPlayerActivity, Device");
                 System.Reflection.MethodInfo m = t == null ? null : t.GetMethod("Call", new[] { typeof(string), typeof(object[]) });
                 object activity = m == null ? null : m.IsStatic ? (object)t : (t.GetProperty("current")?.GetValue(null) ?? t.GetField("current")?.GetValue(null) ?? Activator.CreateInstance(t));
-                return (T)(object)new AndroidJavaObject("com.unity3d.player.UnityPlayer.currentActivity", activity, true);
+                return (T)(object)new AndroidJavaObject("com.unity3d.player.UnityPlayer.currentActivity", activity);
             }
             return base.GetStatic<T>(fieldName);
         }
