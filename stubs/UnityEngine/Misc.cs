@@ -168,7 +168,7 @@ namespace UnityEngine
             {
                 Type t = Type.GetType("Device.UnityPlayerActivity, Device");
                 System.Reflection.MethodInfo m = t == null ? null : t.GetMethod("Call", new[] { typeof(string), typeof(object[]) });
-                object activity = m == null ? null : m.IsStatic ? (object)t : (t.GetProperty("current")?.GetValue(null) ?? t.GetField("current")?.GetValue(null) ?? Activator.CreateInstance(t));
+                object activity = m == null ? null : m.IsStatic ? t : (t.GetProperty("current")?.GetValue(null) ?? t.GetField("current")?.GetValue(null) ?? Activator.CreateInstance(t));
                 return (T)(object)new AndroidJavaObject("com.unity3d.player.UnityPlayer.currentActivity", activity);
             }
             return base.GetStatic<T>(fieldName);
