@@ -8,7 +8,7 @@ namespace UnityEngine
     public sealed partial class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool keepOnLoad, isAsset, inScene, autoBlank, assetActive = true;
+        internal bool keepOnLoad, isAsset, autoBlank, assetActive = true;
         bool selfActive = true;
         Transform tf;
 

@@ -28,14 +28,13 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        internal static float levelLoadTime;
         internal static void Advance(float seconds)
         {
             frameCount++;
             unscaledDeltaTime = seconds; unscaledTime += seconds;
             deltaTime = seconds * timeScale; time += deltaTime;
         }
-        internal static void Reset() { time = deltaTime = unscaledDeltaTime = unscaledTime = levelLoadTime = 0; frameCount = 0; timeScale = 1f; }
+        internal static void Reset() { time = deltaTime = unscaledDeltaTime = unscaledTime = 0; frameCount = 0; timeScale = 1f; }
     }
 
     public enum RuntimePlatform

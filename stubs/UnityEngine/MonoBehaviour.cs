@@ -19,7 +19,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            return Coroutine.Start(this, routine, null);
+            return Coroutine.Start(this, routine);
         }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
@@ -28,7 +28,7 @@ namespace UnityEngine
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             IEnumerator e = EngineLoop.Call(this, m, value) as IEnumerator;
             if (e == null || go == null || !go.activeInHierarchy) return null;
-            return Coroutine.Start(this, e, methodName);
+            return Coroutine.Start(this, e);
         }
 
         public void Invoke(string methodName, float time) { Invoker.Add(this, methodName, time, -1f); }
@@ -52,17 +52,15 @@ namespace UnityEngine
     {
         internal static readonly List<Coroutine> running = new List<Coroutine>();
         internal MonoBehaviour owner;
-        internal string methodName;
-        internal IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitingOn;
         internal float wakeTime;
         internal int yieldFrame;
         internal bool done, endOfFrame;
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator e, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator e)
         {
-            Coroutine c = new Coroutine { owner = owner, root = e, methodName = methodName };
+            Coroutine c = new Coroutine { owner = owner };
             c.stack.Push(e);
             running.Add(c);
             c.Advance();
