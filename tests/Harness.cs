@@ -1,4 +1,4 @@
-// Drives the engine stand-in for the tests: fresh state, a temporary data folder, scenes, frames of game time, taps.
+// Drives the engine stand-in for the tests: fresh state, a temporary data folder, frames of game time, taps.
 using System;
 using System.IO;
 using System.Linq;
@@ -19,13 +19,6 @@ public static class Harness
         EngineSettings.Platform = RuntimePlatform.Android;
         EngineSettings.Language = SystemLanguage.English;
         return dir;
-    }
-
-    // Registers the scene under its name and loads it (its builder runs at once).
-    public static void Load(string scene, Action build)
-    {
-        EngineLoop.RegisterScene(scene, build);
-        Application.LoadLevel(scene);
     }
 
     public static void Frames(int n) { EngineLoop.RunFrames(n); }
