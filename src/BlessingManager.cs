@@ -150,7 +150,7 @@ public class BlessingManager : UIExcessBase {
         if (startBlessing != null)
         {
             // Used state shows the button at half alpha; unused shows it at full alpha.
-            MiniItween.ColorTo(startBlessing.gameObject, new V4(1, 1, 1, !show ? 0.5f : 1), 0);
+            MiniItween.ColorTo(startBlessing.gameObject, new Vector4(1, 1, 1, !show ? 0.5f : 1), 0);
             BoxCollider collider = startBlessing.GetComponent<BoxCollider>();
             if (collider != null)
             {

@@ -56,7 +56,7 @@ public class MiniItween : MonoBehaviour
         return it;
     }
 
-    public static MiniItween ColorTo(GameObject go, V4 color, float time)
+    public static MiniItween ColorTo(GameObject go, Vector4 color, float time)
     {
         MiniItween it = Create(go, Kind.Color, time, EasingType.Normal);
         SXSprite sp = go.GetComponent<SXSprite>();

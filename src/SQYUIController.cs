@@ -300,7 +300,7 @@ public class SQYUIController : MonoBehaviour
         {
             go_Background.SetActive(true);
             go_Background.GetComponent<SXSprite>().color = new Color(1, 1, 1, 0);
-            MiniItween.ColorTo(go_Background, new V4(1, 1, 1, 1), time);
+            MiniItween.ColorTo(go_Background, new Vector4(1, 1, 1, 1), time);
         }
         else if (!active)
         {

@@ -1,4 +1,4 @@
-// Stands in for Unity's engine: math value types (Vector2/3, Quaternion, Color, Rect, Bounds, Ray, Mathf, AnimationCurve).
+// Stands in for Unity's engine: math value types (Vector2/3/4, Quaternion, Color, Rect, Bounds, Ray, Mathf, AnimationCurve).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -120,6 +120,12 @@ namespace UnityEngine
             return new Quaternion(r.x / n, r.y / n, r.z / n, r.w / n);
         }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
+    }
+
+    public partial struct Vector4
+    {
+        public float x, y, z, w;
+        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
     }
 
     public partial struct Color
