@@ -1,4 +1,4 @@
-// From the program's scenes: the stone shop (QQShopBuyStoneView, QQShopBuyStoneCells), the Android and kuaiyong confirmations (BuyStone, BuyStonekuaiyong), the device and store stand-ins.
+// The stone shop (QQShopBuyStoneView, QQShopBuyStoneCells), the Android and kuaiyong confirmations (BuyStone, BuyStonekuaiyong), the device and store stand-ins, from the program's scenes.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;

@@ -38,7 +38,6 @@ namespace UnityEngine
         }
 
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
 
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
